@@ -412,7 +412,7 @@ namespace SYRALIO
                 newArc.Locked = arc.Locked;
                 // Info is cloned shallowly, so the copy gets its own table while keys and values
                 // are shared. Tag is copied by reference.
-                newArc.Info = (Hashtable)arc.Info.Clone();
+                newArc.Info = arc.Info.Clone();
 
                 // コレクションへの追加
                 this.Add(newArc);
@@ -443,7 +443,7 @@ namespace SYRALIO
             arc.RealWidth = source.RealWidth;
             arc.Tag = source.Tag;
             arc.Locked = source.Locked;
-            arc.Info = (Hashtable)source.Info.Clone();
+            arc.Info = source.Info.Clone();
 
             // コレクションへの追加
             this.Add(arc);
@@ -604,7 +604,7 @@ namespace SYRALIO
                 dest.Tag = src.Tag;
                 dest.Locked = src.Locked;
                 // Info is cloned shallowly, so its keys and values are shared with the source.
-                dest.Info = (Hashtable)src.Info.Clone();
+                dest.Info = src.Info.Clone();
 
                 clone.Add(dest);
             }

@@ -6,22 +6,6 @@ using System.Xml.Serialization;
 
 namespace SYRALIO
 {
-    /// <summary>
-    /// The side of the measured segment on which the dimension line is drawn.
-    /// </summary>
-    public enum DimLayoutEnum
-    {
-        Above, Below, Left, Right
-    }
-
-    /// <summary>
-    /// Where the label sits relative to the dimension line.
-    /// </summary>
-    public enum DimTextLocationEnum
-    {
-        Above, Below, Left, Right, BelowLeft, BelowRight,
-    }
-
     public class DimensionObject
     {
         /// <summary>

@@ -669,7 +669,7 @@ namespace SYRALIO
 				objClone.Name			= obj.Name;
 				objClone.Tag			= obj.Tag;
 				objClone.Locked			= obj.Locked;
-				objClone.Info			= (Hashtable)obj.Info.Clone();
+				objClone.Info			= obj.Info.Clone();
 				// Add restyles the copy with the clone's defaults. Those defaults were copied from
 				// this collection, so the per-line styles set just above give way to the
 				// collection-wide ones.

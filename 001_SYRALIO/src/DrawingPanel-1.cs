@@ -119,7 +119,7 @@ namespace SYRALIO
     /// <summary>
     /// 指定した配列が不適切である
     /// </summary>
-    class InvalidIndexException : Exception
+    public class InvalidIndexException : Exception
     {
         /// <summary>
         /// 指定した配列の要素が不適切である
@@ -155,7 +155,7 @@ namespace SYRALIO
     /// <summary>
     /// 指定した座標が不適切
     /// </summary>
-    class InvalidCoordinateException : Exception
+    public class InvalidCoordinateException : Exception
     {
         /// <summary>
         /// 指定した座標が不適切である

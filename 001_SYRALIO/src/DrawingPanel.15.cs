@@ -506,7 +506,7 @@ namespace SYRALIO
 
                 // These two layouts put the dimension on the other side of the measured line, so
                 // the y offsets change sign.
-                if (layout == DimLayoutEnum.Right_Top || layout == DimLayoutEnum.Left)
+                if (layout == DimLayoutEnum.Above || layout == DimLayoutEnum.Left)
                 {
                     A = new Point(0, -ConvertToUcs(offset + extLength));
                     B = new Point(ConvertToUcs(length), -ConvertToUcs(offset + extLength));

@@ -38,7 +38,7 @@ namespace SYRALIO
 				float min = float.MaxValue;
 
 				//●ピッチ線による等分割スナップモードの場合は・・・・●
-				if (m_SnapMode != SnapModeEnum.off && !m_GridLines.Visible)
+				if (m_SnapMode != SnapModeEnum.Default && !m_GridLines.Visible)
 				{
 					//マウス位置が中央に設定されている横ピッチ線特定
 					if (m_BaseLines.Visible)

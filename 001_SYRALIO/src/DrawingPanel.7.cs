@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace SYRALIO
 {
-	public class DrawingPanel : PictureBox
+	public partial class DrawingPanel : PictureBox
 	{
 		/// <summary>
 		/// Finishes the pending mouse action for the current mode. A drag-zoom release is handled

@@ -689,7 +689,7 @@ namespace SYRALIO
                 // Info is a shallow copy: the keys and values are shared with the source. Points
                 // are new values moved by (x, y); for example (10, 20) with x = 5, y = -3 becomes
                 // (15, 17).
-                polyline.Info = (Hashtable)src.Info.Clone();
+                polyline.Info = src.Info.Clone();
                 Add(polyline);
             }
             else
@@ -733,7 +733,7 @@ namespace SYRALIO
             polyline.StartWidth = source.StartWidth;
             polyline.EndWidth = source.EndWidth;
             polyline.Locked = source.Locked;
-            polyline.Info = (Hashtable)source.Info.Clone();
+            polyline.Info = source.Info.Clone();
             Add(polyline);
         }
 
@@ -917,7 +917,7 @@ namespace SYRALIO
                 dst.StartWidth = src.StartWidth;
                 dst.EndWidth = src.EndWidth;
                 dst.Locked = src.Locked;
-                dst.Info = (Hashtable)src.Info.Clone();
+                dst.Info = src.Info.Clone();
                 polylines.Add(dst);
             }
             return polylines;

@@ -283,7 +283,7 @@ namespace SYRALIO
 				ss.Locked = s.Locked;
 				// Info is cloned shallowly: the copy gets its own table, but values that are
 				// reference types are still shared with the source.
-				ss.Info = (Hashtable)s.Info.Clone();
+				ss.Info = s.Info.Clone();
 				Add(ss);
 			}
 			else
@@ -302,7 +302,7 @@ namespace SYRALIO
 			StringObject ss = new StringObject(source.Text, p, source.Angle, source.Font, source.Color, source.Layer);
 			ss.Tag = source.Tag;
 			ss.Locked = source.Locked;
-			ss.Info = (Hashtable)source.Info.Clone();
+			ss.Info = source.Info.Clone();
 			Add(ss);
 		}
 
@@ -433,7 +433,7 @@ namespace SYRALIO
 				ss.TextSize = s.TextSize;
 				ss.Tag = s.Tag;
 				ss.Locked = s.Locked;
-				ss.Info = (Hashtable)s.Info.Clone();
+				ss.Info = s.Info.Clone();
 				strs.Add(ss);
 			}
 			return strs;

@@ -832,8 +832,10 @@ namespace SYRALIO
 
 		public DxfHatchingEntity()
 		{
-			// The insert point's Z is set to 0.0 from the start, while X and Y begin empty and are
-			// written as they stand unless something fills them in.
+			// The block holds the hatch lines in drawing coordinates with its base point at the
+			// origin, so the insert point is the origin too.
+			m_X.Data = "0.0";
+			m_Y.Data = "0.0";
 			m_Z.Data = "0.0";
 		}
 

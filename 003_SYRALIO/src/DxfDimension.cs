@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Drawing;
+using System.Globalization;
 
 namespace SYRALIO
 {
@@ -229,6 +230,250 @@ namespace SYRALIO
 		}
 	}
 	/// <summary>
+	/// DxfDimension ｸﾗｽ(寸法線1本分: ﾌﾞﾛｯｸ、BLOCK_RECORD、DIMENSION ｴﾝﾃｨﾃｨ)
+	/// ﾌﾞﾛｯｸには寸法線、補助線、斜線の端末記号、定義点、寸法文字を図面座標のまま入れる。
+	/// 長さは用紙上の値で受取り、dxf.Scale を掛けて図面座標にする。
+	/// </summary>
+	public class DxfDimension : DxfBlockBase
+	{
+		private DxfHatchingTable m_Table;		//BLOCK_RECORD(塗りつぶしと同じ項目)
+		private DxfDimensionEntity m_Entity;
+		private DxfLineCollection m_Lines;
+		private DxfPointCollection m_Points;
+		private DxfMTextCollection m_MTexts;
+		private DxfTextCollection m_Texts;
+
+		#region ｺﾝｽﾄﾗｸﾀ
+
+		public DxfDimension()
+		{
+		}
+
+		/// <summary>
+		/// 寸法線(測点から寸法線までの距離 offset、寸法線から測点側への補助線の長さ extRatio)
+		/// </summary>
+		public DxfDimension(Dxf dxf, DimensionSideEnum side, float offset, float extRatio, string layer,
+			PointF point1, PointF point2, string text,
+			string textStyle, float textHeight, DimensionTextLocationEnum textLocation, bool useText)
+		{
+			Create(dxf, side, offset, extRatio, layer, point1, point2, text, textStyle, textHeight, textLocation);
+		}
+
+		/// <summary>
+		/// 寸法線(測点の位置に寸法線を引く)
+		/// </summary>
+		public DxfDimension(Dxf dxf, DimensionSideEnum side, float extRatio, string layer,
+			PointF point1, PointF point2, string text,
+			string textStyle, float textHeight, DimensionTextLocationEnum textLocation, bool useText)
+		{
+			Create(dxf, side, 0f, extRatio, layer, point1, point2, text, textStyle, textHeight, textLocation);
+		}
+
+		/// <summary>
+		/// 寸法線(寸法文字は寸法線の上)
+		/// </summary>
+		public DxfDimension(Dxf dxf, DimensionSideEnum side, float extRatio, string layer,
+			PointF point1, PointF point2, string text,
+			string textStyle, float textHeight, bool useText)
+		{
+			Create(dxf, side, 0f, extRatio, layer, point1, point2, text, textStyle, textHeight, DimensionTextLocationEnum.Above);
+		}
+
+		#endregion ｺﾝｽﾄﾗｸﾀ
+
+		#region ﾌﾟﾛﾊﾟﾃｨ
+
+		public DxfHatchingTable Table
+		{
+			get { return m_Table; }
+		}
+
+		public DxfDimensionEntity Entity
+		{
+			get { return m_Entity; }
+		}
+
+		public DxfLineCollection Lines
+		{
+			get { return m_Lines; }
+		}
+
+		public DxfPointCollection Points
+		{
+			get { return m_Points; }
+		}
+
+		public DxfMTextCollection MTexts
+		{
+			get { return m_MTexts; }
+		}
+
+		public DxfTextCollection Texts
+		{
+			get { return m_Texts; }
+		}
+
+		#endregion ﾌﾟﾛﾊﾟﾃｨ
+
+		#region ﾒｿｯﾄﾞ
+
+		private void Create(Dxf dxf, DimensionSideEnum side, float offset, float extRatio, string layer,
+			PointF p1, PointF p2, string text, string textStyle, float textHeight, DimensionTextLocationEnum textLocation)
+		{
+			m_Lines = new DxfLineCollection(dxf);
+			m_Points = new DxfPointCollection(dxf);
+			m_MTexts = new DxfMTextCollection(dxf);
+			m_Texts = new DxfTextCollection(dxf);
+			m_Table = new DxfHatchingTable();
+			m_Entity = new DxfDimensionEntity();
+
+			// 塗りつぶしと同じ順(ﾌﾞﾛｯｸ、ﾌﾞﾛｯｸ終端、BLOCK_RECORD、ｴﾝﾃｨﾃｨ)でﾊﾝﾄﾞﾙを振る
+			BlockHandle.Data = Hex(++dxf.Handle);
+			Layer.Data = layer;
+			Name.Data = "*D" + (dxf.Blocks.Dimensions.Count + 1).ToString(CultureInfo.InvariantCulture);
+			Flag.Data = "1";
+			EndBlockHandle.Data = Hex(++dxf.Handle);
+
+			m_Table.Handle.Data = Hex(++dxf.Handle);
+			m_Table.Name.Data = Name.Data;
+
+			m_Entity.Handle.Data = Hex(++dxf.Handle);
+			m_Entity.Layer.Data = layer;
+			m_Entity.Name.Data = Name.Data;
+
+			float scale = dxf.Scale;
+
+			// 測点1→測点2 の単位ﾍﾞｸﾄﾙと、測点から寸法線への向き
+			double dx = p2.X - p1.X;
+			double dy = p2.Y - p1.Y;
+			double len = Math.Sqrt(dx * dx + dy * dy);
+			double ux = 1, uy = 0;
+			if (len > 0) { ux = dx / len; uy = dy / len; }
+			double lx = -uy, ly = ux;		//左法線
+			double nx, ny;
+			switch (side)
+			{
+				case DimensionSideEnum.Left:
+					// Left/Right name the side of the measured points, seen along point1→point2;
+					// the dimension line goes to the opposite side.
+					nx = -lx; ny = -ly;
+					break;
+				case DimensionSideEnum.Right:
+					nx = lx; ny = ly;
+					break;
+				case DimensionSideEnum.Below:
+				case DimensionSideEnum.InclinedBelow:
+					if (ly < 0 || (ly == 0 && lx > 0)) { nx = lx; ny = ly; } else { nx = -lx; ny = -ly; }
+					break;
+				case DimensionSideEnum.LEFT:
+					if (lx < 0 || (lx == 0 && ly > 0)) { nx = lx; ny = ly; } else { nx = -lx; ny = -ly; }
+					break;
+				default:	//Above, InclinedAbove, TOP
+					if (ly > 0 || (ly == 0 && lx < 0)) { nx = lx; ny = ly; } else { nx = -lx; ny = -ly; }
+					break;
+			}
+
+			float dist = offset * scale;
+			PointF d1 = new PointF((float)(p1.X + nx * dist), (float)(p1.Y + ny * dist));
+			PointF d2 = new PointF((float)(p2.X + nx * dist), (float)(p2.Y + ny * dist));
+
+			// 寸法線
+			m_Lines.Add(layer, d1, d2);
+
+			// 補助線: 寸法線の 1mm 先から測点側へ extRatio まで(測点は越えない)
+			float ext = Math.Min(extRatio * scale, dist);
+			float over = 1f * scale;
+			if (ext + over > 0)
+			{
+				m_Lines.Add(layer, Offset(d1, nx, ny, over), Offset(d1, nx, ny, -ext));
+				m_Lines.Add(layer, Offset(d2, nx, ny, over), Offset(d2, nx, ny, -ext));
+			}
+
+			// 端末記号(45度の斜線)
+			float tick = 0.4f * textHeight * scale;
+			double tx = (ux + nx) / Math.Sqrt(2), ty = (uy + ny) / Math.Sqrt(2);
+			m_Lines.Add(layer, Offset(d1, tx, ty, -tick), Offset(d1, tx, ty, tick));
+			m_Lines.Add(layer, Offset(d2, tx, ty, -tick), Offset(d2, tx, ty, tick));
+
+			// 定義点
+			m_Points.Add("DEFPOINTS", p1);
+			m_Points.Add("DEFPOINTS", p2);
+			m_Points.Add("DEFPOINTS", d2);
+
+			// 寸法文字: 読める向きの角度と、その上方向
+			double angle = Math.Atan2(uy, ux) * 180.0 / Math.PI;
+			if (angle > 90) angle -= 180;
+			else if (angle <= -90) angle += 180;
+			double ra = angle * Math.PI / 180.0;
+			double upx = -Math.Sin(ra), upy = Math.Cos(ra);
+			PointF mid = new PointF((d1.X + d2.X) / 2, (d1.Y + d2.Y) / 2);
+			float h = textHeight * scale;
+			float gap = 0.5f * h;
+			float rotate = (float)angle;
+			PointF center;
+			switch (textLocation)
+			{
+				case DimensionTextLocationEnum.Below:
+					center = Offset(mid, upx, upy, -(gap + h / 2));
+					break;
+				case DimensionTextLocationEnum.ALIGNED_OUTSIDE:
+					// 測点と反対側
+					if (upx * nx + upy * ny >= 0) center = Offset(mid, upx, upy, gap + h / 2);
+					else center = Offset(mid, upx, upy, -(gap + h / 2));
+					break;
+				case DimensionTextLocationEnum.Horizontal:
+					rotate = 0f;
+					if (Math.Abs(ux) >= Math.Abs(uy))
+					{
+						center = Offset(mid, 0, ny >= 0 ? 1 : -1, gap + h / 2);
+					}
+					else
+					{
+						// 文字幅は1ﾊﾞｲﾄあたり文字高さの半分として見積もる
+						float width = 0.5f * h * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(text);
+						center = Offset(mid, nx >= 0 ? 1 : -1, 0, gap + width / 2);
+					}
+					break;
+				default:	//Above 他
+					center = Offset(mid, upx, upy, gap + h / 2);
+					break;
+			}
+
+			m_MTexts.Add(layer, text, textHeight, center, textStyle, rotate);
+			m_Texts.Add(layer, text, textHeight, center, textStyle, rotate);
+			DxfText t = m_Texts[m_Texts.Count - 1];
+			t.Horizontal.Data = "1";	//中央
+			t.Vertical.Data = "2";		//中心
+			t.P2 = center;
+
+			// DIMENSION ｴﾝﾃｨﾃｨ(回転寸法)
+			double dimAngle = Math.Atan2(uy, ux) * 180.0 / Math.PI;
+			m_Entity.Flag.Data = "32";
+			m_Entity.Attach.Data = "5";
+			m_Entity.X0.Data = d2.X.ToString(CultureInfo.InvariantCulture);
+			m_Entity.Y0.Data = d2.Y.ToString(CultureInfo.InvariantCulture);
+			m_Entity.X1.Data = center.X.ToString(CultureInfo.InvariantCulture);
+			m_Entity.Y1.Data = center.Y.ToString(CultureInfo.InvariantCulture);
+			m_Entity.X3.Data = p1.X.ToString(CultureInfo.InvariantCulture);
+			m_Entity.Y3.Data = p1.Y.ToString(CultureInfo.InvariantCulture);
+			m_Entity.X4.Data = p2.X.ToString(CultureInfo.InvariantCulture);
+			m_Entity.Y4.Data = p2.Y.ToString(CultureInfo.InvariantCulture);
+			m_Entity.RotateAngle.Data = dimAngle.ToString(CultureInfo.InvariantCulture);
+		}
+
+		private static PointF Offset(PointF p, double vx, double vy, float d)
+		{
+			return new PointF((float)(p.X + vx * d), (float)(p.Y + vy * d));
+		}
+
+		private static string Hex(int handle)
+		{
+			return Convert.ToString(handle, 16).ToUpper();
+		}
+
+		#endregion ﾒｿｯﾄﾞ
+	}
+	/// <summary>
 	/// DxfDimensionCollection ｸﾗｽ
 	/// </summary>
 	public class DxfDimensionCollection : System.Collections.CollectionBase
@@ -240,8 +485,8 @@ namespace SYRALIO
 		public DxfDimensionCollection(Dxf dxf)
 		{
 			m_Dxf = dxf;
-			// The mode is copied once here, so later changes to the drawing's DimensionUseText do
-			// not reach this collection.
+			// The mode is copied here; later changes reach this collection through the setter of
+			// the drawing's DimensionUseText.
 			m_UseText = m_Dxf.DimensionUseText;
 		}
 

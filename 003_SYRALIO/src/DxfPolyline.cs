@@ -1,6 +1,8 @@
 using System;
 
 using System.Drawing;		//PointF
+using System.Globalization;	//CultureInfo
+using System.IO;			//StreamWriter
 
 namespace SYRALIO
 {
@@ -29,6 +31,7 @@ namespace SYRALIO
 		private DxfData m_MeshMDensity= new DxfData("73", string.Empty);
 		private DxfData m_MeshNDensity= new DxfData("74", string.Empty);
 		private DxfData m_CurveType= new DxfData("75", string.Empty);
+		private DxfData m_SeqEndHandle= new DxfData("5", string.Empty);	//SEQENDのﾊﾝﾄﾞﾙ
 
 		//非保護ｺﾝｽﾄﾗｸﾀの宣言（ﾃﾞﾌｫﾙﾄ）
 		public DxfPolyline()
@@ -43,9 +46,9 @@ namespace SYRALIO
 			//ﾚｲﾔの格納
 			base.Layer.Data= layer;
 			//X座標の格納
-			this.m_X.Data= point.X.ToString();
+			this.m_X.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y座標の格納
-			this.m_Y.Data= point.Y.ToString();
+			this.m_Y.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			// Both this constructor and the Point setter force Z to 0.0, because PointF carries no
 			// Z.
 			this.m_Z.Data= "0.0";
@@ -82,8 +85,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(this.m_X.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(this.m_Y.Data))
 				{
-					float x= Convert.ToSingle(this.m_X.Data);
-					float y= Convert.ToSingle(this.m_Y.Data);
+					float x= Convert.ToSingle(this.m_X.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(this.m_Y.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -93,10 +96,10 @@ namespace SYRALIO
 			}
 			set
 			{
-				// Values are written with the current culture's number format, which the getter's
-				// conversion also uses.
-				this.m_X.Data= value.X.ToString();
-				this.m_Y.Data= value.Y.ToString();
+				// Values are written with the invariant culture, which the getter's conversion also
+				// uses.
+				this.m_X.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				this.m_Y.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				this.m_Z.Data= "0.0";
 			}
 		}
@@ -118,6 +121,148 @@ namespace SYRALIO
 		{
 			get{return(this.m_PolylineFlag);}
 			set{this.m_PolylineFlag= value;}
+		}
+
+		//読取専用
+		public DxfData AcDbPolyline
+		{
+			get{return(this.m_AcDbPolyline);}
+		}
+
+		//SEQENDのﾊﾝﾄﾞﾙﾌﾟﾛﾊﾟﾃｨを宣言
+		public DxfData SeqEndHandle
+		{
+			get{return(this.m_SeqEndHandle);}
+			set{this.m_SeqEndHandle= value;}
+		}
+	}
+
+	//ﾎﾟﾘﾗｲﾝｺﾚｸｼｮﾝｸﾗｽの宣言
+	public class DxfPolylineCollection : System.Collections.CollectionBase
+	{
+		private Dxf m_Dxf= null;
+
+		public DxfPolylineCollection(Dxf dxf)
+		{
+			m_Dxf= dxf;
+		}
+
+		public DxfPolyline this[int index]
+		{
+			get{return((DxfPolyline)List[index]);}
+		}
+
+		/// <summary>
+		/// 頂点を順に結ぶ閉じたﾎﾟﾘﾗｲﾝを追加する。color が ColorEnum.Empty なら色は出力しない。
+		/// ﾊﾝﾄﾞﾙはﾎﾟﾘﾗｲﾝ、各頂点、SEQEND の順に振る。
+		/// </summary>
+		public void Add(string layer, string lineType, int color, PointF[] points)
+		{
+			m_Dxf.Handle++;
+			string handle= Convert.ToString(m_Dxf.Handle, 16).ToUpper();
+			DxfVertexCollection vertexes= new DxfVertexCollection();
+			for(int i= 0; i< points.Length; i++)
+			{
+				m_Dxf.Handle++;
+				vertexes.Add(Convert.ToString(m_Dxf.Handle, 16).ToUpper(), layer, points[i]);
+			}
+			DxfPolyline polyline= new DxfPolyline(handle, layer, PointF.Empty, vertexes);
+			polyline.LineType.Data= lineType;
+			if(color!= (int)ColorEnum.Empty)polyline.Color.Data= color.ToString(CultureInfo.InvariantCulture);
+			//閉じたﾎﾟﾘﾗｲﾝ
+			polyline.PolylineFlag.Data= "1";
+			m_Dxf.Handle++;
+			polyline.SeqEndHandle.Data= Convert.ToString(m_Dxf.Handle, 16).ToUpper();
+			List.Add(polyline);
+		}
+
+		public int Write(StreamWriter sw)
+		{
+			int noflines= 0;
+			try
+			{
+				for(int lp1= 0; lp1< Count; ++lp1)
+				{
+					DxfPolyline pl= (DxfPolyline)List[lp1];
+					noflines+= WriteHead(sw, "POLYLINE", pl);
+					sw.WriteLine(pl.AcDbPolyline.GCode);
+					sw.WriteLine(pl.AcDbPolyline.Data);
+					sw.WriteLine(pl.VertexFlag.GCode);
+					sw.WriteLine(pl.VertexFlag.Data);
+					sw.WriteLine(pl.X.GCode);
+					sw.WriteLine(pl.X.Data);
+					sw.WriteLine(pl.Y.GCode);
+					sw.WriteLine(pl.Y.Data);
+					sw.WriteLine(pl.Z.GCode);
+					sw.WriteLine(pl.Z.Data);
+					sw.WriteLine(pl.PolylineFlag.GCode);
+					sw.WriteLine(pl.PolylineFlag.Data);
+					noflines+= 12;
+
+					//頂点
+					for(int lp2= 0; lp2< pl.Vertexes.Count; ++lp2)
+					{
+						DxfVertex v= pl.Vertexes[lp2];
+						v.LineType.Data= pl.LineType.Data;
+						v.Color.Data= pl.Color.Data;
+						noflines+= WriteHead(sw, "VERTEX", v);
+						sw.WriteLine(v.AcDbVertex.GCode);
+						sw.WriteLine(v.AcDbVertex.Data);
+						sw.WriteLine(v.AcDb2dVertex.GCode);
+						sw.WriteLine(v.AcDb2dVertex.Data);
+						sw.WriteLine(v.X.GCode);
+						sw.WriteLine(v.X.Data);
+						sw.WriteLine(v.Y.GCode);
+						sw.WriteLine(v.Y.Data);
+						sw.WriteLine(v.Z.GCode);
+						sw.WriteLine(v.Z.Data);
+						noflines+= 10;
+					}
+
+					//終端
+					sw.WriteLine("0");
+					sw.WriteLine("SEQEND");
+					sw.WriteLine(pl.SeqEndHandle.GCode);
+					sw.WriteLine(pl.SeqEndHandle.Data);
+					sw.WriteLine(pl.AcDbEntity.GCode);
+					sw.WriteLine(pl.AcDbEntity.Data);
+					sw.WriteLine(pl.Layer.GCode);
+					sw.WriteLine(pl.Layer.Data);
+					noflines+= 8;
+				}
+				return(noflines);
+			}
+			catch(System.Exception exc)
+			{
+				throw(new ApplicationException(exc.Message + "\n(DxfPolylineCollection.Write)", exc));
+			}
+		}
+
+		//ｴﾝﾃｨﾃｨのﾍｯﾀﾞｰ部
+		private int WriteHead(StreamWriter sw, string type, DxfEntityBase e)
+		{
+			int noflines= 8;
+			sw.WriteLine("0");
+			sw.WriteLine(type);
+			sw.WriteLine(e.Handle.GCode);
+			sw.WriteLine(e.Handle.Data);
+			sw.WriteLine(e.AcDbEntity.GCode);
+			sw.WriteLine(e.AcDbEntity.Data);
+			sw.WriteLine(e.Layer.GCode);
+			sw.WriteLine(e.Layer.Data);
+			if(e.LineType.Data!= string.Empty)
+			{
+				sw.WriteLine(e.LineType.GCode);
+				sw.WriteLine(e.LineType.Data);
+				noflines+= 2;
+			}
+			if(e.Color.Data!= string.Empty)
+			{
+				sw.WriteLine(e.Color.GCode);
+				sw.WriteLine(e.Color.Data);
+				noflines+= 2;
+			}
+			return(noflines);
 		}
 	}
 }

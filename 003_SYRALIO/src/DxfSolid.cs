@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using System.Drawing;		//PointF
 
@@ -42,25 +43,25 @@ namespace SYRALIO
 			//ﾚｲﾔの格納
 			base.Layer.Data= layer;
 			//X1座標の格納
-			this.m_X1.Data= p1.X.ToString();
+			this.m_X1.Data= p1.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			this.m_Y1.Data= p1.Y.ToString();
+			this.m_Y1.Data= p1.Y.ToString(CultureInfo.InvariantCulture);
 			// Every corner's Z is set to 0.0, here and in each P setter.
 			this.m_Z1.Data= "0.0";
 			//X2座標の格納
-			this.m_X2.Data= p2.X.ToString();
+			this.m_X2.Data= p2.X.ToString(CultureInfo.InvariantCulture);
 			//Y2座標の格納
-			this.m_Y2.Data= p2.Y.ToString();
+			this.m_Y2.Data= p2.Y.ToString(CultureInfo.InvariantCulture);
 			this.m_Z2.Data= "0.0";
 			//X3座標の格納
-			this.m_X3.Data= p3.X.ToString();
+			this.m_X3.Data= p3.X.ToString(CultureInfo.InvariantCulture);
 			//Y3座標の格納
-			this.m_Y3.Data= p3.Y.ToString();
+			this.m_Y3.Data= p3.Y.ToString(CultureInfo.InvariantCulture);
 			this.m_Z3.Data= "0.0";
 			//X4座標の格納
-			this.m_X4.Data= p4.X.ToString();
+			this.m_X4.Data= p4.X.ToString(CultureInfo.InvariantCulture);
 			//Y4座標の格納
-			this.m_Y4.Data= p4.Y.ToString();
+			this.m_Y4.Data= p4.Y.ToString(CultureInfo.InvariantCulture);
 			this.m_Z4.Data= "0.0";
 		}
 
@@ -195,8 +196,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X1.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y1.Data))
 				{
-					float x= Convert.ToSingle(m_X1.Data);
-					float y= Convert.ToSingle(m_Y1.Data);
+					float x= Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -207,8 +208,8 @@ namespace SYRALIO
 			set
 			{
 				// PointF has no Z, so setting a corner always resets its Z to 0.0.
-				m_X1.Data= value.X.ToString();
-				m_Y1.Data= value.Y.ToString();
+				m_X1.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y1.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z1.Data= "0.0";
 			}
 		}
@@ -221,8 +222,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X2.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y2.Data))
 				{
-					float x= Convert.ToSingle(m_X2.Data);
-					float y= Convert.ToSingle(m_Y2.Data);
+					float x= Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -232,8 +233,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X2.Data= value.X.ToString();
-				m_Y2.Data= value.Y.ToString();
+				m_X2.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y2.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z2.Data= "0.0";
 			}
 		}
@@ -246,8 +247,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X3.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y3.Data))
 				{
-					float x= Convert.ToSingle(m_X3.Data);
-					float y= Convert.ToSingle(m_Y3.Data);
+					float x= Convert.ToSingle(m_X3.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y3.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -257,8 +258,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X3.Data= value.X.ToString();
-				m_Y3.Data= value.Y.ToString();
+				m_X3.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y3.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z3.Data= "0.0";
 			}
 		}
@@ -271,8 +272,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X4.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y4.Data))
 				{
-					float x= Convert.ToSingle(m_X4.Data);
-					float y= Convert.ToSingle(m_Y4.Data);
+					float x= Convert.ToSingle(m_X4.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y4.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -282,8 +283,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X4.Data= value.X.ToString();
-				m_Y4.Data= value.Y.ToString();
+				m_X4.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y4.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z4.Data= "0.0";
 			}
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using System.Drawing;		//PointF
 
@@ -45,11 +46,11 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			// Z is fixed at 0.0 because PointF carries no Z.
 			m_Z1.Data= "0.0";
 		}
@@ -68,11 +69,11 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
@@ -90,16 +91,16 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -115,13 +116,13 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString();
+			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data = style;
@@ -137,18 +138,18 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString();
+			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
 		}
 
 		//ｺﾝｽﾄﾗｸﾀの宣言
@@ -161,18 +162,18 @@ namespace SYRALIO
 			base.Layer.Data= layer;
 
 			//ﾊﾟｲﾛｰﾄﾞｺｰﾄﾞ62,CAD色ｲﾝﾃﾞｯｸｽ番号
-			base.Color.Data= color.ToString();
+			base.Color.Data= color.ToString(CultureInfo.InvariantCulture);
 
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString();
+			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
 			//X1座標の格納
-			m_X1.Data= point.X.ToString();
+			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString();
+			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
 			// This overload is the only constructor that sets Color, which makes Write emit its
 			// code 62 pair.
 			m_Z1.Data= "0.0";
@@ -180,7 +181,7 @@ namespace SYRALIO
 			m_Style.Data= style;
 
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
 		}
 
 		//読取専用
@@ -303,10 +304,10 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X1.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y1.Data))
 				{
-					// Parsing uses the current culture, as do the ToString calls that stored the
+					// Parsing uses the invariant culture, as do the ToString calls that stored the
 					// values.
-					float x= Convert.ToSingle(m_X1.Data);
-					float y= Convert.ToSingle(m_Y1.Data);
+					float x= Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -316,8 +317,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X1.Data= value.X.ToString();
-				m_Y1.Data= value.Y.ToString();
+				m_X1.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y1.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z1.Data= "0.0";
 			}
 		}
@@ -332,8 +333,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X2.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y2.Data))
 				{
-					float x= Convert.ToSingle(m_X2.Data);
-					float y= Convert.ToSingle(m_Y2.Data);
+					float x= Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
+					float y= Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
 					return(new PointF(x, y));
 				}
 				else
@@ -344,8 +345,8 @@ namespace SYRALIO
 			set
 			{
 				// Setting P2 also forces Z2 to 0.0.
-				m_X2.Data= value.X.ToString();
-				m_Y2.Data= value.Y.ToString();
+				m_X2.Data= value.X.ToString(CultureInfo.InvariantCulture);
+				m_Y2.Data= value.Y.ToString(CultureInfo.InvariantCulture);
 				m_Z2.Data= "0.0";
 			}
 		}

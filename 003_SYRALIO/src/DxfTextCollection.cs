@@ -197,11 +197,39 @@ namespace SYRALIO
 						noflines+= 2;
 					}
 
+					//	水平位置合せ
+					if(mtext.Horizontal.Data!= string.Empty)
+					{
+						sw.WriteLine(mtext.Horizontal.GCode);
+						sw.WriteLine(mtext.Horizontal.Data);
+						noflines+= 2;
+					}
+
+					//	位置合せ点
+					if(mtext.X2.Data!= string.Empty)
+					{
+						sw.WriteLine(mtext.X2.GCode);
+						sw.WriteLine(mtext.X2.Data);
+						sw.WriteLine(mtext.Y2.GCode);
+						sw.WriteLine(mtext.Y2.Data);
+						sw.WriteLine(mtext.Z2.GCode);
+						sw.WriteLine(mtext.Z2.Data);
+						noflines+= 6;
+					}
+
 					// A TEXT entity carries a second AcDbText subclass marker after its other
 					// fields, as the DXF format lays it out.
 					sw.WriteLine(mtext.AcDbText.GCode);
 					sw.WriteLine(mtext.AcDbText.Data);
 					noflines+= 2;
+
+					//	垂直位置合せ(2つ目のｻﾌﾞｸﾗｽﾏｰｶの後)
+					if(mtext.Vertical.Data!= string.Empty)
+					{
+						sw.WriteLine(mtext.Vertical.GCode);
+						sw.WriteLine(mtext.Vertical.Data);
+						noflines+= 2;
+					}
 				}
 
 				//戻り値

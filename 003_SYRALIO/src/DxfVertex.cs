@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Drawing;
 using Microsoft.VisualBasic;
@@ -67,10 +68,10 @@ namespace SYRALIO
             this.Layer.Data = layer;
 
             //X座標
-            this.m_X.Data = point.X.ToString();
+            this.m_X.Data = point.X.ToString(CultureInfo.InvariantCulture);
 
             //Y座標
-            this.m_Y.Data = point.Y.ToString();
+            this.m_Y.Data = point.Y.ToString(CultureInfo.InvariantCulture);
 
             //Z座標
             this.m_Z.Data = "0.0";
@@ -78,6 +79,22 @@ namespace SYRALIO
         #endregion
 
         #region "ﾌﾟﾛﾊﾟﾃｨ"
+        /// <summary>
+        ///ｻﾌﾞｸﾗｽﾏｰｶ(読取専用)
+        /// </summary>
+        public DxfData AcDbVertex
+        {
+            get { return m_AcDbVertex; }
+        }
+
+        /// <summary>
+        ///2次元ﾎﾟﾘﾗｲﾝ頂点のｻﾌﾞｸﾗｽﾏｰｶ(読取専用)
+        /// </summary>
+        public DxfData AcDb2dVertex
+        {
+            get { return m_AcDb2dVertex; }
+        }
+
         /// <summary>
         ///X座標
         /// </summary>
@@ -121,8 +138,8 @@ namespace SYRALIO
                 if ((Information.IsNumeric(m_X.Data) == true) && (Information.IsNumeric(m_Y.Data) == true))
                 {
                     //座標値
-                    float pX = Convert.ToSingle(m_X.Data);
-                    float pY = Convert.ToSingle(m_Y.Data);
+                    float pX = Convert.ToSingle(m_X.Data, CultureInfo.InvariantCulture);
+                    float pY = Convert.ToSingle(m_Y.Data, CultureInfo.InvariantCulture);
 
                     return new PointF(pX, pY);
                 }
@@ -137,10 +154,10 @@ namespace SYRALIO
             set
             {
                 //X座標
-                this.m_X.Data = value.X.ToString();
+                this.m_X.Data = value.X.ToString(CultureInfo.InvariantCulture);
 
                 //Y座標
-                this.m_Y.Data = value.Y.ToString();
+                this.m_Y.Data = value.Y.ToString(CultureInfo.InvariantCulture);
 
                 //Z座標
                 this.m_Z.Data = "0.0";

@@ -20,7 +20,11 @@ namespace SYRALIO
         /// <summary>
         ///Jw_cad(Jack版の特色使用時)
         /// </summary>
-        Jww_JackConvert
+        Jww_JackConvert,
+        /// <summary>
+        ///DXF(汎用)
+        /// </summary>
+        DXF
     }
 
     /// <summary>
@@ -186,6 +190,38 @@ namespace SYRALIO
         ///二点鎖線
         /// </summary>
         PHANTOM,
+        /// <summary>
+        ///実線(外形線)
+        /// </summary>
+        Continuous,
+        /// <summary>
+        ///実線(細線)
+        /// </summary>
+        CONTINUOUS_FINE,
+        /// <summary>
+        ///破線
+        /// </summary>
+        DASH,
+        /// <summary>
+        ///破線(通り芯・ﾚﾍﾞﾙ線)
+        /// </summary>
+        DASH2,
+        /// <summary>
+        ///鉄筋
+        /// </summary>
+        Bar,
+        /// <summary>
+        ///通り芯(一点鎖線)
+        /// </summary>
+        Base,
+        /// <summary>
+        ///一点鎖線
+        /// </summary>
+        Chain,
+        /// <summary>
+        ///増打ち部(破線)
+        /// </summary>
+        Subset,
     }
 
     /// <summary>
@@ -270,7 +306,15 @@ namespace SYRALIO
         /// <summary>
         ///斜め下
         /// </summary>
-        InclinedBelow
+        InclinedBelow,
+        /// <summary>
+        ///左(寸法線を測点の左側に置く)
+        /// </summary>
+        LEFT,
+        /// <summary>
+        ///上(寸法線を測点の上側に置く)
+        /// </summary>
+        TOP
     }
 
     /// <summary>
@@ -302,6 +346,14 @@ namespace SYRALIO
         ///右下
         /// </summary>
         BelowRight,
+        /// <summary>
+        ///寸法線に沿って外側(測点と反対側)
+        /// </summary>
+        ALIGNED_OUTSIDE,
+        /// <summary>
+        ///水平(回転なし)
+        /// </summary>
+        Horizontal,
     }
 
     /// <summary>
@@ -324,7 +376,15 @@ namespace SYRALIO
         /// <summary>
         ///対角線なし
         /// </summary>
-        None
+        None,
+        /// <summary>
+        ///X字(Cross と同じ)
+        /// </summary>
+        Both = Cross,
+        /// <summary>
+        ///対角線なし、外形を閉じたﾎﾟﾘﾗｲﾝで描く
+        /// </summary>
+        Polyline = 4
     }
 
     /// <summary>

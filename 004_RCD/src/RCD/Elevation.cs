@@ -1277,7 +1277,7 @@ namespace RCD
 				LineObject lo = m_Dp.BaseLines[i];
 
 				// Only named grid lines that cross the base line are returned. They are sorted by
-				// LineSortComparer, which sets the order of the bubbles.
+				// LineSort, which sets the order of the bubbles.
 				if (lo.HasCrossPoint(m_BaseLine))
 				{
 					if (lo.Name != string.Empty)
@@ -1287,7 +1287,7 @@ namespace RCD
 				}
 			}
 
-			LineSortComparer comp = new LineSortComparer();
+			LineSort comp = new LineSort();
 			baseLines.Sort(comp);
 
 			return baseLines;

@@ -14,14 +14,8 @@ namespace RCD
     /// Turns beam lines of a drawing into reinforcing-bar data. Each call either makes OpenGL
     /// render buffers or a bar schedule, chosen by the is3D flag of SetBeamBar.
     /// </summary>
-    public class Rcd : System.IDisposable
+    public partial class Rcd : System.IDisposable
     {
-        private string m_ClassName;
-        /// <summary>
-        /// Static, so one setting covers every instance. When true, buffers hold position plus
-        /// normal (6 floats per vertex); when false, they hold plain x, y, z vertices.
-        /// </summary>
-        private static bool m_Shading = false;
 
         #region Set 3D Objects
 

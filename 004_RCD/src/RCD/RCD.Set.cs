@@ -7,7 +7,6 @@ using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using System.Linq;
 
-using SYRALIODxf;
 using SYRALIO;
 
 namespace RCD
@@ -232,7 +231,7 @@ namespace RCD
                             // 2950, which makes 30 hoops.
                             if (ed > ep.Z) ed = ep.Z;
 
-                            if (p.Shape == PointShapeEnum.Rectangle)
+                            if (p.Shape == PointShapeEnum.Square)
                             {
                                 PointF[] pfs = sc.GetBandBarPoints(true);
                                 Point3D[] band_cps = new Point3D[pfs.Length];

@@ -62,7 +62,7 @@ namespace RCD
 						if (is3D)
 						{
 							// 3D
-							if (p.Shape == PointShapeEnum.Rectangle)
+							if (p.Shape == PointShapeEnum.Square)
 							{
 								// 柱（角柱）
 								var gl = new ColumnGLX(outsize, sp, ep);
@@ -108,7 +108,7 @@ namespace RCD
 								// Length comes only from the SX..EZ info; without it sz and ez
 								// stay 0 and the volume is 0.
 								float length = (ez - sz) / 1000;	// m単位
-								if (p.Shape == PointShapeEnum.Rectangle)
+								if (p.Shape == PointShapeEnum.Square)
 								{
 									// 矩形
 									float area = outsize.Width * outsize.Height / (1000 * 1000);	// m2単位
@@ -117,7 +117,7 @@ namespace RCD
 									body.Member = "柱";
 									body.Floor = sec.Floor;
 									body.Code = sec.Name;
-									body.Location = this.GetPointLocation(dp, p, false);
+									body.Location = GetPointLocation(dp, p, false);
 									rtn.Add(body);
 								}
 								else
@@ -129,7 +129,7 @@ namespace RCD
 									body.Member = "柱";
 									body.Floor = sec.Floor;
 									body.Code = sec.Name;
-									body.Location = this.GetPointLocation(dp, p, false);
+									body.Location = GetPointLocation(dp, p, false);
 									rtn.Add(body);
 								}
 							}
@@ -218,7 +218,7 @@ namespace RCD
 								body.Member = "梁";
 								body.Floor = sec.Floor;
 								body.Code = sec.Name;
-								body.Location = this.GetLineLocation(dp, p, false);
+								body.Location = GetLineLocation(dp, p, false);
 								rtn.Add(body);
 							}
 						}
@@ -331,7 +331,7 @@ namespace RCD
 								body.Member = "壁";
 								body.Floor = floor;
 								body.Code = sec.Name;
-								body.Location = this.GetLineLocation(dp, p, false);
+								body.Location = GetLineLocation(dp, p, false);
 								rtn.Add(body);
 							}
 						}
@@ -358,7 +358,7 @@ namespace RCD
 					{
 						PolygonObject p = dp.Polygons[n];
 
-						float zz = System.Convert.ToSingle(((Hashtable)p.Info)["Level"]);
+						float zz = GetLevel(((Hashtable)p.Info)["Level"].ToString());
 
 						Point3D[] pathPoints = new Point3D[p.Points.Length];
 						for (int i = 0; i < pathPoints.Length; i++)
@@ -390,7 +390,7 @@ namespace RCD
 								body.Member = "ｽﾗﾌﾞ";
 								body.Floor = floor;
 								body.Code = sec.Name;
-								body.Location = this.GetPointLocation(dp, new PointObject(p.GravityCenter), false);
+								body.Location = GetPointLocation(dp, new PointObject(p.GravityCenter), false);
 								rtn.Add(body);
 							}
 						}
@@ -518,7 +518,7 @@ namespace RCD
 								// holds.
 								body.Floor = "1";
 								body.Code = sec.Name;
-								body.Location = this.GetPointLocation(dp, new PointObject(p.GravityCenter), false);
+								body.Location = GetPointLocation(dp, new PointObject(p.GravityCenter), false);
 								rtn.Add(body);
 							}
 						}

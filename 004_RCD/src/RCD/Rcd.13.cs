@@ -437,7 +437,7 @@ namespace RCD
 
                     // Every slab point is set at the single "Level" from Info, so the slab is
                     // handled as flat.
-                    float level = Convert.ToSingle(theSlab.Info["Level"]);
+                    float level = GetLevel(theSlab.Info["Level"].ToString());
                     Point3D[] pts = new Point3D[theSlab.Points.Length];
                     for (int j = 0; j < pts.Length; j++)
                     {

@@ -462,7 +462,7 @@ namespace RCD {
         }
       }
 
-      SYRALIO.LineSortComparer comp = new SYRALIO.LineSortComparer();
+      SYRALIO.LineSort comp = new SYRALIO.LineSort();
       if (isReverse) comp.SortOrder = SortOrder.Descending;
       horNameBaseLines.Sort(comp);
       verNameBaseLines.Sort(comp);
@@ -572,7 +572,7 @@ namespace RCD {
       decimal temp = value * fact;
       return System.Math.Ceiling(temp) / fact;
     }
-    public static float CeilingValue(float value, int decimals) {   //切り上げ
+    public static float CeilingValue(float value, int decimals = 0) {   //切り上げ
       decimal fact = (decimal)System.Math.Pow(10.0, decimals);
       decimal temp = (decimal)value * fact;
       return (float)(System.Math.Ceiling(temp) / fact);

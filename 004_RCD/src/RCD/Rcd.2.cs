@@ -4,10 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using SYRALIO;
-using FlexGridEx;
-using FlexGridEx.FlexGridCustom;
-using FlexGridEx.FlexGridCustom.DataBinding;
-using ObjectDesigner;
 
 namespace RCD
 {

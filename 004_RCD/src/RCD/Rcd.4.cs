@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ctl = FlexGridEx.FlexGridEx;
-using C1.Win.C1FlexGrid;
 using SYRALIO;
 
 namespace RCD

@@ -861,7 +861,7 @@ namespace RCD
                         // A slab has one level, so it can widen both the lowest and the highest Z.
                         if (pol.Info.ContainsKey("Level"))
                         {
-                            float z = Convert.ToSingle(pol.Info["Level"]);
+                            float z = GetLevel(pol.Info["Level"].ToString());
                             if (z < min_z) min_z = z;
                             if (z > max_z) max_z = z;
                         }

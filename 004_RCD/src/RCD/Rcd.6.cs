@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using SYRALIO;
 using System.Management;
 using System.Xml.Linq;
-using Dxf;
 
 namespace RCD
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
-using DrawingPanel;
 using RCD;
 
 namespace RCD

@@ -13,6 +13,7 @@ namespace RCD
         // Fields
 
         private string m_ClassName = "Rcd";
+        public const float PI = (float)Math.PI;
         /// <summary>
         /// This is a per-user path under the application-data folder, joined with a literal
         /// backslash.
@@ -676,8 +677,9 @@ namespace RCD
         /// <summary>
         /// テキストボックスから抽出した鉄筋の径を取得します(丸鋼は径7, 異形鉄筋の場合はD7)。
         /// </summary>
-        public static float GetBarDiameter(string bar, bool isOuter, bool isNominal = false)
+        public static float GetBarDiameter(string bar, bool isOuter = true, bool isNominal = false, bool onlyNum = false)
         {
+            if (onlyNum) isOuter = false;
             // isOuter : 外径をかぶり設定で扱うか否か
             // isNominal : 呼称を扱うか否か
 

@@ -61,7 +61,7 @@ namespace RCD
                 bar_width = lines[0].Info1;
                 bar_type = lines[0].Info2;
 
-                r = this.GetBarBendR(bar_width, bar_type);
+                r = GetBarBendR(bar_width, bar_type);
 
 
                 isXY = false;
@@ -167,8 +167,8 @@ namespace RCD
 
                 // The pipe diameter and the bend radius both come from the first segment, so the
                 // whole bar is drawn at one size.
-                float d = this.GetBarDiameter(bw, true);
-                float r = this.GetBarBendR(bw, bt);
+                float d = GetBarDiameter(bw, true);
+                float r = GetBarBendR(bw, bt);
 
                 if (lines.Length == 1)
                 {

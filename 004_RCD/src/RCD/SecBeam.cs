@@ -2408,8 +2408,7 @@ namespace RCD
                 if (ntmainbar2 > 0)
                 {
                     //２段目
-                    LineObject ltemp2 = ltemp1.Copy(0, -offset);
-                    bt2.Add(ltemp2);
+                    bt2.Add(ltemp1.Copy(0, -offset));
                     bt2 = Rcd.GetSorted(bt2, false);
                     bt2[0].Name = "上端筋2";
                     bars.Add(bt2.ToArray());

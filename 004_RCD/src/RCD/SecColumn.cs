@@ -1219,7 +1219,12 @@ namespace RCD
 			m_IsSpiral = c.IsSpiral;
 			m_IsSameBarArrangement = c.IsSameBarArrangement;
 			if (!m_IsSameBarArrangement)
+			{
+				// 柱脚・柱頭を先に写してから同じかどうかを見る
+				m_BaseBar.CopyStb(c.BaseBarArrangement);
+				m_TopBar.CopyStb(c.TopBarArrangement);
 				m_IsSameBarArrangement = this.IsSame();
+			}
 			if (m_IsSameBarArrangement)
 			{
 				// When the shared arrangement has no main bar name, the base arrangement is copied
@@ -1228,11 +1233,6 @@ namespace RCD
 					m_Bar.CopyStb(c.BarArrangement);
 				else
 					m_Bar.CopyStb(c.BaseBarArrangement);
-			}
-			else
-			{
-				m_BaseBar.CopyStb(c.BaseBarArrangement);
-				m_TopBar.CopyStb(c.TopBarArrangement);
 			}
 		}
 		/// <summary>

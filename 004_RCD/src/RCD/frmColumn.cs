@@ -157,7 +157,7 @@ namespace RCD
                 if ( cm != null )
                 {
                     // Every section shape other than "矩形" is drawn as a circle.
-                    if ( cm.Shape == "矩形" ) m_Object.Shape = SYRALIO.PointShapeEnum.Rect;
+                    if ( cm.Shape == "矩形" ) m_Object.Shape = SYRALIO.PointShapeEnum.Square;
                     else m_Object.Shape = SYRALIO.PointShapeEnum.Circle;
                     m_Object.Size = cm.Size;
                 }

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
 using SYRALIO;
-using PanelProfile;
 
 namespace RCD
 {
@@ -197,7 +196,7 @@ namespace RCD
             // only; every other object collection is disabled so nothing else can be picked.
             m_WallOutIn = true;
             m_ChangeFloor = false;
-            dp.Mode = ModeEnum.PolyLineSelection;
+            dp.Mode = ModeEnum.SelectLine;
             m_Mode = SelectedModeEnum.Wall;
             dp.Points.SetEnabled(false);
             dp.Lines.SetEnabled(false);
@@ -417,28 +416,28 @@ namespace RCD
         {
             m_WallOutIn = false;
             m_ChangeFloor = false;
-            dp.Mode = ModeEnum.DistanceFromPtoP;
+            dp.Mode = ModeEnum.MeasuringPtoP;
         }
 
         private void mnuDistanceFromLtoL_Click(object sender, EventArgs e)
         {
             m_WallOutIn = false;
             m_ChangeFloor = false;
-            dp.Mode = ModeEnum.DistanceFromLtoL;
+            dp.Mode = ModeEnum.MeasuringLtoL;
         }
 
         private void mnuAngle_Click(object sender, EventArgs e)
         {
             m_WallOutIn = false;
             m_ChangeFloor = false;
-            dp.Mode = ModeEnum.AngleFromLtoL;
+            dp.Mode = ModeEnum.MeasuringAngle;
         }
 
         private void mnuArea_Click(object sender, EventArgs e)
         {
             m_WallOutIn = false;
             m_ChangeFloor = false;
-            dp.Mode = ModeEnum.Area;
+            dp.Mode = ModeEnum.MeasuringArea;
         }
 
         private void mnuManual_Click(object sender, EventArgs e)
@@ -697,7 +696,7 @@ namespace RCD
                 float f = e.Result;
                 // Measured areas come in square millimetres; dividing by 1e6 gives square metres,
                 // so 2,500,000 mm2 shows as 2.5 m2. Distances and angles are shown unscaled.
-                if (dp.Mode == ModeEnum.Area) f /= (float)1e6;//面積
+                if (dp.Mode == ModeEnum.MeasuringArea) f /= (float)1e6;//面積
                 string fmt = "0.000";
                 // Values within 0.0001 above a whole number are shown without decimals, so
                 // 3000.00005 shows as "3000" while 3000.25 shows as "3000.250". A negative
@@ -705,7 +704,7 @@ namespace RCD
                 if (f - (int)f < 0.0001f) fmt = "0";//小数点以下が0.0001未満
                 switch (dp.Mode)
                 {
-                    case ModeEnum.DistanceFromLtoL:
+                    case ModeEnum.MeasuringLtoL:
                         // A negative result from line-to-line measuring means the two lines were
                         // not parallel, so a prompt is shown instead of a distance.
                         if (e.Result >= 0)
@@ -713,10 +712,10 @@ namespace RCD
                         else
                             tip.SetToolTip(dp, "平行な2線を選択して下さい。");
                         break;
-                    case ModeEnum.DistanceFromPtoP:
+                    case ModeEnum.MeasuringPtoP:
                         tip.SetToolTip(dp, "2点間距離 = " + f.ToString(fmt) + " mm");
                         break;
-                    case ModeEnum.AngleFromLtoL:
+                    case ModeEnum.MeasuringAngle:
                         // The supplementary angle is shown alongside the measured one, so 60 shows
                         // as "60°(120°)". When the two are equal (90) only one value is shown.
                         float f2 = 180 - f;
@@ -725,7 +724,7 @@ namespace RCD
                         else
                             tip.SetToolTip(dp, "2線間角度 = " + f.ToString(fmt) + "°");
                         break;
-                    case ModeEnum.Area:
+                    case ModeEnum.MeasuringArea:
                         tip.SetToolTip(dp, "面積 = " + f.ToString(fmt) + " m2");
                         break;
                 }

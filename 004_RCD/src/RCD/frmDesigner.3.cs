@@ -1,5 +1,4 @@
 using SYRALIO;
-using Dxf;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +20,7 @@ namespace RCD
 
                 switch (dp.Mode)
                 {
-                    case ModeEnum.SelectedBaseLineMove:
+                    case ModeEnum.MoveBaseLine:
                         #region SelectedMove
 
                         form = new frmDistance();
@@ -64,7 +63,7 @@ namespace RCD
                         }
                         #endregion
                         break;
-                    case ModeEnum.SelectedBaseLineCopy:
+                    case ModeEnum.CopyBaseLine:
                         #region SelectedCopy
 
                         form = new frmDistance();
@@ -123,7 +122,7 @@ namespace RCD
                         }
                         #endregion
                         break;
-                    case ModeEnum.SelectedBaseLineDelete:
+                    case ModeEnum.RemoveBaseLine:
                         #region SelectedDelete
                         dp.BaseLines.Remove(e.Index);
                         #endregion
@@ -421,7 +420,7 @@ namespace RCD
 
                 switch (dp.Mode)
                 {
-                    case ModeEnum.SelectedPointCursor:
+                    case ModeEnum.SelectPoint:
                         #region SelectedCursor
 
                         if (!m_ChangeFloor)
@@ -477,7 +476,7 @@ namespace RCD
                         }
                         #endregion
                         break;
-                    case ModeEnum.SelectedPointMove:
+                    case ModeEnum.MovePoint:
                         #region SelectedMove
 
                         form = new frmDistance();
@@ -502,7 +501,7 @@ namespace RCD
                         dp.ClearSelectedObject();
                         #endregion
                         break;
-                    case ModeEnum.SelectedPointCopy:
+                    case ModeEnum.CopyPoint:
                         #region SelectedCopy
 
                         form = new frmDistance();
@@ -527,7 +526,7 @@ namespace RCD
                         dp.ClearSelectedObject();
                         #endregion
                         break;
-                    case ModeEnum.SelectedPointDelete:
+                    case ModeEnum.RemovePoint:
                         #region SelectedDelete
 
                         // Point, line and polygon deletes ask for confirmation, while grid-line
@@ -574,7 +573,7 @@ namespace RCD
 
                 switch (dp.Mode)
                 {
-                    case ModeEnum.SelectedLineCursor:
+                    case ModeEnum.SelectLine:
                         #region SelectedCursor
 
                         // Wall-outside marking and floor reassignment take priority over opening
@@ -712,7 +711,7 @@ namespace RCD
                         }
                         #endregion
                         break;
-                    case ModeEnum.SelectedLineMove:
+                    case ModeEnum.MoveLine:
                         #region SelectedMove
 
                         form = new frmDistance();
@@ -738,7 +737,7 @@ namespace RCD
 
                         #endregion
                         break;
-                    case ModeEnum.SelectedLineCopy:
+                    case ModeEnum.CopyLine:
                         #region SelectedCopy
 
                         form = new frmDistance();
@@ -764,7 +763,7 @@ namespace RCD
 
                         #endregion
                         break;
-                    case ModeEnum.SelectedLineDelete:
+                    case ModeEnum.RemoveLine:
                         #region SelectedDelete
 
                         dlgResult = MessageBox.Show(
@@ -809,7 +808,7 @@ namespace RCD
 
                 switch (dp.Mode)
                 {
-                    case ModeEnum.SelectedPolygonCursor:
+                    case ModeEnum.SelectPolygon:
                         #region SelectedCursor
 
                         if (!m_ChangeFloor)
@@ -872,7 +871,7 @@ namespace RCD
                         }
                         #endregion
                         break;
-                    case ModeEnum.SelectedPolygonMove:
+                    case ModeEnum.MovePolygon:
                         #region SelectedMove
 
                         form = new frmDistance();
@@ -899,7 +898,7 @@ namespace RCD
 
                         #endregion
                         break;
-                    case ModeEnum.SelectedPolygonCopy:
+                    case ModeEnum.CopyPolygon:
                         #region SelectedCopy
 
                         form = new frmDistance();
@@ -926,7 +925,7 @@ namespace RCD
 
                         #endregion
                         break;
-                    case ModeEnum.SelectedPolygonDelete:
+                    case ModeEnum.RemovePolygon:
                         #region SelectedDelete
 
                         dlgResult = MessageBox.Show(

@@ -12,7 +12,6 @@ using System.Net.NetworkInformation;
 using System.Management;
 using Microsoft.VisualBasic;
 using SYRALIO;
-using Dxf;
 #endregion
 
 namespace RCD
@@ -27,7 +26,7 @@ namespace RCD
             {
                 switch (this.dp.Mode)
                 {
-                    case ModeEnum.METHOD_MOVE:
+                    case ModeEnum.MoveEntities:
 
                         ret = MessageBox.Show("非表示のｵﾌﾞｼﾞｪｸﾄは移動されません。よろしいですか？", Application.ProductName,
                                               MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -63,7 +62,7 @@ namespace RCD
                             e.Cancel = true;
                         break;
 
-                    case ModeEnum.METHOD_COPY:
+                    case ModeEnum.CopyEntities:
 
                         ret = MessageBox.Show("非表示のｵﾌﾞｼﾞｪｸﾄは複写されません。よろしいですか？", Application.ProductName,
                                               MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -114,7 +113,7 @@ namespace RCD
                         }
                         break;
 
-                    case ModeEnum.METHOD_REMOVE:
+                    case ModeEnum.RemoveEntities:
 
                         ret = MessageBox.Show("選択したｵﾌﾞｼﾞｪｸﾄを削除します。よろしいですか？", Application.ProductName,
                         MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -131,7 +130,7 @@ namespace RCD
 
                         break;
 
-                    case ModeEnum.METHOD_STRETCH:
+                    case ModeEnum.Stretch:
                         Cursor = Cursors.WaitCursor;
 
                         f = new frmDistance();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Media;
 using System.Diagnostics.Eventing.Reader;
-using Dxf;
 
 namespace RCD
 {

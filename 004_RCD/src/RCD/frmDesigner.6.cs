@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using SYRALIO;
-using Dxf;
 
 
 namespace RCD
@@ -303,6 +302,7 @@ namespace RCD
 			rdoWall.CheckedChanged += new EventHandler(Mode_Changed);
 			rdoSlab.CheckedChanged += new EventHandler(Mode_Changed);
 			rdoFooting.CheckedChanged += new EventHandler(Mode_Changed);
+			rdoPile.CheckedChanged += new EventHandler(Mode_Changed);
 			rdoText.CheckedChanged += new EventHandler(Mode_Changed);
 			// Each layer is reached two ways: the menu item raises Click and the check box raises
 			// CheckedChanged. If the handler updates one control from the other, the check box's
@@ -322,6 +322,10 @@ namespace RCD
 			chkSlab.CheckedChanged += new EventHandler(LayerStatus_Changed);
 			mnuShowFooting.Click += new EventHandler(LayerStatus_Changed);
 			chkFooting.CheckedChanged += new EventHandler(LayerStatus_Changed);
+			mnuShowPile.Click += new EventHandler(LayerStatus_Changed);
+			chkPile.CheckedChanged += new EventHandler(LayerStatus_Changed);
+			mnuShowText.Click += new EventHandler(LayerStatus_Changed);
+			chkText.CheckedChanged += new EventHandler(LayerStatus_Changed);
 			mnuShowCode.Click += new EventHandler(LayerStatus_Changed);
 			chkCode.CheckedChanged += new EventHandler(LayerStatus_Changed);
 			// From here down, each menu item and its toolbar button share one Click handler, so
@@ -400,6 +404,10 @@ namespace RCD
 			tmnAngle.Click += new EventHandler(mnuAngle_Click);
 			mnuArea.Click += new EventHandler(mnuArea_Click);
 			tmnArea.Click += new EventHandler(mnuArea_Click);
+			mnuAreaZoom.Click += new EventHandler(mnuAreaZoom_Click);
+			tmnAreaZoom.Click += new EventHandler(mnuAreaZoom_Click);
+			mnuDisplayAll.Click += new EventHandler(mnuDisplayAll_Click);
+			tmnDisplayAll.Click += new EventHandler(mnuDisplayAll_Click);
 			mnuManual.Click += new EventHandler(mnuManual_Click);
 			mnuVersion.Click += new EventHandler(mnuVersion_Click);
 			mnuElevation.Click += new EventHandler(mnuElevation_Click);

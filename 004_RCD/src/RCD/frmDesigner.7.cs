@@ -23,6 +23,15 @@ namespace RCD
         private frmWall m_FormWall = null;
         private frmSlab m_FormSlab = null;
         private frmFooting m_FormFooting = null;
+        private frm3D m_Form3D = null;
+        private string m_FileName = string.Empty;           // 開いているｼﾞｮﾌﾞﾌｧｲﾙ
+        private string m_UndoFileName = string.Empty;       // Undo用ﾌｧｲﾙ
+        private bool m_WallOutIn = false;                   // 壁内外指示中
+        private bool m_ChangeFloor = false;                 // 階変更中
+        private SelectedModeEnum m_Mode = SelectedModeEnum.Neutral;
+        private string m_Layer = string.Empty;              // 選択中のﾚｲﾔ
+        private float m_PrevX = 0f;                         // 前回の移動・複写距離
+        private float m_PrevY = 0f;
 
         #region [ Event Handlers ] //////////////////////////////////////////////////////////////
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SYRALIO;
 using c1 = C1.Win.C1FlexGrid;
-using DataTableX;
 namespace RCD
 {
 	/// <summary>

@@ -373,6 +373,7 @@ namespace RCD
                     m_Rcd.DrawingArea = f.DrawingArea;
                     m_Rcd.Memo = f.Memo;
                     m_Rcd.FloorList = f.FloorList;
+                    SetFloorList();
                 }
             }
             catch (Exception ex)
@@ -482,7 +483,7 @@ namespace RCD
             // Every selection-mode handler turns all five element groups back on, so a group
             // disabled by an earlier mode becomes selectable again.
             dp.SelectMode = SelectModeEnum.Area;
-            dp.Mode = ModeEnum.Move;
+            dp.Mode = ModeEnum.MoveEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);
@@ -496,7 +497,7 @@ namespace RCD
             m_WallOutIn = false;
             m_ChangeFloor = false;
             dp.SelectMode = SelectModeEnum.Area;
-            dp.Mode = ModeEnum.Copy;
+            dp.Mode = ModeEnum.CopyEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);
@@ -510,7 +511,7 @@ namespace RCD
             m_WallOutIn = false;
             m_ChangeFloor = false;
             dp.SelectMode = SelectModeEnum.Area;
-            dp.Mode = ModeEnum.Delete;
+            dp.Mode = ModeEnum.RemoveEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);
@@ -524,7 +525,7 @@ namespace RCD
             m_WallOutIn = false;
             m_ChangeFloor = false;
             dp.SelectMode = SelectModeEnum.Multi;
-            dp.Mode = ModeEnum.Move;
+            dp.Mode = ModeEnum.MoveEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);
@@ -538,7 +539,7 @@ namespace RCD
             m_WallOutIn = false;
             m_ChangeFloor = false;
             dp.SelectMode = SelectModeEnum.Multi;
-            dp.Mode = ModeEnum.Copy;
+            dp.Mode = ModeEnum.CopyEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);
@@ -552,7 +553,7 @@ namespace RCD
             m_WallOutIn = false;
             m_ChangeFloor = false;
             dp.SelectMode = SelectModeEnum.Multi;
-            dp.Mode = ModeEnum.Delete;
+            dp.Mode = ModeEnum.RemoveEntities;
             dp.Points.SetEnabled(true);
             dp.Lines.SetEnabled(true);
             dp.Rectangles.SetEnabled(true);

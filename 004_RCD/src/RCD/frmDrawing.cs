@@ -714,7 +714,7 @@ namespace RCD
                 }
                 
                 // 南北通りのみを取得
-                LineSortComparer cmp = new LineSortComparer();
+                LineSort cmp = new LineSort();
                 List<LineObject> lx1;
                 // Horizontal grid lines are listed with direction 南 and vertical ones with 東.
                 // Inclined ones are also given 南.

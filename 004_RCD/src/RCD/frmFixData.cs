@@ -437,7 +437,7 @@ namespace RCD{
 					sp = new PointF(200,0);
 					ep = new PointF(200,600);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -451,13 +451,13 @@ namespace RCD{
 					sp = new PointF(-300,0);
 					ep = new PointF(-300,500);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-100,500);
 					ep = new PointF(200,500);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -471,13 +471,13 @@ namespace RCD{
 					sp = new PointF(500,0);
 					ep = new PointF(500,500);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.RotatedRight;
+					DimLayoutEnum layout = DimLayoutEnum.Right;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(200,500);
 					ep = new PointF(500,500);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -500,19 +500,19 @@ namespace RCD{
 					sp = new PointF(300,0);
 					ep = new PointF(300,600);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.RotatedRight;
+					DimLayoutEnum layout = DimLayoutEnum.Right;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(0,550);
 					ep = new PointF(200,550);
 					strLength = "b";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(0,350);
 					ep = new PointF(0,500);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -660,7 +660,7 @@ namespace RCD{
 					sp = new PointF(column+100,top);
 					ep = new PointF(column+width,top);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -674,13 +674,13 @@ namespace RCD{
 					sp = new PointF(column+200,top);
 					ep = new PointF(column+width,top);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(column+150,top-550);
 					ep = new PointF(column+150,top-150);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -694,13 +694,13 @@ namespace RCD{
 					sp = new PointF(column+200,top);
 					ep = new PointF(column+width,top);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(column+150,top-400);
 					ep = new PointF(column+150,top-150);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -714,13 +714,13 @@ namespace RCD{
 					sp = new PointF(column+200,top-depth);
 					ep = new PointF(column+width,top-depth);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.RotatedLeft;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(column+150,top-depth+150);
 					ep = new PointF(column+150,top-depth+550);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -734,13 +734,13 @@ namespace RCD{
 					sp = new PointF(column+200,top-depth);
 					ep = new PointF(column+width,top-depth);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.RotatedLeft;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(column+150,top-depth+150);
 					ep = new PointF(column+150,top-depth+400);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -831,7 +831,7 @@ namespace RCD{
 					sp = new PointF(-width/2,top-depth);
 					ep = new PointF(-width/2,top-250);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -845,13 +845,13 @@ namespace RCD{
 					sp = new PointF(-width/2,top-depth);
 					ep = new PointF(-width/2,top-400);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-width/2+100,top-400);
 					ep = new PointF(-width/2+400,top-400);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -865,13 +865,13 @@ namespace RCD{
 					sp = new PointF(-width/2,top-depth);
 					ep = new PointF(-width/2,top-400);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-width/2+100,top-400);
 					ep = new PointF(-width/2+350,top-400);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -984,7 +984,7 @@ namespace RCD{
 					sp = new PointF(-height/2,top-height);
 					ep = new PointF(-height/2,top-120);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1004,13 +1004,13 @@ namespace RCD{
 					sp = new PointF(-height/2,top-height);
 					ep = new PointF(-height/2,top-120);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(50,top-120);
 					ep = new PointF(700,top-120);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1131,7 +1131,7 @@ namespace RCD{
 					sp = new PointF(-250,height);
 					ep = new PointF(width/2,height);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1145,13 +1145,13 @@ namespace RCD{
 					sp = new PointF(-100,height);
 					ep = new PointF(width/2,height);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-100,height-400);
 					ep = new PointF(-100,height-100);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1165,13 +1165,13 @@ namespace RCD{
 					sp = new PointF(-100,height);
 					ep = new PointF(width/2,height);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-100,height-300);
 					ep = new PointF(-100,height-100);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1261,7 +1261,7 @@ namespace RCD{
 					sp = new PointF(-height/2,left-height);
 					ep = new PointF(-height/2,left-120);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1279,13 +1279,13 @@ namespace RCD{
 					sp = new PointF(-height/2,left-height);
 					ep = new PointF(-height/2,left-120);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Vertical;
+					DimLayoutEnum layout = DimLayoutEnum.Left;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(50,left-120);
 					ep = new PointF(700,left-120);
 					strLength = "c";
-					layout = DimLayoutEnum.Horizontal;
+					layout = DimLayoutEnum.Above;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1387,13 +1387,13 @@ namespace RCD{
 				sp = new PointF(left,top-height);
 				ep = new PointF(left,top-120);
 				string strLength = "b";
-				DimLayoutEnum layout = DimLayoutEnum.Vertical;
+				DimLayoutEnum layout = DimLayoutEnum.Left;
 				DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 				dp.Dimensions.Add(dObj);
 				sp = new PointF(left +70,top-120);
 				ep = new PointF(left +800,top-120);
 				strLength = "c";
-				layout = DimLayoutEnum.Horizontal;
+				layout = DimLayoutEnum.Above;
 				dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 				dp.Dimensions.Add(dObj);
 			}
@@ -1503,7 +1503,7 @@ namespace RCD{
 					sp = new PointF(-150,right);
 					ep = new PointF(width/2,right);
 					string strLength = "a";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1518,13 +1518,13 @@ namespace RCD{
 					sp = new PointF(-150,right);
 					ep = new PointF(width/2,right);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-200,right-500);
 					ep = new PointF(-200,right-100);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1538,13 +1538,13 @@ namespace RCD{
 					sp = new PointF(-150,right);
 					ep = new PointF(width/2,right);
 					string strLength = "b";
-					DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+					DimLayoutEnum layout = DimLayoutEnum.Above;
 					DimensionObject dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 					sp = new PointF(-200,right-350);
 					ep = new PointF(-200,right-100);
 					strLength = "c";
-					layout = DimLayoutEnum.Vertical;
+					layout = DimLayoutEnum.Left;
 					dObj = new DimensionObject(sp,ep,strLength,layout,textLocation,calibrationSize,calibrationColumn,"");
 					dp.Dimensions.Add(dObj);
 				}
@@ -1888,7 +1888,7 @@ namespace RCD{
 			this.dp.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.dp.BottomMargin = 0;
 			this.dp.CheckApplicationName = false;
-			this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Arrow;
+			this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Default;
 			this.dp.GridLineColor = System.Drawing.Color.White;
 			this.dp.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 			this.dp.GridLineVisible = false;
@@ -1914,20 +1914,20 @@ namespace RCD{
 			this.dp.MaxVertex = 100;
 			this.dp.MinusXGrid = 0;
 			this.dp.MinusYGrid = 0;
-			this.dp.Mode = SYRALIO.ModeEnum.Design;
+			this.dp.Mode = SYRALIO.ModeEnum.Neutral;
 			this.dp.Name = "dp";
 			this.dp.OffsetX = 0F;
 			this.dp.OffsetY = 0F;
 			this.dp.RedoFileName = "";
 			this.dp.RightAngleOnly = false;
 			this.dp.RightMargin = 0;
-			this.dp.SelectMode = SYRALIO.SelectModeEnum.PartlyInArea;
+			this.dp.SelectMode = SYRALIO.SelectModeEnum.Area;
 			this.dp.Size = new System.Drawing.Size(160, 160);
 			this.dp.SnapCrossPoint = false;
 			this.dp.SnapDimensionEnd = false;
 			this.dp.SnapGuideRectangleVertex = false;
 			this.dp.SnapLineEnd = false;
-			this.dp.SnapMode = SYRALIO.SnapModeEnum.Relative;
+			this.dp.SnapMode = SYRALIO.SnapModeEnum.Default;
 			this.dp.SnapPointObject = false;
 			this.dp.SnapPolygonSideCrossPoint = false;
 			this.dp.SnapPolygonVertex = false;

@@ -109,7 +109,7 @@ namespace RCD
         private void ctmCopy_Click(object sender, System.EventArgs e)
         {
             // Ctrl+C reaches this handler through the shortcut keys of the copy menu item.
-            Clipboard.SetDataObject(fg.SetClipEx());
+            Clipboard.SetDataObject(fg.SetClipEx(true));
         }
 
         //*************************************************

@@ -1306,8 +1306,8 @@ namespace RCD
                     dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9.0F);
                     dp.Dimensions.StartSize = new SizeF(20.0F, 20.0F);
                     dp.Dimensions.EndSize = new SizeF(20.0F, 20.0F);
-                    DimLayoutEnum p1 = DimLayoutEnum.dlRightTop;
-                    DimTextLocationEnum p2 = DimTextLocationEnum.dtlOnLine;
+                    DimLayoutEnum p1 = DimLayoutEnum.Above;
+                    DimTextLocationEnum p2 = DimTextLocationEnum.Above;
                     // Dimension offsets grow with the grid. For xyg = 24 they are 48 and 144.
                     float linelength1 = 2 * xyg;
                     float linelength2 = 6 * xyg;
@@ -1315,7 +1315,7 @@ namespace RCD
 					DimensionObject d;
 					d = new DimensionObject(vertices[0], vertices[1], t, p1, p2, linelength1, linelength2, cl);
                     dp.Dimensions.Add(d);
-                    p1 = DimLayoutEnum.dlLeftBottom;
+                    p1 = DimLayoutEnum.Left;
                     t = my.ToString();
                     d = new DimensionObject(vertices[1], vertices[2], t, p1, p2, linelength1, linelength2, cl);
                     dp.Dimensions.Add(d);
@@ -1527,8 +1527,8 @@ namespace RCD
                     // from (-300, -300) to (300, -300).
                     PointF X1 = new PointF(-r, -r);
                     PointF Y2 = new PointF(r, -r);
-                    DimLayoutEnum p1 = DimLayoutEnum.dlRightTop;
-                    DimTextLocationEnum p2 = DimTextLocationEnum.dtlOnLine;
+                    DimLayoutEnum p1 = DimLayoutEnum.Above;
+                    DimTextLocationEnum p2 = DimTextLocationEnum.Above;
                     float linelength1 = 2 * xyg;
                     float linelength2 = 6 * xyg;
                     string t = mx.ToString();

@@ -242,7 +242,7 @@ namespace RCD
 			this.dp.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.dp.BottomMargin = 0;
 			this.dp.CheckApplicationName = false;
-			this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Normal;
+			this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Default;
 			this.dp.GridLineColor = System.Drawing.Color.White;
 			this.dp.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 			this.dp.GridLineVisible = false;
@@ -268,20 +268,20 @@ namespace RCD
 			this.dp.MaxVertex = 100;
 			this.dp.MinusXGrid = 0;
 			this.dp.MinusYGrid = 0;
-			this.dp.Mode = SYRALIO.ModeEnum.ShowDrawing;
+			this.dp.Mode = SYRALIO.ModeEnum.Neutral;
 			this.dp.Name = "dp";
             this.dp.OffsetX = 0F;
             this.dp.OffsetY = 0F;
 			this.dp.RedoFileName = "";
 			this.dp.RightAngleOnly = false;
 			this.dp.RightMargin = 0;
-			this.dp.SelectMode = SYRALIO.SelectModeEnum.Point;
+			this.dp.SelectMode = SYRALIO.SelectModeEnum.Single;
 			this.dp.Size = new System.Drawing.Size(395, 225);
 			this.dp.SnapCrossPoint = false;
 			this.dp.SnapDimensionEnd = false;
 			this.dp.SnapGuideRectangleVertex = false;
 			this.dp.SnapLineEnd = false;
-			this.dp.SnapMode = SYRALIO.SnapModeEnum.Free;
+			this.dp.SnapMode = SYRALIO.SnapModeEnum.Default;
 			this.dp.SnapPointObject = false;
 			this.dp.SnapPolygonSideCrossPoint = false;
 			this.dp.SnapPolygonVertex = false;
@@ -1406,8 +1406,8 @@ namespace RCD
 				dp.Polygons.Add(polygon);
 				//寸法線X
 				dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[3], "Dy", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[3], "Dy", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//立面図
 				pt0 = new PointF(500 + sz1.Width + 400, 600);
@@ -1420,7 +1420,7 @@ namespace RCD
 				polygon = new PolygonObject(vertex, string.Empty, Color.Black, 1, DashStyle.Solid, string.Empty);
 				dp.Polygons.Add(polygon);
 				//寸法線X
-				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "H", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "H", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//断面情報
 				m_SizeTable.Clear();
@@ -1494,16 +1494,16 @@ namespace RCD
 
 				//寸法線X
 				dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 400, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[0], new PointF(vertexTip[0].X, vertex[0].Y), "(A)", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, h2, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertexTip[0].X, vertex[0].Y), new PointF(vertexTip[1].X, vertex[0].Y), "Tx", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, h2, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertexTip[1].X, vertex[0].Y), vertex[1], "(A)", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 400, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], new PointF(vertexTip[0].X, vertex[0].Y), "(A)", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertexTip[0].X, vertex[0].Y), new PointF(vertexTip[1].X, vertex[0].Y), "Tx", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertexTip[1].X, vertex[0].Y), vertex[1], "(A)", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, h2, string.Empty));
 
 				//寸法線Y
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[3], "Dy", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 400, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[0], new PointF(vertex[0].X, vertexTip[0].Y), "(B)", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, h2, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertexTip[0].Y), new PointF(vertex[0].X, vertexTip[3].Y), "Ty", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, h2, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertexTip[3].Y), vertex[3], "(B)", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[3], "Dy", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 400, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], new PointF(vertex[0].X, vertexTip[0].Y), "(B)", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertexTip[0].Y), new PointF(vertex[0].X, vertexTip[3].Y), "Ty", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, h2, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertexTip[3].Y), vertex[3], "(B)", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, h2, string.Empty));
 
 				//立面図
 				float mw = (dx - tx) / 2;
@@ -1518,9 +1518,9 @@ namespace RCD
 				polygon = new PolygonObject(vertex, string.Empty, Color.Black, 1, DashStyle.Solid, string.Empty);
 				dp.Polygons.Add(polygon);
 				//寸法線X
-				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[3].Y), "(H)", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 400, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "H1", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[2], new PointF(vertex[1].X, vertex[3].Y), "H2", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[3].Y), "(H)", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 400, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "H1", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[2], new PointF(vertex[1].X, vertex[3].Y), "H2", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//断面情報
 				m_SizeTable.Clear();
@@ -1584,8 +1584,8 @@ namespace RCD
 				dp.Polygons.Add(polygon);
 				//寸法線X
 				dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[2], "Dy", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "Dx", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[2], "Dy", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//立面図
 				pt0 = new PointF(500 + dx + 400, 600);
@@ -1597,7 +1597,7 @@ namespace RCD
 				polygon = new PolygonObject(vertex, string.Empty, Color.Black, 1, DashStyle.Solid, string.Empty);
 				dp.Polygons.Add(polygon);
 				//寸法線X
-				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//断面情報
 				m_SizeTable.Clear();
@@ -1655,12 +1655,12 @@ namespace RCD
 				dp.Polygons.Add(polygon);
 				//寸法線
 				dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
-				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "D", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "C", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[3], vertex[2], "D", DimLayoutEnum.Horizontal45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[4], vertex[3], "C", DimLayoutEnum.Horizontal45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[5], vertex[4], "D", DimLayoutEnum.Horizontal45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(vertex[5], vertex[0], "C", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[0], vertex[1], "D", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], vertex[2], "C", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[3], vertex[2], "D", DimLayoutEnum.Above, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[4], vertex[3], "C", DimLayoutEnum.Above, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[5], vertex[4], "D", DimLayoutEnum.Above, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[5], vertex[0], "C", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//立面図
 				pt0 = new PointF(400 + d + 400, 600);
@@ -1674,7 +1674,7 @@ namespace RCD
 				polygon = new PolygonObject(vertex, string.Empty, Color.Black, 1, DashStyle.Solid, string.Empty);
 				dp.Polygons.Add(polygon);
 				//寸法線X
-				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//断面情報
 				m_SizeTable.Clear();
@@ -1732,18 +1732,18 @@ namespace RCD
 				dp.Polygons.Add(polygon);
 				//寸法線
 				dp.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[2].X, vertex[0].Y), "Dx", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 400, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[0].X, vertex[0].Y), "Cx1", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertex[0].Y), new PointF(vertex[1].X, vertex[0].Y), "(A)", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[1].X, vertex[0].Y), new PointF(vertex[2].X, vertex[0].Y), "Cx2", DimLayoutEnum.Horizontal, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[6].X, vertex[5].Y), new PointF(vertex[5].X, vertex[5].Y), "Cx4", DimLayoutEnum.Horizontal45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[4].X, vertex[4].Y), new PointF(vertex[3].X, vertex[4].Y), "Cx3", DimLayoutEnum.Horizontal45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[7].X, vertex[5].Y), "Dy", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 400, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[7].X, vertex[7].Y), "Cy1", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[7].Y), new PointF(vertex[7].X, vertex[6].Y), "(B)", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[6].Y), new PointF(vertex[7].X, vertex[5].Y), "Cy4", DimLayoutEnum.Vertical, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[2].X, vertex[1].Y), new PointF(vertex[2].X, vertex[2].Y), "Cy2", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
-				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[3].X, vertex[3].Y), new PointF(vertex[3].X, vertex[4].Y), "Cy3", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[2].X, vertex[0].Y), "Dx", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 400, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[0].X, vertex[0].Y), "Cx1", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[0].X, vertex[0].Y), new PointF(vertex[1].X, vertex[0].Y), "(A)", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[1].X, vertex[0].Y), new PointF(vertex[2].X, vertex[0].Y), "Cx2", DimLayoutEnum.Below, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[6].X, vertex[5].Y), new PointF(vertex[5].X, vertex[5].Y), "Cx4", DimLayoutEnum.Above, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[4].X, vertex[4].Y), new PointF(vertex[3].X, vertex[4].Y), "Cx3", DimLayoutEnum.Above, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[7].X, vertex[5].Y), "Dy", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 400, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[0].Y), new PointF(vertex[7].X, vertex[7].Y), "Cy1", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[7].Y), new PointF(vertex[7].X, vertex[6].Y), "(B)", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[7].X, vertex[6].Y), new PointF(vertex[7].X, vertex[5].Y), "Cy4", DimLayoutEnum.Left, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[2].X, vertex[1].Y), new PointF(vertex[2].X, vertex[2].Y), "Cy2", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(new PointF(vertex[3].X, vertex[3].Y), new PointF(vertex[3].X, vertex[4].Y), "Cy3", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//立面図
 				pt0 = new PointF(600 + dx + 500, 600);
@@ -1755,7 +1755,7 @@ namespace RCD
 				polygon = new PolygonObject(vertex, string.Empty, Color.Black, 1, DashStyle.Solid, string.Empty);
 				dp.Polygons.Add(polygon);
 				//寸法線X
-				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Vertical45, DimTextLocationEnum.Left, 50, 200, string.Empty));
+				dp.Dimensions.Add(new DimensionObject(vertex[1], new PointF(vertex[1].X, vertex[2].Y), "H", DimLayoutEnum.Right, DimTextLocationEnum.Left, 50, 200, string.Empty));
 
 				//断面情報
 				m_SizeTable.Clear();

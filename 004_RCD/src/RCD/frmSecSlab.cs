@@ -1378,7 +1378,7 @@ namespace RCD
                         dpSection.Lines.Add(l1);
 
                         c1 = Color.Blue;
-                        PointShapeEnum ps = PointShapeEnum.Round;
+                        PointShapeEnum ps = PointShapeEnum.Circle;
                         SizeF s = new SizeF(h1, h1);
                         // Dots start at -1.5 × 125 = -187.5 and step by 125 while x < 275, giving
                         // 4 dots: -187.5, -62.5, 62.5 and 187.5.
@@ -1400,7 +1400,7 @@ namespace RCD
                     {
                         c1 = Color.Red;
                         w1 = 1;
-                        PointShapeEnum ps = PointShapeEnum.Round;
+                        PointShapeEnum ps = PointShapeEnum.Circle;
                         SizeF s = new SizeF(h1, h1);
                         float x = -1.5f * p;
                         while (x < w/2)
@@ -1454,7 +1454,7 @@ namespace RCD
                         dpSection.Lines.Add(l1);
 
                         c1 = Color.Blue;
-                        PointShapeEnum ps = PointShapeEnum.Round;
+                        PointShapeEnum ps = PointShapeEnum.Circle;
                         SizeF s = new SizeF(h1, h1);
                         float x = -1.5f * p;
                         while (x < w/2)
@@ -1469,7 +1469,7 @@ namespace RCD
                     {
                         c1 = Color.Red;
                         w1 = 1;
-                        PointShapeEnum ps = PointShapeEnum.Round;
+                        PointShapeEnum ps = PointShapeEnum.Circle;
                         SizeF s = new SizeF(h1, h1);
                         float x = -1.5f * p;
                         while (x < w/2)
@@ -1997,7 +1997,7 @@ namespace RCD
             this.dpPlan.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.dpPlan.BottomMargin = 15;
             this.dpPlan.CheckApplicationName = false;
-            this.dpPlan.DrawingMode = SYRALIO.DrawingModeEnum.Normal;
+            this.dpPlan.DrawingMode = SYRALIO.DrawingModeEnum.Default;
             this.dpPlan.GridLineColor = System.Drawing.Color.White;
             this.dpPlan.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.dpPlan.GridLineVisible = false;
@@ -2023,7 +2023,7 @@ namespace RCD
             this.dpPlan.MaxVertex = 100;
             this.dpPlan.MinusXGrid = 0;
             this.dpPlan.MinusYGrid = 0;
-            this.dpPlan.Mode = SYRALIO.ModeEnum.None;
+            this.dpPlan.Mode = SYRALIO.ModeEnum.Neutral;
             this.dpPlan.Name = "dpPlan";
             this.dpPlan.OffsetX = 0F;
             this.dpPlan.OffsetY = 0F;
@@ -2036,7 +2036,7 @@ namespace RCD
             this.dpPlan.SnapDimensionEnd = false;
             this.dpPlan.SnapGuideRectangleVertex = false;
             this.dpPlan.SnapLineEnd = false;
-            this.dpPlan.SnapMode = SYRALIO.SnapModeEnum.None;
+            this.dpPlan.SnapMode = SYRALIO.SnapModeEnum.Default;
             this.dpPlan.SnapPointObject = false;
             this.dpPlan.SnapPolygonSideCrossPoint = false;
             this.dpPlan.SnapPolygonVertex = false;
@@ -2094,7 +2094,7 @@ namespace RCD
             this.dpSection.AreaZoom = false;
             this.dpSection.BottomMargin = 50;
             this.dpSection.CheckApplicationName = false;
-            this.dpSection.DrawingMode = SYRALIO.DrawingModeEnum.Normal;
+            this.dpSection.DrawingMode = SYRALIO.DrawingModeEnum.Default;
             this.dpSection.GridLineColor = System.Drawing.Color.White;
             this.dpSection.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.dpSection.GridLineVisible = true;
@@ -2120,7 +2120,7 @@ namespace RCD
             this.dpSection.MaxVertex = 100;
             this.dpSection.MinusXGrid = 0;
             this.dpSection.MinusYGrid = 0;
-            this.dpSection.Mode = SYRALIO.ModeEnum.Pan;
+            this.dpSection.Mode = SYRALIO.ModeEnum.Neutral;
             this.dpSection.Name = "dpSection";
             this.dpSection.OffsetX = 0F;
             this.dpSection.OffsetY = 0F;
@@ -2133,7 +2133,7 @@ namespace RCD
             this.dpSection.SnapDimensionEnd = false;
             this.dpSection.SnapGuideRectangleVertex = false;
             this.dpSection.SnapLineEnd = false;
-            this.dpSection.SnapMode = SYRALIO.SnapModeEnum.None;
+            this.dpSection.SnapMode = SYRALIO.SnapModeEnum.Default;
             this.dpSection.SnapPointObject = false;
             this.dpSection.SnapPolygonSideCrossPoint = false;
             this.dpSection.SnapPolygonVertex = false;

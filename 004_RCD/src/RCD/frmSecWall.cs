@@ -1156,7 +1156,7 @@ namespace RCD
 						obj = new LineObject(sp, ep, name, color, width, dashType, layer);
 						this.dpSection.Lines.Add(obj);
 						color = Color.Red;
-						PointShapeEnum pointShape = PointShapeEnum.Ellipse;
+						PointShapeEnum pointShape = PointShapeEnum.Circle;
 						SizeF pointSize = new SizeF(num2, num2);
 						// Dots run -187.5, -62.5, 62.5 and 187.5; the next value, 312.5, is past
 						// 275 and ends the loop.
@@ -1191,7 +1191,7 @@ namespace RCD
 					obj = new LineObject(sp, ep, name, color, width, dashType, layer);
 					this.dpSection.Lines.Add(obj);
 					color = Color.Red;
-					PointShapeEnum pointShape2 = PointShapeEnum.Ellipse;
+					PointShapeEnum pointShape2 = PointShapeEnum.Circle;
 					SizeF pointSize2 = new SizeF(num2, num2);
 					for (float num7 = -1.5f * num4; num7 < num / 2f; num7 += num4)
 					{
@@ -1237,7 +1237,7 @@ namespace RCD
 						obj = new LineObject(sp, ep, name, color, width, dashType, layer);
 						this.dpSection.Lines.Add(obj);
 						color = Color.Red;
-						PointShapeEnum pointShape3 = PointShapeEnum.Ellipse;
+						PointShapeEnum pointShape3 = PointShapeEnum.Circle;
 						SizeF pointSize3 = new SizeF(num2, num2);
 						// Dots start at -2 × 125 = -250 and step by the fixed pitch of 125. That
 						// gives -250, -125, 0, 125 and 250, all inside the 550 high strip, which
@@ -1292,7 +1292,7 @@ namespace RCD
 						obj = new LineObject(sp, ep, name, color, width, dashType, layer);
 						this.dpSection.Lines.Add(obj);
 						color = Color.Red;
-						PointShapeEnum pointShape4 = PointShapeEnum.Ellipse;
+						PointShapeEnum pointShape4 = PointShapeEnum.Circle;
 						SizeF pointSize4 = new SizeF(num2, num2);
 						for (float num9 = -2f * num4; num9 < num / 2f; num9 += num4)
 						{
@@ -1717,7 +1717,7 @@ namespace RCD
 			this.dpElevation.BorderStyle = BorderStyle.FixedSingle;
 			this.dpElevation.BottomMargin = 15;
 			this.dpElevation.CheckApplicationName = false;
-			this.dpElevation.DrawingMode = DrawingModeEnum.Normal;
+			this.dpElevation.DrawingMode = DrawingModeEnum.Default;
 			this.dpElevation.GridLineColor = Color.White;
 			this.dpElevation.GridLineStyle = DashStyle.Solid;
 			this.dpElevation.GridLineVisible = false;
@@ -1743,7 +1743,7 @@ namespace RCD
 			this.dpElevation.MaxVertex = 100;
 			this.dpElevation.MinusXGrid = 0;
 			this.dpElevation.MinusYGrid = 0;
-			this.dpElevation.Mode = ModeEnum.None;
+			this.dpElevation.Mode = ModeEnum.Neutral;
 			this.dpElevation.Name = "dpElevation";
 			this.dpElevation.OffsetX = 0f;
 			this.dpElevation.OffsetY = 0f;
@@ -1756,7 +1756,7 @@ namespace RCD
 			this.dpElevation.SnapDimensionEnd = false;
 			this.dpElevation.SnapGuideRectangleVertex = false;
 			this.dpElevation.SnapLineEnd = false;
-			this.dpElevation.SnapMode = SnapModeEnum.None;
+			this.dpElevation.SnapMode = SnapModeEnum.Default;
 			this.dpElevation.SnapPointObject = false;
 			this.dpElevation.SnapPolygonSideCrossPoint = false;
 			this.dpElevation.SnapPolygonVertex = false;
@@ -1779,7 +1779,7 @@ namespace RCD
 			this.dpSection.AreaZoom = false;
 			this.dpSection.BottomMargin = 15;
 			this.dpSection.CheckApplicationName = false;
-			this.dpSection.DrawingMode = DrawingModeEnum.Normal;
+			this.dpSection.DrawingMode = DrawingModeEnum.Default;
 			this.dpSection.GridLineColor = Color.White;
 			this.dpSection.GridLineStyle = DashStyle.Solid;
 			this.dpSection.GridLineVisible = false;
@@ -1805,7 +1805,7 @@ namespace RCD
 			this.dpSection.MaxVertex = 100;
 			this.dpSection.MinusXGrid = 0;
 			this.dpSection.MinusYGrid = 0;
-			this.dpSection.Mode = ModeEnum.None;
+			this.dpSection.Mode = ModeEnum.Neutral;
 			this.dpSection.Name = "dpSection";
 			this.dpSection.OffsetX = 0f;
 			this.dpSection.OffsetY = 0f;
@@ -1818,7 +1818,7 @@ namespace RCD
 			this.dpSection.SnapDimensionEnd = false;
 			this.dpSection.SnapGuideRectangleVertex = false;
 			this.dpSection.SnapLineEnd = false;
-			this.dpSection.SnapMode = SnapModeEnum.None;
+			this.dpSection.SnapMode = SnapModeEnum.Default;
 			this.dpSection.SnapPointObject = false;
 			this.dpSection.SnapPolygonSideCrossPoint = false;
 			this.dpSection.SnapPolygonVertex = false;

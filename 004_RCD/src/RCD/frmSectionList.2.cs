@@ -744,8 +744,8 @@ namespace RCD
                 this.dp1.Dimensions.Font = new Font("ＭＳ ゴシック", 9);
                 this.dp1.Dimensions.StartSize = new SizeF(50, 50);
                 this.dp1.Dimensions.EndSize = new SizeF(50, 50);
-                DimLayoutEnum Dim1Layout = DimLayoutEnum.FRAMEtoFIRST;
-                DimTextLocationEnum dimtextlocationEnum = DimTextLocationEnum.Middle;
+                DimLayoutEnum Dim1Layout = DimLayoutEnum.Above;
+                DimTextLocationEnum dimtextlocationEnum = DimTextLocationEnum.Above;
                 // The dimension offsets scale with the grid count. With k = 35 they are 70 and
                 // 350, so larger footings push the dimensions further out.
                 float Offset = 2 * k;
@@ -756,7 +756,7 @@ namespace RCD
                 DimensionObject dlo = new DimensionObject(apc[0], apc[1], S0, Dim1Layout, dimtextlocationEnum, Offset, b, tag);
                 this.dp1.Dimensions.Add(dlo);
 
-                Dim1Layout = DimLayoutEnum.FIRSTtoFRAME;
+                Dim1Layout = DimLayoutEnum.Right;
                 S0 = dy.ToString();
                 dlo = new DimensionObject(apc[1], apc[2], S0, Dim1Layout, dimtextlocationEnum, Offset, b, tag);
                 this.dp1.Dimensions.Add(dlo);

@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using C1.Win.C1FlexGrid;
-using CM=SYRALIO.CmdLIB;
 using PO=SYRALIO.PolygonObject;
 using LO=SYRALIO.PolylineObject;
-using EO=SYRALIO.EllipseObject;
 using SO=SYRALIO.StringObject;
 using DO=SYRALIO.DimensionObject;
 using SYRALIO;
@@ -122,7 +120,7 @@ namespace RCD
 				// proportion to the drawing as it grows.
 				float cornerOffset = 10 * nGrid;			// 寸法線と図形間隔
 				DimLayoutEnum layout;
-				DimTextLocationEnum loc=DimTextLocationEnum.Default;
+				DimTextLocationEnum loc=DimTextLocationEnum.Above;
 				string strDim;
 				DO dimension;
 				//フォント指定

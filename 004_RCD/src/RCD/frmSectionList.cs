@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Dxf;
 using SYRALIO;
 
 namespace RCD
@@ -143,8 +142,8 @@ namespace RCD
                 dp.Dimensions.EndSize = new SizeF(20, 20);
 
                 //寸法線の位置・寸法値等を設定します。
-                DimLayoutEnum dimLayout = DimLayoutEnum.HorzUpper;
-                DimTextLocationEnum dimLocation = DimTextLocationEnum.Center;
+                DimLayoutEnum dimLayout = DimLayoutEnum.Above;
+                DimTextLocationEnum dimLocation = DimTextLocationEnum.Above;
                 // The dimension offset and height scale with the grid count, so the dimension text
                 // keeps a similar on-screen distance whatever the section size.
                 float dimOffset = 2 * n;
@@ -153,7 +152,7 @@ namespace RCD
                 DimensionObject dimension = new DimensionObject(points[0], points[1], dimValue, dimLayout, dimLocation, dimOffset, dimHeight, layer);
                 dp.Dimensions.Add(dimension);
 
-                dimLayout = DimLayoutEnum.VertRight;
+                dimLayout = DimLayoutEnum.Right;
                 dimValue = width.ToString();
                 dimension = new DimensionObject(points[1], points[2], dimValue, dimLayout, dimLocation, dimOffset, dimHeight, layer);
                 dp.Dimensions.Add(dimension);
@@ -345,7 +344,7 @@ namespace RCD
                     nofMainTop3, nofMainBottom3);
 
                 //主筋の中心線位置にプロットを描きます。
-                PointShapeEnum pShape = PointShapeEnum.Dot;
+                PointShapeEnum pShape = PointShapeEnum.Circle;
                 SizeF pSize = new SizeF(mDia, mDia);
                 color = Color.Red;
                 penWidth = 1f;

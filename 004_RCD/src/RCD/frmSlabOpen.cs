@@ -222,7 +222,7 @@ namespace RCD
         }
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            dp.Mode = ModeEnum.RECTANGLE_DRAW;
+            dp.Mode = ModeEnum.DrawRectangle;
             btnAdd.ForeColor = Color.Red;
             btnEdit.ForeColor = Color.Black;
             btnDelete.ForeColor = Color.Black;
@@ -234,7 +234,7 @@ namespace RCD
         }
         private void btnEdit_Click(object sender, EventArgs e)
         {
-            dp.Mode = ModeEnum.EDIT;
+            dp.Mode = ModeEnum.SelectPolygon;
             btnAdd.ForeColor = Color.Black;
             btnEdit.ForeColor = Color.Red;
             btnDelete.ForeColor = Color.Black;
@@ -244,7 +244,7 @@ namespace RCD
         }
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            dp.Mode = ModeEnum.DELETE;
+            dp.Mode = ModeEnum.RemovePolygon;
             btnAdd.ForeColor = Color.Black;
             btnEdit.ForeColor = Color.Black;
             btnDelete.ForeColor = Color.Red;
@@ -376,7 +376,7 @@ namespace RCD
 
                 switch (dp.Mode)
                 {
-                    case ModeEnum.EDIT:
+                    case ModeEnum.SelectPolygon:
                         dp.ClearSelectedObject();                   // ｾﾚｸﾄしているｵﾌﾞｼﾞｪｸﾄをｸﾘｱする
                         dp.SelectedPolygons.Add(po);                // DrawingPanelに選択開口を登録する
                         // The previous selection takes the control values before ShowParameter
@@ -401,7 +401,7 @@ namespace RCD
                         // the opening being left.
                         m_Selected = po;                            // 編集対象物
                         break;
-                    case ModeEnum.DELETE:
+                    case ModeEnum.RemovePolygon:
                         // Removing only affects this panel. The main plan changes only on 更新.
                         dp.Polygons.Remove(po);                     // ｵﾌﾞｼﾞｪｸﾄを削除する
                         ShowParameter(null);                        // 選択物のﾊﾟﾗﾒｰﾀをｸﾘｱする
@@ -779,7 +779,7 @@ namespace RCD
             this.dp.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.dp.BottomMargin = 10;
             this.dp.CheckApplicationName = false;
-            this.dp.DrawingMode = SYRALIO.DrawingModeEnum.XY;
+            this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Default;
             this.dp.GridLineColor = System.Drawing.Color.White;
             this.dp.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.dp.GridLineVisible = false;
@@ -805,20 +805,20 @@ namespace RCD
             this.dp.MaxVertex = 100;
             this.dp.MinusXGrid = 0;
             this.dp.MinusYGrid = 0;
-            this.dp.Mode = SYRALIO.ModeEnum.NONE;
+            this.dp.Mode = SYRALIO.ModeEnum.Neutral;
             this.dp.Name = "dp";
             this.dp.OffsetX = 0F;
             this.dp.OffsetY = 0F;
             this.dp.RedoFileName = "";
             this.dp.RightAngleOnly = false;
             this.dp.RightMargin = 10;
-            this.dp.SelectMode = SYRALIO.SelectModeEnum.EDIT;
+            this.dp.SelectMode = SYRALIO.SelectModeEnum.Single;
             this.dp.Size = new System.Drawing.Size(310, 290);
             this.dp.SnapCrossPoint = false;
             this.dp.SnapDimensionEnd = false;
             this.dp.SnapGuideRectangleVertex = false;
             this.dp.SnapLineEnd = false;
-            this.dp.SnapMode = SYRALIO.SnapModeEnum.POLYGON;
+            this.dp.SnapMode = SYRALIO.SnapModeEnum.Default;
             this.dp.SnapPointObject = false;
             this.dp.SnapPolygonSideCrossPoint = false;
             this.dp.SnapPolygonVertex = false;

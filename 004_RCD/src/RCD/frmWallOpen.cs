@@ -366,7 +366,7 @@ namespace RCD
         {
             // In this mode each finished rectangle raises RectangleDrawn, which turns it into an
             // opening polygon.
-            dp.Mode = ModeEnum.DRAWRECTANGLE;
+            dp.Mode = ModeEnum.DrawRectangle;
             btnAdd.ForeColor = Color.Red;
             btnEdit.ForeColor = Color.Black;
             btnDelete.ForeColor = Color.Black;
@@ -380,7 +380,7 @@ namespace RCD
          *************/
         private void btnEdit_Click(object sender, EventArgs e)
         {
-            dp.Mode = ModeEnum.SELECT;
+            dp.Mode = ModeEnum.SelectPolygon;
             btnAdd.ForeColor = Color.Black;
             btnEdit.ForeColor = Color.Red;
             btnDelete.ForeColor = Color.Black;
@@ -392,7 +392,7 @@ namespace RCD
          *************/
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            dp.Mode = ModeEnum.DELETE;
+            dp.Mode = ModeEnum.RemovePolygon;
             btnAdd.ForeColor = Color.Black;
             btnEdit.ForeColor = Color.Black;
             btnDelete.ForeColor = Color.Red;
@@ -529,7 +529,7 @@ namespace RCD
                 PolygonObject polygon = dp.Polygons[e.Index];
                 switch (dp.Mode)
                 {
-                    case ModeEnum.SELECT:
+                    case ModeEnum.SelectPolygon:
                         dp.ClearSelectedObject();
                         dp.SelectedPolygons.Add(polygon);
                         // The previous selection's values are written back from the controls
@@ -553,7 +553,7 @@ namespace RCD
                         ShowParameter(polygon);
                         m_Selected = polygon;
                         break;
-                    case ModeEnum.DELETE:
+                    case ModeEnum.RemovePolygon:
                         // The polygon leaves the panel at once, but the wall keeps it until Update
                         // is pressed.
                         dp.Polygons.Remove(polygon);
@@ -818,7 +818,7 @@ namespace RCD
                 //*********************
                 //* ﾃﾞｰﾀのｿｰﾄ,変更ﾌﾗｸﾞ
                 //*********************
-                LineSortComparer comparer = new LineSortComparer();
+                LineSort comparer = new LineSort();
                 m_BaseLines.Sort(comparer);
                 m_FloorLines.Sort(comparer);
                 // Freshly loaded openings count as unchanged.
@@ -980,7 +980,7 @@ namespace RCD
             this.dp.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.dp.BottomMargin = 10;
             this.dp.CheckApplicationName = false;
-            this.dp.DrawingMode = SYRALIO.DrawingModeEnum.LOCAL;
+            this.dp.DrawingMode = SYRALIO.DrawingModeEnum.Default;
             this.dp.GridLineColor = System.Drawing.Color.White;
             this.dp.GridLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.dp.GridLineVisible = false;
@@ -1006,20 +1006,20 @@ namespace RCD
             this.dp.MaxVertex = 100;
             this.dp.MinusXGrid = 0;
             this.dp.MinusYGrid = 0;
-            this.dp.Mode = SYRALIO.ModeEnum.NONE;
+            this.dp.Mode = SYRALIO.ModeEnum.Neutral;
             this.dp.Name = "dp";
             this.dp.OffsetX = 0F;
             this.dp.OffsetY = 0F;
             this.dp.RedoFileName = "";
             this.dp.RightAngleOnly = false;
             this.dp.RightMargin = 10;
-            this.dp.SelectMode = SYRALIO.SelectModeEnum.NORMAL;
+            this.dp.SelectMode = SYRALIO.SelectModeEnum.Single;
             this.dp.Size = new System.Drawing.Size(310, 310);
             this.dp.SnapCrossPoint = false;
             this.dp.SnapDimensionEnd = false;
             this.dp.SnapGuideRectangleVertex = false;
             this.dp.SnapLineEnd = false;
-            this.dp.SnapMode = SYRALIO.SnapModeEnum.GRID;
+            this.dp.SnapMode = SYRALIO.SnapModeEnum.Default;
             this.dp.SnapPointObject = false;
             this.dp.SnapPolygonSideCrossPoint = false;
             this.dp.SnapPolygonVertex = false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using OpenTK.Graphics.OpenGL4;
 
-using Dxf;
 
 namespace SYRALIO
 {
@@ -93,7 +92,7 @@ namespace SYRALIO
 
                 PointF start = new PointF(m_Point[0].X, m_Point[0].Z);
                 PointF end = new PointF(m_Point[1].X, m_Point[1].Z);
-                Line2D line = new Line2D(start, end);
+                LineObject line = new LineObject(start, end);
                 float d = line.GetLength();
                 // 0.707 stands for both cos 45° and sin 45°, so every hook runs on a 45° diagonal.
                 float ch = 0.707f;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using OpenTK.Graphics.OpenGL4;
 
-using Dxf;
 
 namespace SYRALIO
 {

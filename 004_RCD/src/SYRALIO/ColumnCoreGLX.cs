@@ -149,7 +149,7 @@ namespace SYRALIO
                 List<float> list = new List<float>();
                 System.Drawing.PointF p1 = new System.Drawing.PointF(m_Point[0].X, m_Point[0].Y);
                 System.Drawing.PointF p2 = new System.Drawing.PointF(m_Point[1].X, m_Point[1].Y);
-                Line2D ln = new Line2D(p1, p2);
+                LineObject ln = new LineObject(p1, p2);
                 float length = ln.GetLength();
                 float angle = ln.GetAngle(p1);
                 // 0.707 approximates sin 45 and cos 45 for the 135 hook, which leaves the bend at
@@ -262,7 +262,7 @@ namespace SYRALIO
                 List<float> list = new List<float>();
                 System.Drawing.PointF p1 = new System.Drawing.PointF(m_Point[0].X, m_Point[0].Y);
                 System.Drawing.PointF p2 = new System.Drawing.PointF(m_Point[1].X, m_Point[1].Y);
-                Line2D ln = new Line2D(p1, p2);
+                LineObject ln = new LineObject(p1, p2);
                 float length = ln.GetLength();
                 float angle = ln.GetAngle(p1);
                 List<object> pipeTaurusList = new List<object>();
@@ -354,7 +354,7 @@ namespace SYRALIO
                 List<float> list = new List<float>();
                 System.Drawing.PointF p1 = new System.Drawing.PointF(m_Point[0].X, m_Point[0].Y);
                 System.Drawing.PointF p2 = new System.Drawing.PointF(m_Point[1].X, m_Point[1].Y);
-                Line2D ln = new Line2D(p1, p2);
+                LineObject ln = new LineObject(p1, p2);
                 float length = ln.GetLength();
                 float angle = ln.GetAngle(p1);
                 float sinTheta = 0.707f;
@@ -445,7 +445,7 @@ namespace SYRALIO
                 List<float> list = new List<float>();
                 System.Drawing.PointF p1 = new System.Drawing.PointF(m_Point[0].X, m_Point[0].Y);
                 System.Drawing.PointF p2 = new System.Drawing.PointF(m_Point[1].X, m_Point[1].Y);
-                Line2D ln = new Line2D(p1, p2);
+                LineObject ln = new LineObject(p1, p2);
                 float length = ln.GetLength();
                 float angle = ln.GetAngle(p1);
                 float sinTheta = 0.707f;
@@ -538,7 +538,7 @@ namespace SYRALIO
                 List<float> list = new List<float>();
                 System.Drawing.PointF p1 = new System.Drawing.PointF(m_Point[0].X, m_Point[0].Y);
                 System.Drawing.PointF p2 = new System.Drawing.PointF(m_Point[1].X, m_Point[1].Y);
-                Line2D ln = new Line2D(p1, p2);
+                LineObject ln = new LineObject(p1, p2);
                 float length = ln.GetLength();
                 float angle = ln.GetAngle(p1);
                 List<object> pipeTaurusList = new List<object>();

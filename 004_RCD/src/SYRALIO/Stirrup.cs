@@ -3,7 +3,6 @@ using System.Drawing;
 using OpenTK.Graphics.OpenGL4;
 using OpenTK.Graphics;
 
-using Dxf;
 
 namespace SYRALIO
 {

@@ -1,0 +1,163 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using System.Windows.Forms;
+using SYRALIO;
+using Xunit;
+
+namespace DrawingPanel.Tests
+{
+    // The panel's jobs as part 004 uses them: draw through the collections, save/load, undo/redo, print image.
+    public class DrawingPanelTests : IDisposable
+    {
+        private readonly string m_Dir = Path.Combine(Path.GetTempPath(), "dptest_" + Guid.NewGuid().ToString("N"));
+
+        public DrawingPanelTests() { Directory.CreateDirectory(m_Dir); }
+
+        public void Dispose() { try { Directory.Delete(m_Dir, true); } catch { } }
+
+        // A panel with one line, one rectangle carrying info, one string and a job-info entry.
+        private static SYRALIO.DrawingPanel Drawn()
+        {
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.Size = new Size(400, 300);
+            dp.JobInfo.Set("FloorList", "1,2");
+            dp.Lines.Add(new PointF(0, 0), new PointF(910, 0));
+            dp.Rectangles.Add(new RectangleF(0, 910, 455, 455));
+            dp.Rectangles[0].Layer = "SLAB";
+            dp.Rectangles[0].Info.Set("Code", "S1");
+            dp.Strings.Add("S1", new PointF(100, 100), 0);
+            return dp;
+        }
+
+        private static void AssertSame(SYRALIO.DrawingPanel dp)
+        {
+            Assert.Equal("1,2", dp.JobInfo["FloorList"].ToString());
+            Assert.Single(dp.Lines);
+            Assert.Equal(new PointF(910, 0), dp.Lines[0].End);
+            Assert.Single(dp.Rectangles);
+            Assert.Equal(new RectangleF(0, 910, 455, 455), dp.Rectangles[0].Rectangle);
+            Assert.Equal("SLAB", dp.Rectangles[0].Layer);
+            Assert.Equal("S1", dp.Rectangles[0].Info["Code"].ToString());
+            Assert.Single(dp.Strings);
+            Assert.Equal("S1", dp.Strings[0].Text);
+        }
+
+        [Fact]
+        public void SaveXmlThenLoadGivesTheSameDrawing()
+        {
+            string file = Path.Combine(m_Dir, "job.xml");
+            Drawn().Save(file);
+
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.Load(file);
+            AssertSame(dp);
+        }
+
+        [Fact]
+        public void SaveZipThenLoadZipGivesTheSameDrawing()
+        {
+            string file = Path.Combine(m_Dir, "job.rcd");
+            Drawn().SaveZip(file);
+            Assert.False(File.Exists(Path.Combine(m_Dir, "tmp.xml")));
+
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.LoadZip(file);
+            AssertSame(dp);
+        }
+
+        [Fact]
+        public void UndoAndRedoFollowTheCollectionEvents()
+        {
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.Rectangles.Add(new RectangleF(0, 910, 455, 455));
+            dp.Rectangles.Remove(0);
+            Assert.Empty(dp.Rectangles);
+
+            dp.Undo();
+            Assert.Single(dp.Rectangles);
+            dp.Undo();
+            Assert.Empty(dp.Rectangles);
+            Assert.True(dp.CanRedo);
+            dp.Redo();
+            Assert.Single(dp.Rectangles);
+            Assert.Equal(new RectangleF(0, 910, 455, 455), dp.Rectangles[0].Rectangle);
+        }
+
+        [Fact]
+        public void GetImageHoldsTheDrawnShapes()
+        {
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.Size = new Size(400, 300);
+            PointF lt = dp.ConvertToWcs(new Point(100, 100));
+            PointF rb = dp.ConvertToWcs(new Point(200, 200));
+            RectangleObject r = new RectangleObject(lt, new SizeF(rb.X - lt.X, lt.Y - rb.Y), "r", Color.Red, 1, DashStyle.Solid, true, Color.Red, "SLAB");
+            Color before = dp.GetImage().GetPixel(150, 150);
+            dp.Rectangles.Add(r);
+
+            Bitmap img = dp.GetImage();
+            Assert.Equal(dp.Size, img.Size);
+            Assert.NotEqual(before.ToArgb(), Color.Red.ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), img.GetPixel(150, 150).ToArgb());
+        }
+
+        // A panel whose mouse clicks can be played in world coordinates.
+        private class ClickPanel : SYRALIO.DrawingPanel
+        {
+            public void Click(PointF wcs)
+            {
+                Point p = ConvertToUcs(wcs);
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            }
+        }
+
+        [Fact]
+        public void DrawnRectangleOutsideMinSizeOrMaxSizeIsRefused()
+        {
+            ClickPanel dp = new ClickPanel();
+            dp.Size = new Size(400, 300);
+            dp.Mode = ModeEnum.DrawRectangle;
+
+            // Within the default limits a rectangle is drawn by two clicks.
+            dp.Click(new PointF(0, 0));
+            dp.Click(new PointF(910, 455));
+            Assert.Single(dp.Rectangles);
+
+            dp.Rectangles.MaxSize = new SizeF(455, 455);
+            dp.Click(new PointF(0, 0));
+            dp.Click(new PointF(910, 455));
+            Assert.Single(dp.Rectangles);
+
+            // The first corner stays; the second is tried again against MinSize.
+            dp.Rectangles.MaxSize = new SizeF(10000, 10000);
+            dp.Rectangles.MinSize = new SizeF(910, 910);
+            dp.Click(new PointF(910, 455));
+            Assert.Single(dp.Rectangles);
+            dp.Click(new PointF(910, 910));
+            Assert.Equal(2, dp.Rectangles.Count);
+        }
+
+        [Fact]
+        public void CheckApplicationNameRefusesAnotherProgramsFile()
+        {
+            string file = Path.Combine(m_Dir, "job.xml");
+            Drawn().Save(file);
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.CheckApplicationName = true;
+            dp.Load(file);
+            Assert.Single(dp.Rectangles);
+
+            string other = Path.Combine(m_Dir, "other.xml");
+            string xml = File.ReadAllText(file, System.Text.Encoding.GetEncoding("Shift-JIS"));
+            string changed = System.Text.RegularExpressions.Regex.Replace(xml, "<ApplicationName>[^<]*</ApplicationName>|<ApplicationName />", "<ApplicationName>Other</ApplicationName>");
+            Assert.NotEqual(xml, changed);
+            File.WriteAllText(other, changed, System.Text.Encoding.GetEncoding("Shift-JIS"));
+
+            Assert.Throws<ApplicationException>(() => dp.Load(other));
+            dp.CheckApplicationName = false;
+            dp.Load(other);
+            Assert.Single(dp.Rectangles);
+        }
+    }
+}
