@@ -135,6 +135,8 @@ namespace RCD.Tests
 
         public static frmDesigner Designer(Rcd rcd)
         {
+            // Member windows a former test left open (owned by its disposed designer) go first.
+            foreach (Form o in Application.OpenForms.Cast<Form>().ToList()) o.Dispose();
             frmDesigner f = new frmDesigner(rcd);
             f.Show();
             Application.DoEvents();
@@ -186,9 +188,12 @@ namespace RCD.Tests
         public static void Click(Form f, string name)
         {
             object c = Control(f, name);
-            if (c is ToolStripItem) ((ToolStripItem)c).PerformClick();
-            else ((Button)c).PerformClick();
-            Application.DoEvents();
+            Guard(() =>
+            {
+                if (c is ToolStripItem) ((ToolStripItem)c).PerformClick();
+                else ((Button)c).PerformClick();
+                Application.DoEvents();
+            });
         }
 
         /// <summary>A left click on the drawing panel at a point in drawing coordinates.</summary>
@@ -196,10 +201,13 @@ namespace RCD.Tests
         {
             Point p = dp.ConvertToUcs(world);
             MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
-            Invoke(dp, "OnMouseMove", e);
-            Invoke(dp, "OnMouseDown", e);
-            Invoke(dp, "OnMouseUp", e);
-            Application.DoEvents();
+            Guard(() =>
+            {
+                Invoke(dp, "OnMouseMove", e);
+                Invoke(dp, "OnMouseDown", e);
+                Invoke(dp, "OnMouseUp", e);
+                Application.DoEvents();
+            });
         }
 
         /// <summary>Fills a dialog of type T, then clicks its button (unless fill closed it).</summary>
@@ -260,7 +268,7 @@ namespace RCD.Tests
             timer.Start();
             try
             {
-                job();
+                Guard(job);
                 for (int i = 0; i < 40 && queue.Count > 0; i++)
                 {
                     Application.DoEvents();
@@ -274,6 +282,39 @@ namespace RCD.Tests
             }
             if (failure != null) throw new Exception("a dialog failed", failure);
             Assert.Empty(queue);
+        }
+
+        /// <summary>
+        /// Runs an action that may open a modal window; a window still open after 20 s is
+        /// closed so the run cannot hang, and the test fails naming it.
+        /// </summary>
+        public static void Guard(Action act)
+        {
+            string left = null;
+            DateTime start = DateTime.Now;
+            Timer timer = new Timer();
+            timer.Interval = 500;
+            timer.Tick += (s, e) =>
+            {
+                if ((DateTime.Now - start).TotalSeconds < 20) return;
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(o => o.Modal).ToList())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", All);
+                    left = left ?? form.GetType().Name + " " + (text != null ? text.GetValue(form) : form.Text);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            if (left != null) throw new Exception("a window was left open: " + left);
         }
     }
 }

@@ -16,11 +16,11 @@ namespace RCD.Tests
     /// </summary>
     public class MemberFormTests
     {
-        /// <summary>A job with two floors and two sections of each kind, and a grid to snap to.</summary>
+        /// <summary>A job with two floors (1F the base floor, where footings show) and two sections of each kind, and grid lines to snap to.</summary>
         static frmDesigner Open(out Rcd rcd, out DrawingPanel dp)
         {
             rcd = new Rcd();
-            rcd.SetFloorList("1F,0,1F|2F,3500,2F");
+            rcd.SetFloorList("1F,0,一般階|2F,3500,一般階");
             foreach (string code in new[] { "C1", "C2" })
             {
                 SecColumn c = new SecColumn(); c.Floor = "1F"; c.Name = code; c.Shape = "矩形"; c.Size = new SizeF(600, 600);
@@ -66,9 +66,10 @@ namespace RCD.Tests
             return m;
         }
 
-        /// <summary>Selects the member at p (選択) and returns its form.</summary>
+        /// <summary>Closes the add window, selects the member at p (編集) and returns its form.</summary>
         static Form Edit(frmDesigner f, DrawingPanel dp, PointF p, string formField)
         {
+            ((Form)D.Field(f, formField)).Close();   // the add window is closed first
             D.Click(f, "btnEdit");
             D.ClickAt(dp, p);
             return (Form)D.Field(f, formField);
@@ -141,7 +142,7 @@ namespace RCD.Tests
         }
 
         [Fact]
-        public void Slab_IsAddedWithItsSection_AndDeleted()
+        public void Slab_IsAddedWithItsSection_AndEditedToAnotherSection()
         {
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
             {
@@ -154,13 +155,15 @@ namespace RCD.Tests
                 Assert.StartsWith("Slab_", slab.Layer);
                 Assert.Same(rcd.SecSlabs[0], rcd.GetSecSlab(slab));
 
-                Delete(f, dp, new PointF(3000, 2500));
-                Assert.Equal(0, dp.Polygons.Count);
+                m = Edit(f, dp, new PointF(3000, 2500), "m_FormSlab");
+                D.Set(m, "cboCode", "S18");
+                D.Click(m, "btnUpdate");
+                Assert.Same(rcd.SecSlabs[1], rcd.GetSecSlab(dp.Polygons[0]));
             }
         }
 
         [Fact]
-        public void Footing_IsAddedWithItsSection_AndEditedToAnotherSection()
+        public void Footing_IsAddedWithItsSection_AndDeleted()
         {
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
             {
@@ -171,11 +174,8 @@ namespace RCD.Tests
                 PolygonObject footing = Assert.Single(Enumerable.Range(0, dp.Polygons.Count).Select(i => dp.Polygons[i]));
                 Assert.Equal("Footing", footing.Layer);
                 Assert.Same(rcd.SecFootings[0], rcd.GetSecFooting(footing));
-
-                m = Edit(f, dp, new PointF(6000, 5000), "m_FormFooting");
-                D.Set(m, "cboCode", "F2");
-                D.Click(m, "btnUpdate");
-                Assert.Same(rcd.SecFootings[1], rcd.GetSecFooting(dp.Polygons[0]));
+                Delete(f, dp, new PointF(6000, 5000));
+                Assert.Equal(0, dp.Polygons.Count);
             }
         }
 

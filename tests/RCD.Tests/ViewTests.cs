@@ -104,7 +104,15 @@ namespace RCD.Tests
                 frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
                 C1FlexGridEx fg = (C1FlexGridEx)FormDriver.Field(list, "fg");
                 fg.Select(2, 1, 2, 1);
+                // An error box while the section loads is closed and reported, not left waiting.
+                List<string> errors = new List<string>();
+                Timer guard = new Timer { Interval = 100 };
+                guard.Tick += (s, e) => Application.OpenForms.OfType<Form>().Where(m => m.GetType().Name.Contains("MessageBox")).ToList()
+                    .ForEach(m => { errors.Add(m.Text); m.Close(); });
+                guard.Start();
                 FormDriver.Click(list, "btnEdit");
+                guard.Stop();
+                Assert.Empty(errors);
                 frmSecColumn sec = Application.OpenForms.OfType<frmSecColumn>().Single();
                 FormDriver.Set(sec, "txtKn", "50");
                 FormDriver.Run(() => FormDriver.Click(sec, "btnUpdate"), FormDriver.MessageBoxOk);

@@ -738,9 +738,10 @@ namespace RCD {
     }
     public static void ClearErrIcon(ErrorProvider err, Control ctl) {   //ｴﾗｰｱｲｺﾝを消すには再起的にｺﾝﾄﾛｰﾙを取得するﾌﾟﾛｼ-ｼﾞｬに消去させる
       // Only the child controls are cleared, recursively; the error on ctl itself is left as it
-      // is.
-      foreach (Control c in ctl.Controls) {
-        err.SetError(c, "");
+      // is. A copy is walked, and only a control that shows an error is cleared: under Mono
+      // SetError adds its icon control to the parent's collection, even to clear it.
+      foreach (Control c in new System.Collections.ArrayList(ctl.Controls)) {
+        if (err.GetError(c) != "") err.SetError(c, "");
         ClearErrIcon(err, c);
       }
     }

@@ -293,6 +293,8 @@ namespace RCD
             if (cboFloor.Items.Contains(floor)) cboFloor.Text = floor;
             else if (cboFloor.Items.Contains(m_Rcd.BaseFloor)) cboFloor.Text = m_Rcd.BaseFloor;
             else if (cboFloor.Items.Count > 0) cboFloor.SelectedIndex = 0;
+            // 部材は階に属するので、階が無ければ追加できない
+            btnAdd.Enabled = (cboFloor.Items.Count > 0);
             SetLayerStatus();
         }
 
@@ -653,6 +655,8 @@ namespace RCD
                         m_FormSlab.HideUpdateButton = true;
                         break;
                     case SelectedModeEnum.Footing:
+                        // 基礎は点で指示し、dp_PointDrawn で多角形にする
+                        dp.Mode = ModeEnum.DrawPoint;
                         CloseForms(m_FormFooting);
                         if (m_FormFooting == null || m_FormFooting.IsDisposed) m_FormFooting = new frmFooting(m_Rcd, dp, this);
                         ShowAddForm(m_FormFooting);

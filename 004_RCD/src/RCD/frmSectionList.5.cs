@@ -132,6 +132,7 @@ namespace RCD
 		{
 			try
 			{
+				sl.Text = string.Empty;
 				dp1.ClearAll(false);
 				dp2.ClearAll(false);
 				dp3.ClearAll(false);
@@ -143,9 +144,11 @@ namespace RCD
 				switch (tcbPart.SelectedIndex)
 				{
 					case 1:
+						// 中央は３種、終端は２種・３種の断面だけにあります（frmSecBeam と同じ）
+						string section = fg[fg.Row, "Section"].ToString();
 						DrawBeamSection(dp1, "始端");
-						DrawBeamSection(dp2, "中央");
-						DrawBeamSection(dp3, "終端");
+						if (section.IndexOf("３種") != -1) DrawBeamSection(dp2, "中央");
+						if (section.IndexOf("２種") != -1 || section.IndexOf("３種") != -1) DrawBeamSection(dp3, "終端");
 						break;
 					case 2:
 						DrawWallElevation();

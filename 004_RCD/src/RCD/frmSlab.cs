@@ -502,9 +502,9 @@ namespace RCD
                 //
                 // レベル
                 //
-                if (m_Object.Info.ContainsKey("LevelString"))
+                if (m_Object.Info.ContainsKey("Level"))
                 {
-                    string[] s = m_Object.Info["LevelString"].ToString().Split('|');
+                    string[] s = m_Object.Info["Level"].ToString().Split('|');
                     // The level text is applied only when it splits into exactly two parts;
                     // otherwise both controls keep their previous text.
                     if (s.Length == 2)
