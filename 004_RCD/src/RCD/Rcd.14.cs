@@ -737,13 +737,10 @@ namespace RCD {
       else return (Encoding.GetEncoding("Shift_JIS").GetByteCount(word) == word.Length);
     }
     public static void ClearErrIcon(ErrorProvider err, Control ctl) {   //ｴﾗｰｱｲｺﾝを消すには再起的にｺﾝﾄﾛｰﾙを取得するﾌﾟﾛｼ-ｼﾞｬに消去させる
-      // Only the child controls are cleared, recursively; the error on ctl itself is left as it
-      // is. A copy is walked, and only a control that shows an error is cleared: under Mono
-      // SetError adds its icon control to the parent's collection, even to clear it.
-      foreach (Control c in new System.Collections.ArrayList(ctl.Controls)) {
-        if (err.GetError(c) != "") err.SetError(c, "");
-        ClearErrIcon(err, c);
-      }
+      // Every caller passes its own form, so clearing the provider clears the same icons. The
+      // controls are not walked: under Mono, SetError and GetError add an icon control to each
+      // control's parent, which loops over the collection and fails on a TabPage.
+      err.Clear();
     }
     public static void ClearGridErr(System.Data.DataTable dt) {     //ﾃﾞｰﾀｸﾞﾘｯﾄﾞのｴﾗｰ
       // Only rows reported by GetErrors are visited. Both the row message and every column message

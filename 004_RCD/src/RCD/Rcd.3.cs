@@ -69,6 +69,7 @@ namespace RCD
                                     bars[j].CoreShape = coreShape;
                                     bars[j].NofBandX = bandNx;
                                     bars[j].NofBandY = bandNy;
+                                    bars[j].BandPitch = bandPitch;
                                     isSet = true;
                                 }
                             }
@@ -88,6 +89,7 @@ namespace RCD
                                     bars[j].BandShape = bandShape;
                                     bars[j].CoreShape = coreShape;
                                     bars[j].NofBand = bandNx;
+                                    bars[j].BandPitch = bandPitch;
                                     isSet = true;
                                 }
                             }
@@ -215,7 +217,7 @@ namespace RCD
                             // A bar is refilled when its name is empty or its pitch is 0.
                             if (vbars[j].Bar == string.Empty || vbars[j].Pitch == 0)
                             {
-                                vbars[j] = vBar;
+                                vbars[j].Bar = vBar.Bar; vbars[j].Strength = vBar.Strength;
                                 vbars[j].Pitch = vPitch;
                                 isSet = true;
                             }
@@ -225,7 +227,7 @@ namespace RCD
                         {
                             if (hbars[j].Bar == string.Empty || hbars[j].Pitch == 0)
                             {
-                                hbars[j] = hBar;
+                                hbars[j].Bar = hBar.Bar; hbars[j].Strength = hBar.Strength;
                                 hbars[j].Pitch = hPitch;
                                 isSet = true;
                             }

@@ -679,6 +679,7 @@ namespace RCD
 
         private void btnEdit_Click(object sender, EventArgs e)
         {
+            CloseForms(m_FormElevation);    // 追加用に開いた部材ﾌｫｰﾑ (更新ﾎﾞﾀﾝなし) を閉じる
             SetCommandMode(btnEdit, ModeEnum.SelectBaseLine, ModeEnum.SelectPoint, ModeEnum.SelectLine, ModeEnum.SelectPolygon, ModeEnum.SelectString);
         }
 
