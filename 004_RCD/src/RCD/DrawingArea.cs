@@ -154,7 +154,7 @@ namespace RCD
 			{
 				PolygonObject pol = m_Dp.Polygons[i];
 				if (pol.Layer.IndexOf("Slab_") != -1 && pol.Info.ContainsKey("Level"))
-					zs.Add(Convert.ToSingle(pol.Info["Level"]));
+					zs.Add(m_Rcd.GetLevel(pol.Info["Level"].ToString()));
 			}
 			if (zs.Count > 0) { m_Sy = Min(zs); m_Ey = Max(zs); }
 		}

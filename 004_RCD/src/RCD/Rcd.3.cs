@@ -57,14 +57,14 @@ namespace RCD
                                 // either count is 0. Otherwise the existing arrangement is kept.
                                 if (bars[j].MainBar.Bar == string.Empty || bars[j].NofMainX1 == 0 || bars[j].NofMainY1 == 0)
                                 {
-                                    bars[j].MainBar = main;
+                                    bars[j].MainBar = main.Clone();
                                     bars[j].NofMainX1 = mainNx;
                                     bars[j].NofMainY1 = mainNy;
                                     isSet = true;
                                 }
                                 if (bars[j].BandBar.Bar == string.Empty || bars[j].NofBandX == 0 || bars[j].NofBandY == 0)
                                 {
-                                    bars[j].BandBar = band;
+                                    bars[j].BandBar = band.Clone();
                                     bars[j].BandShape = bandShape;
                                     bars[j].CoreShape = coreShape;
                                     bars[j].NofBandX = bandNx;
@@ -79,13 +79,13 @@ namespace RCD
                                 // mainNx and bandNx apply here.
                                 if (bars[j].MainBar.Bar == string.Empty || bars[j].NofMain == 0)
                                 {
-                                    bars[j].MainBar = main;
+                                    bars[j].MainBar = main.Clone();
                                     bars[j].NofMain = mainNx;
                                     isSet = true;
                                 }
                                 if (bars[j].BandBar.Bar == string.Empty || bars[j].NofBand == 0)
                                 {
-                                    bars[j].BandBar = band;
+                                    bars[j].BandBar = band.Clone();
                                     bars[j].BandShape = bandShape;
                                     bars[j].CoreShape = coreShape;
                                     bars[j].NofBand = bandNx;
@@ -145,7 +145,7 @@ namespace RCD
                         {
                             if (bars[j].MainBar.Bar == string.Empty || bars[j].NofMainTop1 == 0 || bars[j].NofMainBottom1 == 0)
                             {
-                                bars[j].MainBar = main;
+                                bars[j].MainBar = main.Clone();
                                 bars[j].NofMainTop1 = mainTop;
                                 bars[j].NofMainBottom1 = mainBottom;
                                 isSet = true;
@@ -154,7 +154,7 @@ namespace RCD
                             // a count of 0.
                             if (bars[j].StirrupBar.Bar == string.Empty || bars[j].NofStirrup == 0 || bars[j].StirrupPitch == 0)
                             {
-                                bars[j].StirrupBar = stirrup;
+                                bars[j].StirrupBar = stirrup.Clone();
                                 bars[j].StirrupShape = stirrupShape;
                                 bars[j].CoreShape = coreShape;
                                 bars[j].NofStirrup = stirrupN;
@@ -279,25 +279,25 @@ namespace RCD
                             // take the same bar and pitch.
                             if (bars[j].SUpper.Bar == string.Empty || bars[j].SUpper.Pitch == 0)
                             {
-                                bars[j].SUpper = sBar;
+                                bars[j].SUpper = sBar.Clone();
                                 bars[j].SUpper.Pitch = sPitch;
                                 isSet = true;
                             }
                             if (bars[j].SLower.Bar == string.Empty || bars[j].SLower.Pitch == 0)
                             {
-                                bars[j].SLower = sBar;
+                                bars[j].SLower = sBar.Clone();
                                 bars[j].SLower.Pitch = sPitch;
                                 isSet = true;
                             }
                             if (bars[j].LUpper.Bar == string.Empty || bars[j].LUpper.Pitch == 0)
                             {
-                                bars[j].LUpper = lBar;
+                                bars[j].LUpper = lBar.Clone();
                                 bars[j].LUpper.Pitch = lPitch;
                                 isSet = true;
                             }
                             if (bars[j].LLower.Bar == string.Empty || bars[j].LLower.Pitch == 0)
                             {
-                                bars[j].LLower = lBar;
+                                bars[j].LLower = lBar.Clone();
                                 bars[j].LLower.Pitch = lPitch;
                                 isSet = true;
                             }
@@ -354,9 +354,8 @@ namespace RCD
                             {
                                 if (overWrite || bar.NofSpacingX == 0)
                                 {
-                                    // The X side gets a new Rebar built from the bar name and
-                                    // strength, while the Y side below is given the passed rebar
-                                    // itself.
+                                    // Each section gets its own Rebar, so a later edit of one
+                                    // section's bar leaves the others as they are.
                                     bar.SpacingBar = new Rebar(rebar.Bar, rebar.Strength);
                                     bar.SpacingShape = shape;
                                     bar.SpacingPitch = pitch;
@@ -369,7 +368,7 @@ namespace RCD
                             {
                                 if (overWrite || bar.NofSpacingY == 0)
                                 {
-                                    bar.SpacingBar = rebar;
+                                    bar.SpacingBar = rebar.Clone();
                                     bar.SpacingShape = shape;
                                     bar.SpacingPitch = pitch;
                                     bar.NofSpacingY = 1;
@@ -445,7 +444,7 @@ namespace RCD
                                 {
                                     if (overWrite || bar.NofWeb == 0)
                                     {
-                                        bar.WebBar = rebar;
+                                        bar.WebBar = rebar.Clone();
                                         // Each level counts twice. For example, n = 2 stores
                                         // NofWeb = 4.
                                         bar.NofWeb = 2 * n;
@@ -504,7 +503,7 @@ namespace RCD
                             {
                                 if (overWrite || bar.NofSpacing == 0)
                                 {
-                                    bar.SpacingBar = rebar;
+                                    bar.SpacingBar = rebar.Clone();
                                     bar.SpacingShape = shape;
                                     bar.SpacingPitch = pitch;
                                     // The spacing bar count is half the web bar count, so this
@@ -728,7 +727,7 @@ namespace RCD
                             float dby = GetBarDiameter(sec.Bar.BottomBarY.Bar, true, false);
                             float dt = GetBarDiameter(rebar.Bar, true, false);
 
-                            bar.TopBarX = rebar;
+                            bar.TopBarX = rebar.Clone();
                             // The top bar count copies the bottom bar count in the same direction.
                             bar.TopBarX.N = sec.Bar.BottomBarX.N;
                             bar.TopBarShapeX = shape;
@@ -748,7 +747,7 @@ namespace RCD
                             float dby = GetBarDiameter(sec.Bar.BottomBarY.Bar, true, false);
                             float dt = GetBarDiameter(rebar.Bar, true, false);
 
-                            bar.TopBarY = rebar;
+                            bar.TopBarY = rebar.Clone();
                             bar.TopBarY.N = sec.Bar.BottomBarY.N;
                             bar.TopBarShapeY = shape;
                             if (shape == "コ形" || shape == "Ｃ形")
@@ -782,7 +781,7 @@ namespace RCD
         {
             try
             {
-                int setCount = 0;
+                HashSet<object> changed = new HashSet<object>();
                 for (int i = 0; i < lstFc.Count; i++)
                 {
                     string[] fcData = lstFc[i];
@@ -799,9 +798,8 @@ namespace RCD
                         for (int j = 0; j < columns.Count; j++)
                         {
                             columns[j].Fc = fcData[1];
-                            // The count adds one per section per entry, so it can exceed the
-                            // number of sections.
-                            setCount++;
+                            // Each section counts once, however many entries set it.
+                            changed.Add(columns[j]);
                         }
                     }
                     else if (part == "梁" && m_SecBeams != null)
@@ -813,7 +811,7 @@ namespace RCD
                         for (int j = 0; j < beams.Count; j++)
                         {
                             beams[j].Fc = fcData[1];
-                            setCount++;
+                            changed.Add(beams[j]);
                         }
                     }
                     else if (part == "壁" && m_SecWalls != null)
@@ -822,7 +820,7 @@ namespace RCD
                         for (int j = 0; j < m_SecWalls.Count; j++)
                         {
                             m_SecWalls[j].Fc = fcData[1];
-                            setCount++;
+                            changed.Add(m_SecWalls[j]);
                         }
                     }
                     else if (part == "スラブ" && m_SecSlabs != null)
@@ -831,7 +829,7 @@ namespace RCD
                         for (int j = 0; j < m_SecSlabs.Count; j++)
                         {
                             m_SecSlabs[j].Fc = fcData[1];
-                            setCount++;
+                            changed.Add(m_SecSlabs[j]);
                         }
                     }
                     else if (part == "基礎" && m_SecFootings != null)
@@ -840,12 +838,12 @@ namespace RCD
                         for (int j = 0; j < m_SecFootings.Count; j++)
                         {
                             m_SecFootings[j].Fc = fcData[1];
-                            setCount++;
+                            changed.Add(m_SecFootings[j]);
                         }
                     }
                 }
 
-                return setCount;
+                return changed.Count;
             }
             catch (Exception ex)
             {
@@ -863,7 +861,7 @@ namespace RCD
         {
             try
             {
-                int setCount = 0;
+                HashSet<object> changed = new HashSet<object>();
                 for (int i = 0; i < lstStrength.Count; i++)
                 {
                     // Each entry is bar, main, band, web, spacing strength, and all five must be
@@ -908,7 +906,7 @@ namespace RCD
                             }
 
                             if (isSet)
-                                setCount++;
+                                changed.Add(sec);
                         }
                     }
                     else if (part == "梁" && m_SecBeams != null)
@@ -949,7 +947,7 @@ namespace RCD
                             }
 
                             if (isSet)
-                                setCount++;
+                                changed.Add(sec);
                         }
                     }
                     else if (part == "壁" && m_SecWalls != null)
@@ -960,7 +958,7 @@ namespace RCD
                             // Walls and slabs take the main strength for every entry without
                             // checking the bar name, so the last entry wins.
                             sec.BarStrength = mainStrength;
-                            setCount++;
+                            changed.Add(sec);
                         }
                     }
                     else if (part == "スラブ" && m_SecSlabs != null)
@@ -969,7 +967,7 @@ namespace RCD
                         {
                             SecSlab sec = m_SecSlabs[j];
                             sec.BarStrength = mainStrength;
-                            setCount++;
+                            changed.Add(sec);
                         }
                     }
                     else if (part == "基礎" && m_SecFootings != null)
@@ -1008,12 +1006,12 @@ namespace RCD
                             }
 
                             if (isSet)
-                                setCount++;
+                                changed.Add(sec);
                         }
                     }
                 }
 
-                return setCount;
+                return changed.Count;
             }
             catch (Exception ex)
             {

@@ -79,7 +79,8 @@ namespace RCD
 				for (int i = 0; i < m_Dp.BaseLines.Count; i++) floorDp.BaseLines.Add(m_Dp.BaseLines[i]);
 				for (int i = 0; i < m_Dp.Points.Count; i++) if (m_Dp.Points[i].Layer.EndsWith(suffix)) floorDp.Points.Add(m_Dp.Points[i]);
 				for (int i = 0; i < m_Dp.Lines.Count; i++) if (m_Dp.Lines[i].Layer.EndsWith(suffix)) floorDp.Lines.Add(m_Dp.Lines[i]);
-				for (int i = 0; i < m_Dp.Polygons.Count; i++) if (m_Dp.Polygons[i].Layer.EndsWith(suffix)) floorDp.Polygons.Add(m_Dp.Polygons[i]);
+				//基礎は基準階のもの（frmDesigner.DrawFootingBar と同じ）
+				for (int i = 0; i < m_Dp.Polygons.Count; i++) if (m_Dp.Polygons[i].Layer.EndsWith(suffix) || (m_Dp.Polygons[i].Layer == "Footing" && m_Floor == m_Rcd.BaseFloor)) floorDp.Polygons.Add(m_Dp.Polygons[i]);
 
 				m_Rcd.SetColumnBody(floorDp, m_Bodies, true);
 				m_Rcd.SetBeamBody(floorDp, m_Bodies, true);

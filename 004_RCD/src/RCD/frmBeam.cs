@@ -157,16 +157,23 @@ namespace RCD {
 				m_Object.Info.Set("Kind", cboKind.Text);
 				m_Object.Info.Set("StartLevel", cboStart.Text + "|" + txtStart.Text);
 				m_Object.Info.Set("EndLevel", cboEnd.Text + "|" + txtEnd.Text);
+				m_Object.Info.Set("SX", m_Object.Sx);
+				m_Object.Info.Set("SY", m_Object.Sy);
+				m_Object.Info.Set("SZ", m_Rcd.GetLevel(cboStart.Text, txtStart.Text));
+				m_Object.Info.Set("EX", m_Object.Ex);
+				m_Object.Info.Set("EY", m_Object.Ey);
+				m_Object.Info.Set("EZ", m_Rcd.GetLevel(cboEnd.Text, txtEnd.Text));
 				m_Object.Info.Set("StirrupStart", txtStirrupStart.Text);
 				m_Object.Info.Set("AddTop", txtAt.Text);
 				m_Object.Info.Set("AddRight", txtAr.Text);
 				m_Object.Info.Set("AddBottom", txtAb.Text);
 				m_Object.Info.Set("AddLeft", txtAl.Text);
-				// The thickness follows the START width of the resolved section. If no section is
-				// found, the thickness keeps its previous value.
+				// The thickness follows the START width of the resolved section, and "Size" holds
+				// its "WxD". If no section is found, both keep their previous values.
 				SecBeam bm = m_Rcd.GetSecBeam(m_Object);
 				if ( bm != null) {
 					m_Object.Thickness = bm.GetSize("START").Width;
+					m_Object.Info.Set("Size", bm.GetSize("START").Width + "x" + bm.GetSize("START").Height);
 				}
 				return m_Object;
 			}

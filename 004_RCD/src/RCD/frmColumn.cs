@@ -142,7 +142,11 @@ namespace RCD
                 // text form.
                 float sz = m_Rcd.GetLevel( cboBottom.Text, txtBottom.Text );
                 float ez = m_Rcd.GetLevel( cboTop.Text, txtTop.Text );
+                m_Object.Info.Set( "SX", m_Object.X );
+                m_Object.Info.Set( "SY", m_Object.Y );
                 m_Object.Info.Set( "SZ", sz );
+                m_Object.Info.Set( "EX", m_Object.X );
+                m_Object.Info.Set( "EY", m_Object.Y );
                 m_Object.Info.Set( "EZ", ez );
                 m_Object.Info.Set( "BandStart", txtBandStart.Text );
                 m_Object.Info.Set( "AddNorth", txtAn.Text );

@@ -176,6 +176,7 @@ namespace RCD
                         // maximum and replaces the drawn point at the same index.
                         m_FormColumn.Point = point;
                         point = m_FormColumn.Object;
+                        point.Info.Set("Floor", point.Layer.Replace("Column_", ""));
                         point.Id = dp.GetMaxId() + 1;
                         dp.Points[e.Index] = point;
                     }
@@ -264,6 +265,7 @@ namespace RCD
 
                         m_FormBeam.Line = line;
                         line = m_FormBeam.Object;
+                        line.Info.Set("Floor", line.Layer.Replace("Beam_", ""));
                         line.Id = dp.GetMaxId() + 1;
                         dp.Lines[e.Index] = line;
                     }
@@ -290,6 +292,7 @@ namespace RCD
 
                         m_FormWall.Line = line;
                         line = m_FormWall.Object;
+                        line.Info.Set("Floor", line.Layer.Replace("Wall_", ""));
                         line.Id = dp.GetMaxId() + 1;
                         dp.Lines[e.Index] = line;
                     }
@@ -342,6 +345,7 @@ namespace RCD
 
                         m_FormSlab.Polygon = polygon;
                         polygon = m_FormSlab.Object;
+                        polygon.Info.Set("Floor", polygon.Layer.Replace("Slab_", ""));
                         polygon.Id = this.dp.GetMaxId() + 1;
                         // The new slab polygon was appended above, so the last index is the slot
                         // to replace.
@@ -383,6 +387,7 @@ namespace RCD
                         }
                         m_FormSlab.Polygon = polygon;
                         polygon = m_FormSlab.Object;
+                        polygon.Info.Set("Floor", polygon.Layer.Replace("Slab_", ""));
                         polygon.Id = this.dp.GetMaxId() + 1;
                         // A slab drawn directly as a polygon keeps its original index and is
                         // replaced in place.

@@ -70,6 +70,7 @@ namespace RCD
                 this.Text = Application.ProductName;
 
                 m_Rcd.ReadConfig();
+                m_Rcd.CopyFixDefaultFile();
                 m_Rcd.ReadParameter();
                 Rcd.ReadSetup();
 
@@ -148,6 +149,7 @@ namespace RCD
                 m_Rcd.SecSlabs.Clear();
                 m_Rcd.SecFootings.Clear();
                 m_Rcd.FloorList.Clear();
+                m_Rcd.Staff = m_Rcd.JobTitle = string.Empty;
 
                 m_FileName = string.Empty;
                 sfd.FileName = string.Empty;
@@ -196,6 +198,7 @@ namespace RCD
                 mnuNew_Click(this, EventArgs.Empty);
                 if (m_Rcd.ImportStb(dp, ofd.FileName))
                 {
+                    dp.JobInfo.Set("FloorList", m_Rcd.FloorListString);
                     this.Text = Application.ProductName + "：" + Rcd.GetFileNameWithoutExt(ofd.FileName);
                 }
                 SetFloorList();

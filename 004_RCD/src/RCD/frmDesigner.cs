@@ -154,6 +154,7 @@ namespace RCD
                     // re-saved file to the end, where the newest entry sits.
                     if (m_Rcd.RecentFiles.Contains(m_FileName)) m_Rcd.RecentFiles.Remove(m_FileName);
                     m_Rcd.RecentFiles.Add(m_FileName);
+                    UpdateRecentFileMenu();
                     // Later Save dialogs open in this folder first, falling back to JobFolder and
                     // then the desktop only when it no longer exists.
                     m_Rcd.CurrentJobFolder = Path.GetDirectoryName(m_FileName);

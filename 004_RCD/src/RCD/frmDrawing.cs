@@ -445,6 +445,7 @@ namespace RCD
                                 // The origin depends only on paper and scale, so plans and
                                 // elevations at the same scale share it.
                                 pl.Origin = GetOrigin(sc);
+                                pl.Title = tl;
                                 pl.DrawList = chkMemberList.Checked;
                                 pl.DrawBar = chkBar.Checked;
                                 pl.DrawCode = chkCode.Checked;
@@ -464,6 +465,7 @@ namespace RCD
                                 el.BaseLine = bx;
                                 el.Direction = dir;
                                 el.Origin = GetOrigin(sc);
+                                el.Title = tl;
                                 el.DrawList = chkMemberList.Checked;
                                 el.DrawBar = chkBar.Checked;
                                 el.DrawCode = chkCode.Checked;
@@ -893,7 +895,7 @@ namespace RCD
                     }
                     if (pl.Info.ContainsKey("Level"))
                     {
-                        float lv = Convert.ToSingle(pl.Info["Level"]);
+                        float lv = m_Rcd.GetLevel(pl.Info["Level"].ToString());
                         if (lv < z1) z1 = lv;
                         if (lv > z2) z2 = lv;
                     }

@@ -256,7 +256,10 @@ namespace RCD
         {
             try
             {
-                // Every opening on the "Open" layer is written, not just the changed ones.
+                // Every opening on the "Open" layer is written, not just the changed ones, in place
+                // of the openings the slab had.
+                foreach (PolygonObject old in m_Opens) m_Dp.Polygons.Remove(old);
+                m_Opens.Clear();
                 for (int i = 0; i < dp.Polygons.Count; i++)
                 {
                     if (dp.Polygons[i].Layer == "Open")
@@ -303,6 +306,7 @@ namespace RCD
                         po.CrossStyle = DashStyle.Dot;
                         po.Info.Set("Open", text);
                         m_Dp.Polygons.Add(po);
+                        m_Opens.Add(po);
                     }
                 }
                 // Cleared only after every opening has been written. On an error the 更新 button

@@ -198,9 +198,17 @@ namespace RCD
 				float l0 = m_Rcd.GetLevel(cboBottom.Text, txtBottom.Text);
 				float l2 = m_Rcd.GetLevel(cboTop.Text, txtTop.Text);
 
+				m_Object.Info.Set("X0", m_Object.Sx);
+				m_Object.Info.Set("Y0", m_Object.Sy);
 				m_Object.Info.Set("Z0", l0);
+				m_Object.Info.Set("X1", m_Object.Ex);
+				m_Object.Info.Set("Y1", m_Object.Ey);
 				m_Object.Info.Set("Z1", l0);
+				m_Object.Info.Set("X2", m_Object.Ex);
+				m_Object.Info.Set("Y2", m_Object.Ey);
 				m_Object.Info.Set("Z2", l2);
+				m_Object.Info.Set("X3", m_Object.Sx);
+				m_Object.Info.Set("Y3", m_Object.Sy);
 				m_Object.Info.Set("Z3", l2);
 
 				// 配筋基点
