@@ -6,6 +6,24 @@ using System.Xml.Serialization;
 
 namespace SYRALIO
 {
+#if false   // repeats of the fuller enums in DrawingPanel-2.cs, which are the ones built
+    /// <summary>
+    /// The side of the measured segment on which the dimension line is drawn.
+    /// </summary>
+    public enum DimLayoutEnum
+    {
+        Above, Below, Left, Right
+    }
+
+    /// <summary>
+    /// Where the label sits relative to the dimension line.
+    /// </summary>
+    public enum DimTextLocationEnum
+    {
+        Above, Below, Left, Right, BelowLeft, BelowRight,
+    }
+#endif
+
     public class DimensionObject
     {
         /// <summary>
