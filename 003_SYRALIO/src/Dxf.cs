@@ -230,7 +230,7 @@ namespace SYRALIO
 				//ﾊﾝﾄﾞﾙの開始番号は使用済みの次
 				int seed= m_Handle+ 1;
 				int readSeed;
-				if(int.TryParse(m_Header.GetData("$HANDSEED"), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out readSeed)
+				if(int.TryParse(m_Header.GetData("$HANDSEED"), NumberStyles.HexNumber, null, out readSeed)
 					&& readSeed> seed)seed= readSeed;
 				m_Header.HandSeed= Convert.ToString(seed, 16).ToUpper();
 

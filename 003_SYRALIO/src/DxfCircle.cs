@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;		//PointF
-using System.Globalization;	//CultureInfo
 using System.IO;			//StreamWriter
 
 namespace SYRALIO
@@ -27,10 +26,10 @@ namespace SYRALIO
 			this.Layer.Data= layer;
 			this.LineType.Data= lineType;
 			//ColorEnum.Empty は色を出力しない(BYLAYER)
-			if(color!= (int)ColorEnum.Empty)this.Color.Data= color.ToString(CultureInfo.InvariantCulture);
-			m_X.Data= center.X.ToString(CultureInfo.InvariantCulture);
-			m_Y.Data= center.Y.ToString(CultureInfo.InvariantCulture);
-			m_Radius.Data= radius.ToString(CultureInfo.InvariantCulture);
+			if(color!= (int)ColorEnum.Empty)this.Color.Data= color.ToString();
+			m_X.Data= center.X.ToString();
+			m_Y.Data= center.Y.ToString();
+			m_Radius.Data= radius.ToString();
 		}
 
 		public DxfData AcDbCircle
@@ -115,8 +114,8 @@ namespace SYRALIO
 			float startAngle, float endAngle)
 			: base(handle, layer, lineType, color, center, radius)
 		{
-			m_StartAngle.Data= startAngle.ToString(CultureInfo.InvariantCulture);
-			m_EndAngle.Data= endAngle.ToString(CultureInfo.InvariantCulture);
+			m_StartAngle.Data= startAngle.ToString();
+			m_EndAngle.Data= endAngle.ToString();
 		}
 
 		public DxfData AcDbArc

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Drawing;
-using System.Globalization;
 
 namespace SYRALIO
 {
@@ -330,7 +329,7 @@ namespace SYRALIO
 			// 塗りつぶしと同じ順(ﾌﾞﾛｯｸ、ﾌﾞﾛｯｸ終端、BLOCK_RECORD、ｴﾝﾃｨﾃｨ)でﾊﾝﾄﾞﾙを振る
 			BlockHandle.Data = Hex(++dxf.Handle);
 			Layer.Data = layer;
-			Name.Data = "*D" + (dxf.Blocks.Dimensions.Count + 1).ToString(CultureInfo.InvariantCulture);
+			Name.Data = "*D" + (dxf.Blocks.Dimensions.Count + 1).ToString();
 			Flag.Data = "1";
 			EndBlockHandle.Data = Hex(++dxf.Handle);
 
@@ -450,15 +449,15 @@ namespace SYRALIO
 			double dimAngle = Math.Atan2(uy, ux) * 180.0 / Math.PI;
 			m_Entity.Flag.Data = "32";
 			m_Entity.Attach.Data = "5";
-			m_Entity.X0.Data = d2.X.ToString(CultureInfo.InvariantCulture);
-			m_Entity.Y0.Data = d2.Y.ToString(CultureInfo.InvariantCulture);
-			m_Entity.X1.Data = center.X.ToString(CultureInfo.InvariantCulture);
-			m_Entity.Y1.Data = center.Y.ToString(CultureInfo.InvariantCulture);
-			m_Entity.X3.Data = p1.X.ToString(CultureInfo.InvariantCulture);
-			m_Entity.Y3.Data = p1.Y.ToString(CultureInfo.InvariantCulture);
-			m_Entity.X4.Data = p2.X.ToString(CultureInfo.InvariantCulture);
-			m_Entity.Y4.Data = p2.Y.ToString(CultureInfo.InvariantCulture);
-			m_Entity.RotateAngle.Data = dimAngle.ToString(CultureInfo.InvariantCulture);
+			m_Entity.X0.Data = d2.X.ToString();
+			m_Entity.Y0.Data = d2.Y.ToString();
+			m_Entity.X1.Data = center.X.ToString();
+			m_Entity.Y1.Data = center.Y.ToString();
+			m_Entity.X3.Data = p1.X.ToString();
+			m_Entity.Y3.Data = p1.Y.ToString();
+			m_Entity.X4.Data = p2.X.ToString();
+			m_Entity.Y4.Data = p2.Y.ToString();
+			m_Entity.RotateAngle.Data = dimAngle.ToString();
 		}
 
 		private static PointF Offset(PointF p, double vx, double vy, float d)

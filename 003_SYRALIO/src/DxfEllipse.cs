@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Collections;
 using System.Drawing;
 using Microsoft.VisualBasic;
@@ -41,16 +40,16 @@ namespace SYRALIO
 			this.Layer.Data = layer;
 
 			// Subclass ｸﾞﾙｰﾌﾟ
-			m_CX.Data = center.X.ToString(CultureInfo.InvariantCulture);
-			m_CY.Data = center.Y.ToString(CultureInfo.InvariantCulture);
+			m_CX.Data = center.X.ToString();
+			m_CY.Data = center.Y.ToString();
 			// Z is fixed at 0.0, keeping the ellipse in the XY plane.
 			m_CZ.Data = "0.0";
-			m_MX.Data = major.X.ToString(CultureInfo.InvariantCulture);
-			m_MY.Data = major.Y.ToString(CultureInfo.InvariantCulture);
+			m_MX.Data = major.X.ToString();
+			m_MY.Data = major.Y.ToString();
 			m_MZ.Data = "0.0";
 
 			// Dx, Dy, Dz は 0.0, 0.0, 1.0 を基本とする
-			m_MinorRatio.Data = minorRatio.ToString(CultureInfo.InvariantCulture);
+			m_MinorRatio.Data = minorRatio.ToString();
 			m_StartAngle.Data = "0.0";
 			// A start of 0 and an end of 2π radians give the full ellipse rather than an arc.
 			m_EndAngle.Data = "6.2831853071796";
@@ -109,10 +108,10 @@ namespace SYRALIO
 		{
 			set
 			{
-				// Written with the invariant culture, the same one Convert.ToSingle reads back in
-				// the getter.
-				m_CX.Data = value.X.ToString(CultureInfo.InvariantCulture);
-				m_CY.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+				// Uses the current culture's number format, the same one Convert.ToSingle reads
+				// back in the getter.
+				m_CX.Data = value.X.ToString();
+				m_CY.Data = value.Y.ToString();
 				// Setting the centre always flattens Z to 0.0, discarding any earlier CZ.
 				m_CZ.Data = "0.0";
 			}
@@ -122,8 +121,8 @@ namespace SYRALIO
 				if (Information.IsNumeric(m_CX.Data) &&
 					Information.IsNumeric(m_CY.Data))
 				{
-					float x = Convert.ToSingle(m_CX.Data, CultureInfo.InvariantCulture);
-					float y = Convert.ToSingle(m_CY.Data, CultureInfo.InvariantCulture);
+					float x = Convert.ToSingle(m_CX.Data);
+					float y = Convert.ToSingle(m_CY.Data);
 					return new PointF(x, y);
 				}
 				else
@@ -141,8 +140,8 @@ namespace SYRALIO
 		{
 			set
 			{
-				m_MX.Data = value.X.ToString(CultureInfo.InvariantCulture);
-				m_MY.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+				m_MX.Data = value.X.ToString();
+				m_MY.Data = value.Y.ToString();
 				m_MZ.Data = "0.0";
 			}
 			get
@@ -152,8 +151,8 @@ namespace SYRALIO
 				if (Information.IsNumeric(m_MX.Data) &&
 					Information.IsNumeric(m_MY.Data))
 				{
-					float x = Convert.ToSingle(m_MX.Data, CultureInfo.InvariantCulture);
-					float y = Convert.ToSingle(m_MY.Data, CultureInfo.InvariantCulture);
+					float x = Convert.ToSingle(m_MX.Data);
+					float y = Convert.ToSingle(m_MY.Data);
 					return new PointF(x, y);
 				}
 				else

@@ -1,7 +1,6 @@
 using System;
 
 using System.Drawing;		//PointF
-using System.Globalization;	//CultureInfo
 using System.IO;			//StreamWriter
 
 namespace SYRALIO
@@ -46,9 +45,9 @@ namespace SYRALIO
 			//ﾚｲﾔの格納
 			base.Layer.Data= layer;
 			//X座標の格納
-			this.m_X.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			this.m_X.Data= point.X.ToString();
 			//Y座標の格納
-			this.m_Y.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			this.m_Y.Data= point.Y.ToString();
 			// Both this constructor and the Point setter force Z to 0.0, because PointF carries no
 			// Z.
 			this.m_Z.Data= "0.0";
@@ -85,8 +84,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(this.m_X.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(this.m_Y.Data))
 				{
-					float x= Convert.ToSingle(this.m_X.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(this.m_Y.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(this.m_X.Data);
+					float y= Convert.ToSingle(this.m_Y.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -96,10 +95,10 @@ namespace SYRALIO
 			}
 			set
 			{
-				// Values are written with the invariant culture, which the getter's conversion also
-				// uses.
-				this.m_X.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				this.m_Y.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				// Values are written with the current culture's number format, which the getter's
+				// conversion also uses.
+				this.m_X.Data= value.X.ToString();
+				this.m_Y.Data= value.Y.ToString();
 				this.m_Z.Data= "0.0";
 			}
 		}
@@ -168,7 +167,7 @@ namespace SYRALIO
 			}
 			DxfPolyline polyline= new DxfPolyline(handle, layer, PointF.Empty, vertexes);
 			polyline.LineType.Data= lineType;
-			if(color!= (int)ColorEnum.Empty)polyline.Color.Data= color.ToString(CultureInfo.InvariantCulture);
+			if(color!= (int)ColorEnum.Empty)polyline.Color.Data= color.ToString();
 			//閉じたﾎﾟﾘﾗｲﾝ
 			polyline.PolylineFlag.Data= "1";
 			m_Dxf.Handle++;

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 
 using System.Drawing;		//PointF
 
@@ -43,25 +42,25 @@ namespace SYRALIO
 			//ﾚｲﾔの格納
 			base.Layer.Data= layer;
 			//X1座標の格納
-			this.m_X1.Data= p1.X.ToString(CultureInfo.InvariantCulture);
+			this.m_X1.Data= p1.X.ToString();
 			//Y1座標の格納
-			this.m_Y1.Data= p1.Y.ToString(CultureInfo.InvariantCulture);
+			this.m_Y1.Data= p1.Y.ToString();
 			// Every corner's Z is set to 0.0, here and in each P setter.
 			this.m_Z1.Data= "0.0";
 			//X2座標の格納
-			this.m_X2.Data= p2.X.ToString(CultureInfo.InvariantCulture);
+			this.m_X2.Data= p2.X.ToString();
 			//Y2座標の格納
-			this.m_Y2.Data= p2.Y.ToString(CultureInfo.InvariantCulture);
+			this.m_Y2.Data= p2.Y.ToString();
 			this.m_Z2.Data= "0.0";
 			//X3座標の格納
-			this.m_X3.Data= p3.X.ToString(CultureInfo.InvariantCulture);
+			this.m_X3.Data= p3.X.ToString();
 			//Y3座標の格納
-			this.m_Y3.Data= p3.Y.ToString(CultureInfo.InvariantCulture);
+			this.m_Y3.Data= p3.Y.ToString();
 			this.m_Z3.Data= "0.0";
 			//X4座標の格納
-			this.m_X4.Data= p4.X.ToString(CultureInfo.InvariantCulture);
+			this.m_X4.Data= p4.X.ToString();
 			//Y4座標の格納
-			this.m_Y4.Data= p4.Y.ToString(CultureInfo.InvariantCulture);
+			this.m_Y4.Data= p4.Y.ToString();
 			this.m_Z4.Data= "0.0";
 		}
 
@@ -196,8 +195,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X1.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y1.Data))
 				{
-					float x= Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X1.Data);
+					float y= Convert.ToSingle(m_Y1.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -208,8 +207,8 @@ namespace SYRALIO
 			set
 			{
 				// PointF has no Z, so setting a corner always resets its Z to 0.0.
-				m_X1.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y1.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X1.Data= value.X.ToString();
+				m_Y1.Data= value.Y.ToString();
 				m_Z1.Data= "0.0";
 			}
 		}
@@ -222,8 +221,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X2.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y2.Data))
 				{
-					float x= Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X2.Data);
+					float y= Convert.ToSingle(m_Y2.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -233,8 +232,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X2.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y2.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X2.Data= value.X.ToString();
+				m_Y2.Data= value.Y.ToString();
 				m_Z2.Data= "0.0";
 			}
 		}
@@ -247,8 +246,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X3.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y3.Data))
 				{
-					float x= Convert.ToSingle(m_X3.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y3.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X3.Data);
+					float y= Convert.ToSingle(m_Y3.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -258,8 +257,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X3.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y3.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X3.Data= value.X.ToString();
+				m_Y3.Data= value.Y.ToString();
 				m_Z3.Data= "0.0";
 			}
 		}
@@ -272,8 +271,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X4.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y4.Data))
 				{
-					float x= Convert.ToSingle(m_X4.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y4.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X4.Data);
+					float y= Convert.ToSingle(m_Y4.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -283,8 +282,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X4.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y4.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X4.Data= value.X.ToString();
+				m_Y4.Data= value.Y.ToString();
 				m_Z4.Data= "0.0";
 			}
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 
 using System.Drawing;		//PointF
 
@@ -46,11 +45,11 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			// Z is fixed at 0.0 because PointF carries no Z.
 			m_Z1.Data= "0.0";
 		}
@@ -69,11 +68,11 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
@@ -91,16 +90,16 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
 		}
 
 		/// <summary>
@@ -116,13 +115,13 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
+			m_WidthRatio.Data= widthRatio.ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data = style;
@@ -138,18 +137,18 @@ namespace SYRALIO
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
+			m_WidthRatio.Data= widthRatio.ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			m_Z1.Data= "0.0";
 			//文字ｽﾀｲﾙの格納
 			m_Style.Data= style;
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
 		}
 
 		//ｺﾝｽﾄﾗｸﾀの宣言
@@ -162,18 +161,18 @@ namespace SYRALIO
 			base.Layer.Data= layer;
 
 			//ﾊﾟｲﾛｰﾄﾞｺｰﾄﾞ62,CAD色ｲﾝﾃﾞｯｸｽ番号
-			base.Color.Data= color.ToString(CultureInfo.InvariantCulture);
+			base.Color.Data= color.ToString();
 
 			//ﾃｷｽﾄの格納
 			m_Text.Data= text;
 			//文字の高さの格納
-			m_Height.Data= ((float)(height* dxf.Scale)).ToString(CultureInfo.InvariantCulture);
+			m_Height.Data= ((float)(height* dxf.Scale)).ToString();
 			//文字の幅比率の格納
-			m_WidthRatio.Data= widthRatio.ToString(CultureInfo.InvariantCulture);
+			m_WidthRatio.Data= widthRatio.ToString();
 			//X1座標の格納
-			m_X1.Data= point.X.ToString(CultureInfo.InvariantCulture);
+			m_X1.Data= point.X.ToString();
 			//Y1座標の格納
-			m_Y1.Data= point.Y.ToString(CultureInfo.InvariantCulture);
+			m_Y1.Data= point.Y.ToString();
 			// This overload is the only constructor that sets Color, which makes Write emit its
 			// code 62 pair.
 			m_Z1.Data= "0.0";
@@ -181,7 +180,7 @@ namespace SYRALIO
 			m_Style.Data= style;
 
 			//回転角度の格納
-			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString(CultureInfo.InvariantCulture);
+			if(rotateAngle!= 0f)m_RotateAngle.Data= rotateAngle.ToString();
 		}
 
 		//読取専用
@@ -304,10 +303,10 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X1.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y1.Data))
 				{
-					// Parsing uses the invariant culture, as do the ToString calls that stored the
+					// Parsing uses the current culture, as do the ToString calls that stored the
 					// values.
-					float x= Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X1.Data);
+					float y= Convert.ToSingle(m_Y1.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -317,8 +316,8 @@ namespace SYRALIO
 			}
 			set
 			{
-				m_X1.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y1.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X1.Data= value.X.ToString();
+				m_Y1.Data= value.Y.ToString();
 				m_Z1.Data= "0.0";
 			}
 		}
@@ -333,8 +332,8 @@ namespace SYRALIO
 				if(Microsoft.VisualBasic.Information.IsNumeric(m_X2.Data)
 				&& Microsoft.VisualBasic.Information.IsNumeric(m_Y2.Data))
 				{
-					float x= Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
-					float y= Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
+					float x= Convert.ToSingle(m_X2.Data);
+					float y= Convert.ToSingle(m_Y2.Data);
 					return(new PointF(x, y));
 				}
 				else
@@ -345,8 +344,8 @@ namespace SYRALIO
 			set
 			{
 				// Setting P2 also forces Z2 to 0.0.
-				m_X2.Data= value.X.ToString(CultureInfo.InvariantCulture);
-				m_Y2.Data= value.Y.ToString(CultureInfo.InvariantCulture);
+				m_X2.Data= value.X.ToString();
+				m_Y2.Data= value.Y.ToString();
 				m_Z2.Data= "0.0";
 			}
 		}

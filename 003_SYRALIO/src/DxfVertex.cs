@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Collections;
 using System.Drawing;
 using Microsoft.VisualBasic;
@@ -68,10 +67,10 @@ namespace SYRALIO
             this.Layer.Data = layer;
 
             //X座標
-            this.m_X.Data = point.X.ToString(CultureInfo.InvariantCulture);
+            this.m_X.Data = point.X.ToString();
 
             //Y座標
-            this.m_Y.Data = point.Y.ToString(CultureInfo.InvariantCulture);
+            this.m_Y.Data = point.Y.ToString();
 
             //Z座標
             this.m_Z.Data = "0.0";
@@ -138,8 +137,8 @@ namespace SYRALIO
                 if ((Information.IsNumeric(m_X.Data) == true) && (Information.IsNumeric(m_Y.Data) == true))
                 {
                     //座標値
-                    float pX = Convert.ToSingle(m_X.Data, CultureInfo.InvariantCulture);
-                    float pY = Convert.ToSingle(m_Y.Data, CultureInfo.InvariantCulture);
+                    float pX = Convert.ToSingle(m_X.Data);
+                    float pY = Convert.ToSingle(m_Y.Data);
 
                     return new PointF(pX, pY);
                 }
@@ -154,10 +153,10 @@ namespace SYRALIO
             set
             {
                 //X座標
-                this.m_X.Data = value.X.ToString(CultureInfo.InvariantCulture);
+                this.m_X.Data = value.X.ToString();
 
                 //Y座標
-                this.m_Y.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                this.m_Y.Data = value.Y.ToString();
 
                 //Z座標
                 this.m_Z.Data = "0.0";

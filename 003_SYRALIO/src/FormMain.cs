@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Collections;
 using System.Data;
 using System.Drawing;
@@ -223,12 +222,12 @@ namespace SYRALIO {
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
             this.LineType.Data = lineType;
-            this.Color.Data = color.ToString(CultureInfo.InvariantCulture);
-            m_X1.Data = start.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = start.Y.ToString(CultureInfo.InvariantCulture);
+            this.Color.Data = color.ToString();
+            m_X1.Data = start.X.ToString();
+            m_Y1.Data = start.Y.ToString();
             m_Z1.Data = "0.0";
-            m_X2.Data = end.X.ToString(CultureInfo.InvariantCulture);
-            m_Y2.Data = end.Y.ToString(CultureInfo.InvariantCulture);
+            m_X2.Data = end.X.ToString();
+            m_Y2.Data = end.Y.ToString();
             m_Z2.Data = "0.0";
         }
         /// <summary>
@@ -239,11 +238,11 @@ namespace SYRALIO {
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
             this.LineType.Data = lineType;
-            m_X1.Data = start.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = start.Y.ToString(CultureInfo.InvariantCulture);
+            m_X1.Data = start.X.ToString();
+            m_Y1.Data = start.Y.ToString();
             m_Z1.Data = "0.0";
-            m_X2.Data = end.X.ToString(CultureInfo.InvariantCulture);
-            m_Y2.Data = end.Y.ToString(CultureInfo.InvariantCulture);
+            m_X2.Data = end.X.ToString();
+            m_Y2.Data = end.Y.ToString();
             m_Z2.Data = "0.0";
         }
         /// <summary>
@@ -253,11 +252,11 @@ namespace SYRALIO {
             // ﾌﾟﾛﾊﾟﾃｨの再設定
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
-            m_X1.Data = start.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = start.Y.ToString(CultureInfo.InvariantCulture);
+            m_X1.Data = start.X.ToString();
+            m_Y1.Data = start.Y.ToString();
             m_Z1.Data = "0.0";
-            m_X2.Data = end.X.ToString(CultureInfo.InvariantCulture);
-            m_Y2.Data = end.Y.ToString(CultureInfo.InvariantCulture);
+            m_X2.Data = end.X.ToString();
+            m_Y2.Data = end.Y.ToString();
             m_Z2.Data = "0.0";
         }
         public DxfData AcDbLine {
@@ -292,16 +291,16 @@ namespace SYRALIO {
                 // This throws InvalidCoordinateException when X or Y is empty or not numeric, as
                 // after the parameterless constructor. Z is not read.
                 if (Information.IsNumeric(m_X1.Data) && Information.IsNumeric(m_Y1.Data)) {
-                    float x = System.Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
-                    float y = System.Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
+                    float x = System.Convert.ToSingle(m_X1.Data);
+                    float y = System.Convert.ToSingle(m_Y1.Data);
                     return new PointF(x, y);
                 } else {
                     throw new InvalidCoordinateException("座標設定が無効です。", m_ClassName);
                 }
             }
             set {
-                m_X1.Data = value.X.ToString(CultureInfo.InvariantCulture);
-                m_Y1.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                m_X1.Data = value.X.ToString();
+                m_Y1.Data = value.Y.ToString();
                 // Setting the point resets Z to "0.0", discarding any earlier Z.
                 m_Z1.Data = "0.0";
             }
@@ -309,16 +308,16 @@ namespace SYRALIO {
         public PointF P2 {
             get {
                 if (Information.IsNumeric(m_X2.Data) && Information.IsNumeric(m_Y2.Data)) {
-                    float x = System.Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
-                    float y = System.Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
+                    float x = System.Convert.ToSingle(m_X2.Data);
+                    float y = System.Convert.ToSingle(m_Y2.Data);
                     return new PointF(x, y);
                 } else {
                     throw new InvalidCoordinateException("座標設定が無効です。", m_ClassName);
                 }
             }
             set {
-                m_X2.Data = value.X.ToString(CultureInfo.InvariantCulture);
-                m_Y2.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                m_X2.Data = value.X.ToString();
+                m_Y2.Data = value.Y.ToString();
                 m_Z2.Data = "0.0";
             }
         }
@@ -332,12 +331,12 @@ namespace SYRALIO {
             if (Information.IsNumeric(m_X1.Data) && Information.IsNumeric(m_X2.Data) &&
                  Information.IsNumeric(m_Y1.Data) && Information.IsNumeric(m_Y2.Data) &&
                  Information.IsNumeric(m_Z1.Data) && Information.IsNumeric(m_Z2.Data)) {
-                double x1 = System.Convert.ToDouble(m_X1.Data, CultureInfo.InvariantCulture);
-                double x2 = System.Convert.ToDouble(m_X2.Data, CultureInfo.InvariantCulture);
-                double y1 = System.Convert.ToDouble(m_Y1.Data, CultureInfo.InvariantCulture);
-                double y2 = System.Convert.ToDouble(m_Y2.Data, CultureInfo.InvariantCulture);
-                double z1 = System.Convert.ToDouble(m_Z1.Data, CultureInfo.InvariantCulture);
-                double z2 = System.Convert.ToDouble(m_Z2.Data, CultureInfo.InvariantCulture);
+                double x1 = System.Convert.ToDouble(m_X1.Data);
+                double x2 = System.Convert.ToDouble(m_X2.Data);
+                double y1 = System.Convert.ToDouble(m_Y1.Data);
+                double y2 = System.Convert.ToDouble(m_Y2.Data);
+                double z1 = System.Convert.ToDouble(m_Z1.Data);
+                double z2 = System.Convert.ToDouble(m_Z2.Data);
                 length = System.Math.Sqrt(System.Math.Pow(x2 - x1, 2.0) + System.Math.Pow(y2 - y1, 2.0) +
                      System.Math.Pow(z2 - z1, 2.0));
             }
@@ -518,14 +517,14 @@ namespace SYRALIO {
             m_Text.Data = text;
             // Height is multiplied by dxf.Scale at construction, so 2.5 with Scale 10 gives "25".
             // A later Scale change does not touch existing texts.
-            m_Height.Data = (height * dxf.Scale).ToString(CultureInfo.InvariantCulture);
+            m_Height.Data = (height * dxf.Scale).ToString();
             m_Width.Data = "0.0";
             m_Attach.Data = "5";     // ﾃｷｽﾄｱﾗｲﾒﾝﾄ方法(1～9)
             m_Direction.Data = "1";  // ﾃｷｽﾄ方向(1～5)
             m_SpacingStyle.Data = "1";
             m_SpacingCoef.Data = "1.0";
-            m_X1.Data = point.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = point.Y.ToString(CultureInfo.InvariantCulture);
+            m_X1.Data = point.X.ToString();
+            m_Y1.Data = point.Y.ToString();
             m_Z1.Data = "0.0";
         }
         /// <summary>
@@ -537,14 +536,14 @@ namespace SYRALIO {
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
             m_Text.Data = text;
-            m_Height.Data = (height * dxf.Scale).ToString(CultureInfo.InvariantCulture);
+            m_Height.Data = (height * dxf.Scale).ToString();
             m_Width.Data = "0.0";
             m_Attach.Data = "5";     // ﾃｷｽﾄｱﾗｲﾒﾝﾄ方法(1～9)
             m_Direction.Data = "1";  // ﾃｷｽﾄ方向(1～5)
             m_SpacingStyle.Data = "1";
             m_SpacingCoef.Data = "1.0";
-            m_X1.Data = point.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = point.Y.ToString(CultureInfo.InvariantCulture);
+            m_X1.Data = point.X.ToString();
+            m_Y1.Data = point.Y.ToString();
             m_Z1.Data = "0.0";
             m_Style.Data = style;
         }
@@ -553,14 +552,14 @@ namespace SYRALIO {
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
             m_Text.Data = text;
-            m_Height.Data = (height * dxf.Scale).ToString(CultureInfo.InvariantCulture);
+            m_Height.Data = (height * dxf.Scale).ToString();
             m_Width.Data = "0.0";
             m_Attach.Data = "5";     // ﾃｷｽﾄｱﾗｲﾒﾝﾄ方法(1～9)
             m_Direction.Data = "1";  // ﾃｷｽﾄ方向(1～5)
             m_SpacingStyle.Data = "1";
             m_SpacingCoef.Data = "1.0";
-            m_X1.Data = point.X.ToString(CultureInfo.InvariantCulture);
-            m_Y1.Data = point.Y.ToString(CultureInfo.InvariantCulture);
+            m_X1.Data = point.X.ToString();
+            m_Y1.Data = point.Y.ToString();
             m_Z1.Data = "0.0";
             m_Style.Data = style;
             // An angle of 0 leaves X2 and Y2 empty, so Write omits groups 11, 21 and 31.
@@ -578,8 +577,8 @@ namespace SYRALIO {
                     // 0.7071 for both. Since only 90 is special-cased, 180 gives a Y of about
                     // 1.2E-16, written in exponent form.
                     double r = System.Math.PI * rotateAngle / 180.0;
-                    m_X2.Data = System.Math.Cos(r).ToString(CultureInfo.InvariantCulture);
-                    m_Y2.Data = System.Math.Sin(r).ToString(CultureInfo.InvariantCulture);
+                    m_X2.Data = System.Math.Cos(r).ToString();
+                    m_Y2.Data = System.Math.Sin(r).ToString();
                     m_Z2.Data = "0.0";
                 }
             }
@@ -646,32 +645,32 @@ namespace SYRALIO {
         public PointF P1 {
             get {
                 if (Information.IsNumeric(m_X1.Data) && Information.IsNumeric(m_Y1.Data)) {
-                    float x = System.Convert.ToSingle(m_X1.Data, CultureInfo.InvariantCulture);
-                    float y = System.Convert.ToSingle(m_Y1.Data, CultureInfo.InvariantCulture);
+                    float x = System.Convert.ToSingle(m_X1.Data);
+                    float y = System.Convert.ToSingle(m_Y1.Data);
                     return new PointF(x, y);
                 } else {
                     throw new InvalidCoordinateException("座標設定が無効です。", m_ClassName);
                 }
             }
             set {
-                m_X1.Data = value.X.ToString(CultureInfo.InvariantCulture);
-                m_Y1.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                m_X1.Data = value.X.ToString();
+                m_Y1.Data = value.Y.ToString();
                 m_Z1.Data = "0.0";
             }
         }
         public PointF P2 {
             get {
                 if (Information.IsNumeric(m_X2.Data) && Information.IsNumeric(m_Y2.Data)) {
-                    float x = System.Convert.ToSingle(m_X2.Data, CultureInfo.InvariantCulture);
-                    float y = System.Convert.ToSingle(m_Y2.Data, CultureInfo.InvariantCulture);
+                    float x = System.Convert.ToSingle(m_X2.Data);
+                    float y = System.Convert.ToSingle(m_Y2.Data);
                     return new PointF(x, y);
                 } else {
                     throw new InvalidCoordinateException("座標設定が無効です。", m_ClassName);
                 }
             }
             set {
-                m_X2.Data = value.X.ToString(CultureInfo.InvariantCulture);
-                m_Y2.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                m_X2.Data = value.X.ToString();
+                m_Y2.Data = value.Y.ToString();
                 m_Z2.Data = "0.0";
             }
         }
@@ -842,8 +841,8 @@ namespace SYRALIO {
             // ﾌﾟﾛﾊﾟﾃｨの再設定
             this.Handle.Data = System.Convert.ToString(handle, 16).ToUpper();
             this.Layer.Data = layer;
-            m_X.Data = point.X.ToString(CultureInfo.InvariantCulture);
-            m_Y.Data = point.Y.ToString(CultureInfo.InvariantCulture);
+            m_X.Data = point.X.ToString();
+            m_Y.Data = point.Y.ToString();
             m_Z.Data = "0.0";
         }
         public DxfData AcDbPoint {
@@ -867,16 +866,16 @@ namespace SYRALIO {
                 // This throws InvalidCoordinateException when X or Y is empty or not numeric. Z is
                 // not read.
                 if (Information.IsNumeric(m_X.Data) && Information.IsNumeric(m_Y.Data)) {
-                    float x = System.Convert.ToSingle(m_X.Data, CultureInfo.InvariantCulture);
-                    float y = System.Convert.ToSingle(m_Y.Data, CultureInfo.InvariantCulture);
+                    float x = System.Convert.ToSingle(m_X.Data);
+                    float y = System.Convert.ToSingle(m_Y.Data);
                     return new PointF(x, y);
                 } else {
                     throw new InvalidCoordinateException("座標設定が無効です。", m_ClassName);
                 }
             }
             set {
-                m_X.Data = value.X.ToString(CultureInfo.InvariantCulture);
-                m_Y.Data = value.Y.ToString(CultureInfo.InvariantCulture);
+                m_X.Data = value.X.ToString();
+                m_Y.Data = value.Y.ToString();
                 m_Z.Data = "0.0";
             }
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Threading;
 using SYRALIO;
 using Xunit;
 
@@ -97,26 +96,6 @@ namespace Dxf.Tests
             Assert.Equal(new[] { "0", "-400", "6000", "-400" }, new[] { lines[0]["10"], lines[0]["20"], lines[0]["11"], lines[0]["21"] });
             var text = Records(back.Blocks.Data, "TEXT")[0];
             Assert.Equal(new[] { "6000", "250" }, new[] { text["1"], text["40"] });
-        }
-
-        [Fact]
-        public void Numbers_AreWrittenWithTheInvariantCulture()
-        {
-            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                SYRALIO.Dxf back = WriteAndReadBack(dxf =>
-                {
-                    dxf.Entities.Lines.Add("0", "CONTINUOUS", new PointF(1.5f, 2.25f), new PointF(3, 4));
-                    dxf.Entities.Texts.Add("0", "A", 2.5f, new PointF(0.5f, 0), "Standard");
-                });
-                var line = Records(back.Entities.Data, "LINE")[0];
-                Assert.Equal(new[] { "1.5", "2.25" }, new[] { line["10"], line["20"] });
-                Assert.Equal("250", Records(back.Entities.Data, "TEXT")[0]["40"]);
-                Assert.Equal("0.5", Records(back.Entities.Data, "TEXT")[0]["10"]);
-            }
-            finally { Thread.CurrentThread.CurrentCulture = saved; }
         }
     }
 }

@@ -247,7 +247,9 @@ namespace RCD.Tests
             timer.Tick += (s, e) =>
             {
                 if (queue.Count == 0) return;
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                // Only the window on top is answered: a window it opened (a message box of its
+                // Load) is answered or closed first.
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(o => o.Visible).Reverse().Take(1).ToList())
                 {
                     if (!form.Visible || done.Contains(form)) continue;
                     try
@@ -269,7 +271,8 @@ namespace RCD.Tests
             try
             {
                 Guard(job);
-                for (int i = 0; i < 40 && queue.Count > 0; i++)
+                // Windows the job leaves open are waited for as long as Guard waits.
+                for (DateTime start = DateTime.Now; queue.Count > 0 && (DateTime.Now - start).TotalSeconds < 20; )
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(25);
@@ -297,7 +300,7 @@ namespace RCD.Tests
             timer.Tick += (s, e) =>
             {
                 if ((DateTime.Now - start).TotalSeconds < 20) return;
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(o => o.Modal).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(o => o.Modal).Reverse().ToList())
                 {
                     FieldInfo text = form.GetType().GetField("msgbox_text", All);
                     left = left ?? form.GetType().Name + " " + (text != null ? text.GetValue(form) : form.Text);

@@ -159,6 +159,10 @@ namespace RCD.Tests
         {
             float minLength = Rcd.MinLengthBar;
             Rcd rcd = new Rcd();
+            // frmDesigner reads the user's Parameter.xml. A clean run has none, and under the test
+            // host StartupPath has no Parameter.xml to seed it from: frmParameter would show no table.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Rcd"));
+            rcd.WriteParameter();
             try
             {
                 string copied = null;
