@@ -204,5 +204,62 @@ namespace RCD.Tests
                 Assert.Equal(2, rcd.SecColumns.Count);
             }
         }
+
+        [Fact]
+        public void AColumnSectionWithNoCorner_IsSavedWithItsFc_TheIntervalAndTiePitchLeftBlank()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoColumn", "m_FormColumn");
+                D.Click(m, "ctmSection");
+                Form sec = (Form)D.Field(m, "m_FormSecColumn");
+                string[] fields = { "txtCode", "C3", "cboFloor", "1F", "cboKind", "主柱", "cboFc", "FC24",
+                    "txtKn", "40", "txtKe", "40", "txtKs", "40", "txtKw", "40", "txtBBandPitch", "100", "cboMainBar", "D25", "cboBandBar", "D13", "cboBandShape", "O型",
+                    "nudBMainX1", "4", "nudBMainY1", "4", "nudBBandX", "2", "nudBBandY", "2", "cboShape", "矩形", "txtX", "600", "txtY", "600" };
+                // 中子間隔 and the tie pitch stay blank: corner 無 and no ties ask for neither, and no
+                // window may open while the form is filled (the section is drawn as it is).
+                D.Guard(() => { for (int i = 0; i < fields.Length; i += 2) D.Set(sec, fields[i], fields[i + 1]); });
+                D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                Assert.Equal("FC24", rcd.SecColumns.Single(c => c.Name == "C3").Fc);
+            }
+        }
+
+        [Fact]
+        public void ASecondBeamSection_IsSavedInTheSameWindow()
+        {
+            using (frmDesigner f = MemberJobTests.Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoBeam", "m_FormBeam");
+                D.Set(m, "cboCode", "G1");
+                D.Click(m, "ctmSection");
+                Form sec = (Form)D.Field(m, "m_FormSecBeam");
+                D.Set(sec, "txtSD", "800");
+                D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                D.Set(sec, "cboFloor", "2"); D.Set(sec, "txtCode", "G3");   // a new section
+                D.Set(sec, "txtSD", "900");
+                D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                Assert.Equal(new[] { 800f, 900f }, new[] { "G1", "G3" }.Select(n => rcd.SecBeams.Single(b => b.Name == n).GetSize("START").Height));
+            }
+        }
+
+        [Fact]
+        public void AWallSectionSavedAndOpenedAgain_IsSavedAgain()
+        {
+            using (frmDesigner f = MemberJobTests.Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoWall", "m_FormWall");
+                D.Set(m, "cboCode", "W18");
+                foreach (string[] edit in new[] { new[] { "cboStrength", "SD345" }, new[] { "txtThickness", "200" } })
+                {
+                    D.Click(m, "ctmSection");
+                    Form sec = (Form)D.Field(m, "m_FormSecWall");
+                    D.Set(sec, edit[0], edit[1]);
+                    D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                    sec.Close();
+                }
+                Assert.Equal(200f, rcd.SecWalls.Single().t);
+                Assert.Equal("SD345", rcd.SecWalls.Single().BarStrength);
+            }
+        }
     }
 }

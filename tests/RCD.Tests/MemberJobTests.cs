@@ -20,7 +20,7 @@ namespace RCD.Tests
     public class MemberJobTests
     {
         /// <summary>The sections (with bars) of GeometryStbTests.stb, floors 1 (0) and 2 (3500), and a designer with grid lines and no members.</summary>
-        static frmDesigner Open(out Rcd rcd, out DrawingPanel dp, [CallerFilePath] string source = "")
+        internal static frmDesigner Open(out Rcd rcd, out DrawingPanel dp, [CallerFilePath] string source = "")
         {
             rcd = new Rcd();
             Assert.True(rcd.ImportStb(new DrawingPanel(), System.IO.Path.Combine(System.IO.Path.GetDirectoryName(source), "GeometryStbTests.stb")));

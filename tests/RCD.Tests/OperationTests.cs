@@ -262,5 +262,41 @@ namespace RCD.Tests
                 list.Close();
             }
         }
+
+        [Fact]
+        public void Cover_OfTheWallsFillsItsTable_AndIsSet()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                D.Run(() => D.Click(f, "mnuSetDepthCover"),
+                    D.Dialog<frmSetDepthCover>(d =>
+                    {
+                        D.Set(d, "cboPart", "壁");
+                        DataTable t = (DataTable)D.Field(d, "m_Table");
+                        Assert.Equal(2, t.Rows.Count);
+                        foreach (DataRow r in t.Rows) r["Depth1"] = 35f;
+                    }),
+                    D.MessageBoxOk);
+                Assert.Equal(new[] { 40f, 35f }, new[] { rcd.SecWalls.Single().Ko, rcd.SecWalls.Single().Ki });
+            }
+        }
+
+        [Fact]
+        public void FixTable_TheGridsMenuSelectsAllAndCopies()
+        {
+            using (frmDesigner f = D.Designer(new Rcd()))
+            {
+                D.Click(f, "mnuEditFix");
+                frmFix fix = Application.OpenForms.OfType<frmFix>().Single();
+                C1FlexGridEx fg = (C1FlexGridEx)D.Control(fix, "fg");
+                Clipboard.SetText("-");
+                D.Click(fix, "ctmSelectAll");
+                D.Click(fix, "ctmCopy");
+                string[] rows = Clipboard.GetText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                Assert.Equal(fg.Rows.Count, rows.Length);
+                Assert.Contains("柱", rows[1]);
+                fix.Close();
+            }
+        }
     }
 }

@@ -119,6 +119,7 @@ namespace RCD {
 					DialogResult dr = MessageBox.Show(m_FileName + "\nに上書きします。よろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 					if (dr == DialogResult.OK) {
 						SaveData(m_FileName);
+						m_Changed = false;
 					}
 				}
 				else {
@@ -213,6 +214,8 @@ namespace RCD {
 			//編集
 			mnuSelectAll.Click += new EventHandler(mnuSelectAll_Click);	//全てを選択
 			mnuCopy.Click += new EventHandler(mnuCopy_Click);	//ｺﾋﾟｰ
+			ctmSelectAll.Click += new EventHandler(mnuSelectAll_Click);	//全てを選択
+			ctmCopy.Click += new EventHandler(mnuCopy_Click);	//ｺﾋﾟｰ
 
 			fg.MouseMove += new MouseEventHandler(fg_MouseMove);
 			fg.MouseLeave += new EventHandler(fg_MouseLeave);

@@ -598,6 +598,7 @@ namespace RCD
                 // The redraws follow the same text tests as above. Start is always drawn, centre
                 // only for "３種", and end for "２種" or "３種".
                 m_Changed = true;
+                btnUpdate.Enabled = true;
                 DrawSection("始端");
                 if (cboSection.Text.IndexOf("３種") != -1) DrawSection("中央");
                 if (cboSection.Text.IndexOf("２種") != -1 || cboSection.Text.IndexOf("３種") != -1) DrawSection("終端");
@@ -636,6 +637,7 @@ namespace RCD
                     if (m_StartTable.GetChanges() == null) return;
                 }
                 m_Changed = true;
+                btnUpdate.Enabled = true;
                 DrawSection("始端");
             }
             catch (Exception ex)
@@ -668,6 +670,7 @@ namespace RCD
                     if (m_CenterTable.GetChanges() == null) return;
                 }
                 m_Changed = true;
+                btnUpdate.Enabled = true;
                 DrawSection("中央");
             }
             catch (Exception ex)
@@ -700,6 +703,7 @@ namespace RCD
                     if (m_EndTable.GetChanges() == null) return;
                 }
                 m_Changed = true;
+                btnUpdate.Enabled = true;
                 DrawSection("終端");
             }
             catch (Exception ex)

@@ -585,6 +585,7 @@ namespace RCD
 				m_Column.Name = this.txtCode.Text;
                 m_Column.Kind = this.cboKind.Text;
                 m_Column.Shape = this.cboShape.Text;
+                m_Column.Fc = this.cboFc.Text;
 				if (m_Column.Shape == "矩形")
 				{
 					m_Column.Size = new SizeF(Convert.ToSingle(this.txtX.Text), Convert.ToSingle(this.txtY.Text));
@@ -593,7 +594,7 @@ namespace RCD
 					m_Column.Ks = Convert.ToSingle(this.txtKs.Text);
 					m_Column.Kw = Convert.ToSingle(this.txtKw.Text);
 					m_Column.KindCorner = this.cboCorner.Text;
-					m_Column.Interval = Convert.ToSingle(this.txtInterval.Text);
+					m_Column.Interval = this.cboCorner.Text != "無" ? Convert.ToSingle(this.txtInterval.Text) : 0;
                 }
 				else
 				{
@@ -1278,7 +1279,7 @@ namespace RCD
                 string shape = this.cboShape.Text;
                 SizeF size = new SizeF(mx, my);
                 string kind = this.cboCorner.Text;
-                float interval = Convert.ToSingle(this.txtInterval.Text);
+                float interval = kind != "無" ? Convert.ToSingle(this.txtInterval.Text) : 0;
                 float kn = Convert.ToSingle(this.txtKn.Text);
                 float ke = Convert.ToSingle(this.txtKe.Text);
                 float ks = Convert.ToSingle(this.txtKs.Text);
@@ -1764,8 +1765,8 @@ namespace RCD
 			try
 			{
 				// Built from the current inputs, not the saved section, so the preview shows
-				// unsaved edits. Pitch texts on the chosen side must parse or Convert.ToSingle
-				// throws.
+				// unsaved edits. The hoop pitch on the chosen side must parse or Convert.ToSingle
+				// throws; the tie pitch is read only when there are ties, as Check asks.
 				BarColumn b = new BarColumn();
 				b.MainBar = new Rebar(this.cboMainBar.Text, this.cboMainStrength.Text);
 				b.BandBar = new Rebar(this.cboBandBar.Text, this.cboBandStrength.Text);
@@ -1786,7 +1787,8 @@ namespace RCD
 						b.BandPitch = Convert.ToSingle(this.txtBBandPitch.Text);
 						b.NofSpacingX = (int)this.nudBSpacingX.Value;
 						b.NofSpacingY = (int)this.nudBSpacingY.Value;
-						b.SpacingPitch = Convert.ToSingle(this.txtBSpacingPitch.Text);
+						if (b.NofSpacingX > 0 || b.NofSpacingY > 0)
+							b.SpacingPitch = Convert.ToSingle(this.txtBSpacingPitch.Text);
 					}
 					else
 					{
@@ -1795,7 +1797,8 @@ namespace RCD
 						b.BandPitch = Convert.ToSingle(this.txtBBandPitch.Text);
 						b.NofSpacingX = (int)this.nudBSpacingX.Value;
 						b.NofSpacingY = (int)this.nudBSpacingY.Value;
-						b.SpacingPitch = Convert.ToSingle(this.txtBSpacingPitch.Text);
+						if (b.NofSpacingX > 0 || b.NofSpacingY > 0)
+							b.SpacingPitch = Convert.ToSingle(this.txtBSpacingPitch.Text);
 					}
 				}
 				else
@@ -1811,7 +1814,8 @@ namespace RCD
 						b.BandPitch = Convert.ToSingle(this.txtTBandPitch.Text);
 						b.NofSpacingX = (int)this.nudTSpacingX.Value;
 						b.NofSpacingY = (int)this.nudTSpacingY.Value;
-						b.SpacingPitch = Convert.ToSingle(this.txtTSpacingPitch.Text);
+						if (b.NofSpacingX > 0 || b.NofSpacingY > 0)
+							b.SpacingPitch = Convert.ToSingle(this.txtTSpacingPitch.Text);
 					}
 					else
 					{
@@ -1820,7 +1824,8 @@ namespace RCD
 						b.BandPitch = Convert.ToSingle(this.txtTBandPitch.Text);
 						b.NofSpacingX = (int)this.nudTSpacingX.Value;
 						b.NofSpacingY = (int)this.nudTSpacingY.Value;
-						b.SpacingPitch = Convert.ToSingle(this.txtTSpacingPitch.Text);
+						if (b.NofSpacingX > 0 || b.NofSpacingY > 0)
+							b.SpacingPitch = Convert.ToSingle(this.txtTSpacingPitch.Text);
 					}
 				}
 				return b;

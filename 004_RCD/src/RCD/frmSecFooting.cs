@@ -506,6 +506,7 @@ namespace RCD
 			// A shape change always empties the bar table and rebuilds the five position rows. Any
 			// bar entries typed for the previous shape are lost.
 			AddEmptyData();
+			btnUpdate.Enabled = true;
 		}
 		#endregion
 
@@ -792,6 +793,7 @@ namespace RCD
 					string strength = Rcd.GetDefaultBarStrength(bar);
 					fgBar[e.Row, "Strength"] = strength;
 				}
+				btnUpdate.Enabled = true;
 			}
 			catch( Exception ex )
 			{
@@ -1111,9 +1113,11 @@ namespace RCD
 					if (rows.Length != 0)
 					{
 						// The side row is treated as present only when its count is positive. Bar
-						// and strength are not restored for a zero count.
+						// and strength are not restored for a zero count. Its shape is not stored;
+						// side bars are straight.
 						if (m_Footing.Bar.MidBar.N > 0)
 						{
+							rows[0]["Shape"] = "直線";
 							rows[0]["Bar"] = m_Footing.Bar.MidBar.Bar;
 							rows[0]["Strength"] = m_Footing.Bar.MidBar.Strength;
 							rows[0]["N"] = m_Footing.Bar.MidBar.N;

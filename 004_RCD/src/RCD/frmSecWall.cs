@@ -679,6 +679,7 @@ namespace RCD
 					this.cboBarType.Text = this.m_Wall.BarType;
 					this.cboBarLayout.Text = this.m_Wall.BarLayout;
 					this.cboFc.Text = this.m_Wall.Fc;
+					this.cboStrength.Text = this.m_Wall.BarStrength;
 					// The rows are rebuilt for the stored form before being filled, so their count
 					// matches the branch below.
 					this.AddEmptyData();

@@ -432,6 +432,8 @@ namespace RCD
 					else if( cboPart.Text == "スラブ" )	arr = Rcd.CoverDefaultSlab;
 					else if( cboPart.Text == "基礎" )	arr = Rcd.CoverDefaultFooting;
 				}
+				// The wall and slab defaults hold two values and the footing's three; the rest stay 0.
+				Array.Resize( ref arr, 4 );
 
 				// Rows are added in the floor order returned here; ShowTable uses an empty sort,
 				// so the grid keeps this order.
@@ -440,8 +442,6 @@ namespace RCD
 				{
 					DataRow r = m_Table.NewRow();
 					r["Floor"]		= flrs[i];
-					// The default arrays must hold at least four values, or indexing here throws
-					// and is rethrown as ApplicationException.
 					r["Depth0"]		= arr[0];
 					r["Depth1"]		= arr[1];
 					r["Depth2"]		= arr[2];
