@@ -584,6 +584,7 @@ namespace SYRALIO
                 PointObject point = m_SelectedPoints[i];
                 PointObject newPoint = point.Clone();
                 newPoint.Point = new PointF(newPoint.Point.X + x, newPoint.Point.Y + y);
+                ShiftInfo(newPoint.Info, x, y);
                 m_Points.Add(newPoint);
                 selectedObjects.Add(newPoint);
             }
@@ -594,6 +595,7 @@ namespace SYRALIO
                 LineObject newLine = line.Clone();
                 newLine.Start = new PointF(newLine.Start.X + x, newLine.Start.Y + y);
                 newLine.End = new PointF(newLine.End.X + x, newLine.End.Y + y);
+                ShiftInfo(newLine.Info, x, y);
                 m_Lines.Add(newLine);
                 selectedObjects.Add(newLine);
             }

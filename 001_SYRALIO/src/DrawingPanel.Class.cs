@@ -35,6 +35,7 @@ namespace SYRALIO
             {
                 PointObject point = m_SelectedPoints[index];
                 point.Point = new PointF(point.X + x, point.Y + y);
+                ShiftInfo(point.Info, x, y);
             }
 
             for (int index = 0; index < m_SelectedLines.Count; index++)
@@ -42,6 +43,7 @@ namespace SYRALIO
                 LineObject line = m_SelectedLines[index];
                 line.Start = new PointF(line.Start.X + x, line.Start.Y + y);
                 line.End = new PointF(line.End.X + x, line.End.Y + y);
+                ShiftInfo(line.Info, x, y);
             }
 
             for (int index = 0; index < m_SelectedPolylines.Count; index++)
@@ -115,6 +117,19 @@ namespace SYRALIO
             {
                 TableObject table = m_SelectedTables[index];
                 table.LeftTop = new PointF(table.LeftTop.X + x, table.LeftTop.Y + y);
+            }
+        }
+
+        /// <summary>
+        /// Shifts by (x, y) the plan coordinates a member keeps in Info beside its geometry (SX,
+        /// SY, EX, EY of a column or beam, X0..Y3 of a wall), as Stretch does, so that the 3D view
+        /// and the sums, which read these keys, follow a move or a copy.
+        /// </summary>
+        internal static void ShiftInfo(HashtableEx info, float x, float y)
+        {
+            foreach (string key in new string[] { "SX", "SY", "EX", "EY", "X0", "Y0", "X1", "Y1", "X2", "Y2", "X3", "Y3" })
+            {
+                if (info.ContainsKey(key)) info.Set(key, Convert.ToSingle(info[key]) + (key.Contains("X") ? x : y));
             }
         }
 

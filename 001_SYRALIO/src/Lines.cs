@@ -663,6 +663,7 @@ namespace SYRALIO
             newLine.SubLayer = source.SubLayer;
             newLine.Locked = source.Locked;
             newLine.Info = source.Info.Clone();
+            DrawingPanel.ShiftInfo(newLine.Info, x, y);
 
             this.Add(newLine);
         }
@@ -699,6 +700,7 @@ namespace SYRALIO
         {
             line.Start = new PointF(line.Start.X + x, line.Start.Y + y);
             line.End = new PointF(line.End.X + x, line.End.Y + y);
+            DrawingPanel.ShiftInfo(line.Info, x, y);
         }
 
         /// <summary>

@@ -414,6 +414,7 @@ namespace SYRALIO
             newPt.SubLayer = source.SubLayer;
             newPt.Locked = source.Locked;
             newPt.Info = source.Info.Clone();
+            DrawingPanel.ShiftInfo(newPt.Info, x, y);
 
             this.Add(newPt);
         }
@@ -444,6 +445,7 @@ namespace SYRALIO
 		{
 			point.X += x;
 			point.Y += y;
+			DrawingPanel.ShiftInfo(point.Info, x, y);
 		}
 
         public void Rotate(PointF center, float angle)

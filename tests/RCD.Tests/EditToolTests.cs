@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
@@ -131,6 +132,28 @@ namespace RCD.Tests
                 FormDriver.Run(() => { FormDriver.ClickAt(dp, new PointF(5000, 4000)); FormDriver.Invoke(dp, "OnMouseUp", right); },
                     FormDriver.MessageBoxOk);
                 Assert.Equal(new[] { new PointF(1000, 1500), new PointF(5000, 1000) }, Points(dp));
+            }
+        }
+
+        [Fact]
+        public void AreaMove_TakesTheColumnsBodyIn3DAlong()
+        {
+            using (frmDesigner f = Open(out DrawingPanel dp))
+            {
+                PointObject c1 = AddColumn(dp, 6000, 5000);
+                // the ends of the column as frmColumn keeps them
+                foreach (string k in new[] { "SX", "EX" }) c1.Info.Set(k, 6000f);
+                foreach (string k in new[] { "SY", "EY" }) c1.Info.Set(k, 5000f);
+                c1.Info.Set("SZ", 0f);
+                c1.Info.Set("EZ", 3500f);
+                FormDriver.Click(f, "mnuAreaMove");
+                FormDriver.Run(() => Window(dp, 5500, 4500, 6500, 5500), FormDriver.MessageBoxOk, Distance("1000", "0"));
+
+                FormDriver.Click(f, "mnu3D");
+                frm3D view = (frm3D)FormDriver.Field(f, "m_Form3D");
+                BufferGLX body = ((List<BufferGLX>)FormDriver.Field(view, "m_Bodies")).Single(b => b.Name == "Column");
+                Assert.Equal(new[] { 7000f, 5000f }, new[] { body.DistPoint.X, body.DistPoint.Y });
+                view.Close();
             }
         }
 
