@@ -110,6 +110,62 @@ namespace RCD.Tests
             }
         }
 
+        /// <summary>The bar rows of 集計 (frmEstimate) opened from the menu.</summary>
+        static DataRowView[] SumBars(frmDesigner f)
+        {
+            FormDriver.Click(f, "mnuSum");
+            frmEstimate est = Application.OpenForms.OfType<frmEstimate>().Single();
+            ((ToolStripComboBox)FormDriver.Field(est, "tcbItem")).SelectedIndex = 1;   // 鉄筋
+            Application.DoEvents();
+            DataRowView[] rows = ((DataView)((C1FlexGridEx)FormDriver.Field(est, "fg")).DataSource).Cast<DataRowView>().ToArray();
+            est.Close();
+            return rows;
+        }
+
+        [Fact]
+        public void Sum_ListsTheBarsOfAFootingWhoseコ形BarsHaveBlankLegs()
+        {
+            Rcd rcd = new Rcd();
+            using (frmDesigner f = OpenJob(rcd))
+            {
+                // Height and HookLength left blank in frmSecFooting are kept as 0.
+                SecFooting sf = rcd.SecFootings.Single();
+                sf.Bar.BottomBarShapeX = "コ形"; sf.Bar.BottomBarShapeY = "コ形";
+                // 10-D19 each way, straight from side cover to side cover: 1.84 m
+                Assert.Equal(2, SumBars(f).Count(r => r["Member"].ToString() == "基礎" && (int)r["Quantity"] == 10
+                    && Math.Abs((float)r["Length"] - 1.84f) < 0.001f));
+            }
+        }
+
+        [Fact]
+        public void Sum_ListsTheMainBarsOfABeamWhoseSectionIsMadeInTheSectionForm()
+        {
+            using (frmDesigner f = OpenJob(new Rcd()))
+            {
+                // G1 deleted from the section list and made again in frmSecBeam, as in a new job.
+                FormDriver.Click(f, "mnuSectionList");
+                frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
+                ((ToolStripComboBox)FormDriver.Field(list, "tcbPart")).SelectedIndex = 1;
+                ((C1FlexGridEx)FormDriver.Field(list, "fg")).Select(2, 1, 2, 1);
+                FormDriver.Click(list, "btnDelete");
+                FormDriver.Click(list, "btnAdd");
+                frmSecBeam sec = Application.OpenForms.OfType<frmSecBeam>().Single();
+                string[] fields = { "cboFloor", "2", "txtCode", "G1", "cboKind", "大梁", "cboSection", "同一形状＋同一配筋", "txtSB", "400",
+                    "txtSD", "700", "cboMainBar", "D25", "cboMainStrength", "SD390", "cboStirrupBar", "D13", "cboStirrupStrength", "SD295",
+                    "cboStirrupShape", "O型", "txtSStirrupPitch", "150", "txtKt", "40", "txtKb", "40", "txtKl", "40", "txtKr", "40", "txtInterval", "25" };
+                for (int i = 0; i < fields.Length; i += 2) FormDriver.Set(sec, fields[i], fields[i + 1]);
+                ((NumericUpDown)FormDriver.Control(sec, "nudSNofStirrup")).Value = 2;
+                foreach (DataRow r in ((DataTable)FormDriver.Field(sec, "m_StartTable")).Rows) r["N1"] = r["TopBottom"].ToString() == "上端" ? 4 : 3;
+                FormDriver.Run(() => FormDriver.Click(sec, "btnUpdate"), FormDriver.MessageBoxOk);
+                sec.Close();
+                list.Close();
+
+                DataRowView[] bars = SumBars(f);
+                Assert.Equal(3, bars.Count(r => r["Parts"].ToString() == "上端筋" && r["Bar"].ToString() == "D25" && (int)r["Quantity"] == 4));
+                Assert.Equal(3, bars.Count(r => r["Parts"].ToString() == "下端筋" && r["Bar"].ToString() == "D25" && (int)r["Quantity"] == 3));
+            }
+        }
+
         [Fact]
         public void View3D_OfTheBaseFloorShowsItsFooting()
         {

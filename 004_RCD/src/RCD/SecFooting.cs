@@ -1613,9 +1613,9 @@ namespace RCD
                         l.Width = rx1;
                         line1.Add(l);
                     }
-                    // Ｃ形 and コ形 both get vertical legs. Only Ｃ形 with a positive hook length also
-                    // gets the inward tails.
-                    if (topBarShape == "Ｃ形" || topBarShape == "コ形")
+                    // Ｃ形 and コ形 both get vertical legs, when their height is positive. Only Ｃ形
+                    // with a positive hook length also gets the inward tails.
+                    if ((topBarShape == "Ｃ形" || topBarShape == "コ形") && topHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xl + ks + topDiaX / 2, basePoint.Y + y11b);
                         PointF p2 = new PointF(basePoint.X + xl + ks + topDiaX / 2, basePoint.Y + y11a);
@@ -1635,7 +1635,7 @@ namespace RCD
                     tline.RealWidth = topDiaX;
                     tline.Width = rx1;
                     line1.Add(tline);
-                    if (topBarShape == "Ｃ形" || topBarShape == "コ形")
+                    if ((topBarShape == "Ｃ形" || topBarShape == "コ形") && topHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xr - ks - topDiaX / 2, basePoint.Y + y11a);
                         PointF p2 = new PointF(basePoint.X + xr - ks - topDiaX / 2, basePoint.Y + y11b);
@@ -1673,7 +1673,7 @@ namespace RCD
                         l.Width = rx2;
                         line2.Add(l);
                     }
-                    if (bottomBarShape == "Ｃ形" || bottomBarShape == "コ形")
+                    if ((bottomBarShape == "Ｃ形" || bottomBarShape == "コ形") && bottomHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xl + ks + bottomDiaX / 2, basePoint.Y + y12b);
                         PointF p2 = new PointF(basePoint.X + xl + ks + bottomDiaX / 2, basePoint.Y + y12a);
@@ -1691,7 +1691,7 @@ namespace RCD
                     tline.RealWidth = bottomDiaX;
                     tline.Width = rx2;
                     line2.Add(tline);
-                    if (bottomBarShape == "Ｃ形" || bottomBarShape == "コ形")
+                    if ((bottomBarShape == "Ｃ形" || bottomBarShape == "コ形") && bottomHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xr - ks - bottomDiaX / 2, basePoint.Y + y12a);
                         PointF p2 = new PointF(basePoint.X + xr - ks - bottomDiaX / 2, basePoint.Y + y12b);
@@ -1847,7 +1847,7 @@ namespace RCD
                         l.Width = rx1;
                         line1.Add(l);
                     }
-                    if (topBarShape == "Ｃ形" || topBarShape == "コ形")
+                    if ((topBarShape == "Ｃ形" || topBarShape == "コ形") && topHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xl + ks + topDiaX / 2, basePoint.Y + y11b);
                         PointF p2 = new PointF(basePoint.X + xl + ks + topDiaX / 2, basePoint.Y + ptc1.Y);
@@ -1885,7 +1885,7 @@ namespace RCD
                     l11.RealWidth = topDiaX;
                     l11.Width = rx1;
                     line1.Add(l11);
-                    if (topBarShape == "Ｃ形" || topBarShape == "コ形")
+                    if ((topBarShape == "Ｃ形" || topBarShape == "コ形") && topHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xr - ks - topDiaX / 2, basePoint.Y + ptc1.Y);
                         PointF p2 = new PointF(basePoint.X + xr - ks - topDiaX / 2, basePoint.Y + y11b);
@@ -1921,7 +1921,7 @@ namespace RCD
                         l.Width = rx2;
                         line2.Add(l);
                     }
-                    if (bottomBarShape == "Ｃ形" || bottomBarShape == "コ形")
+                    if ((bottomBarShape == "Ｃ形" || bottomBarShape == "コ形") && bottomHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xl + ks + bottomDiaX / 2, basePoint.Y + y12b);
                         PointF p2 = new PointF(basePoint.X + xl + ks + bottomDiaX / 2, basePoint.Y + y12a);
@@ -1939,7 +1939,7 @@ namespace RCD
                     tline.RealWidth = bottomDiaX;
                     tline.Width = rx2;
                     line2.Add(tline);
-                    if (bottomBarShape == "Ｃ形" || bottomBarShape == "コ形")
+                    if ((bottomBarShape == "Ｃ形" || bottomBarShape == "コ形") && bottomHeightX > 0)
                     {
                         PointF p1 = new PointF(basePoint.X + xr - ks - bottomDiaX / 2, basePoint.Y + y12a);
                         PointF p2 = new PointF(basePoint.X + xr - ks - bottomDiaX / 2, basePoint.Y + y12b);
@@ -2106,8 +2106,8 @@ namespace RCD
                     {
                         List<Line3D> lines = new List<Line3D>();
                         // Ｃ形 with a positive hook length adds inward horizontal tails at the leg
-                        // ends. Ｃ形 and コ形 both add the vertical legs. Any other shape string gives
-                        // the straight part only.
+                        // ends. Ｃ形 and コ形 both add the vertical legs, when their height is positive.
+                        // Any other shape string gives the straight part only.
                         if (topBarShapeX == "Ｃ形" && topLengthX > 0)
                         {
                             Point3D p1 = new Point3D(xa + cover + topDiaX / 2 + topLengthX, y, z11a);
@@ -2119,7 +2119,7 @@ namespace RCD
                             l.Info2 = topStrengthX;
                             lines.Add(l);
                         }
-                        if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                        if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                         {
                             Point3D p1 = new Point3D(xa + cover + topDiaX / 2, y, z11a);
                             Point3D p2 = new Point3D(xa + cover + topDiaX / 2, y, z11);
@@ -2139,7 +2139,7 @@ namespace RCD
                         l2.Info1 = topBarX;
                         l2.Info2 = topStrengthX;
                         lines.Add(l2);
-                        if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                        if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                         {
                             Point3D p5 = new Point3D(xb - cover - topDiaX / 2, y, z11);
                             Point3D p6 = new Point3D(xb - cover - topDiaX / 2, y, z11a);
@@ -2206,7 +2206,7 @@ namespace RCD
                             l.Info2 = topStrengthY;
                             lines.Add(l);
                         }
-                        if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                        if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                         {
                             Point3D p1 = new Point3D(x, ya + cover + topDiaY / 2, z12a);
                             Point3D p2 = new Point3D(x, ya + cover + topDiaY / 2, z12);
@@ -2226,7 +2226,7 @@ namespace RCD
                         l2.Info1 = topBarY;
                         l2.Info2 = topStrengthY;
                         lines.Add(l2);
-                        if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                        if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                         {
                             Point3D p5 = new Point3D(x, yb - cover - topDiaY / 2, z12);
                             Point3D p6 = new Point3D(x, yb - cover - topDiaY / 2, z12a);
@@ -2284,7 +2284,7 @@ namespace RCD
                             l.Info2 = bottomStrengthX;
                             lines.Add(l);
                         }
-                        if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                        if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                         {
                             Point3D p1 = new Point3D(xa + cover + bottomDiaX / 2, y, z21a);
                             Point3D p2 = new Point3D(xa + cover + bottomDiaX / 2, y, z21);
@@ -2304,7 +2304,7 @@ namespace RCD
                         l2.Info1 = bottomBarX;
                         l2.Info2 = bottomStrengthX;
                         lines.Add(l2);
-                        if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                        if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                         {
                             Point3D p5 = new Point3D(xb - cover - bottomDiaX / 2, y, z21);
                             Point3D p6 = new Point3D(xb - cover - bottomDiaX / 2, y, z21a);
@@ -2362,7 +2362,7 @@ namespace RCD
                             l.Info2 = bottomStrengthY;
                             lines.Add(l);
                         }
-                        if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                        if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                         {
                             Point3D p1 = new Point3D(x, ya + cover + bottomDiaY / 2, z22a);
                             Point3D p2 = new Point3D(x, ya + cover + bottomDiaY / 2, z22);
@@ -2382,7 +2382,7 @@ namespace RCD
                         l2.Info1 = bottomBarY;
                         l2.Info2 = bottomStrengthY;
                         lines.Add(l2);
-                        if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                        if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                         {
                             Point3D p5 = new Point3D(x, yb - cover - bottomDiaY / 2, z22);
                             Point3D p6 = new Point3D(x, yb - cover - bottomDiaY / 2, z22a);
@@ -2646,7 +2646,7 @@ namespace RCD
                             l9.Info2 = topStrengthX;
                             lines.Add(l9);
                         }
-                        if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                        if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                         {
                             Point3D p9 = new Point3D(xa + cover + topDiaX / 2, y, z11b);
                             Point3D p10 = new Point3D(xa + cover + topDiaX / 2, y, pt5.Y);
@@ -2702,7 +2702,7 @@ namespace RCD
                             l10.Info2 = topStrengthX;
                             lines.Add(l10);
                         }
-                        if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                        if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                         {
                             Point3D p13 = new Point3D(xb - cover - topDiaX / 2, y, pt5.Y);
                             Point3D p14 = new Point3D(xb - cover - topDiaX / 2, y, z11b);
@@ -2771,7 +2771,7 @@ namespace RCD
                             l9.Info2 = topStrengthY;
                             lines.Add(l9);
                         }
-                        if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                        if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                         {
                             Point3D p9 = new Point3D(x, ya + cover + topDiaY / 2, z12b);
                             Point3D p10 = new Point3D(x, ya + cover + topDiaY / 2, pt6.Y);
@@ -2825,7 +2825,7 @@ namespace RCD
                             l10.Info2 = topStrengthY;
                             lines.Add(l10);
                         }
-                        if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                        if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                         {
                             Point3D p13 = new Point3D(x, yb - cover - topDiaY / 2, pt6.Y);
                             Point3D p14 = new Point3D(x, yb - cover - topDiaY / 2, z12b);
@@ -2884,7 +2884,7 @@ namespace RCD
                             l9.Info2 = bottomStrengthX;
                             lines.Add(l9);
                         }
-                        if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                        if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                         {
                             Point3D p9 = new Point3D(xa + cover + bottomDiaX / 2, y, z21b);
                             Point3D p10 = new Point3D(xa + cover + bottomDiaX / 2, y, z21a);
@@ -2904,7 +2904,7 @@ namespace RCD
                         l10.Info1 = bottomBarX;
                         l10.Info2 = bottomStrengthX;
                         lines.Add(l10);
-                        if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                        if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                         {
                             Point3D p13 = new Point3D(xb - cover - bottomDiaX / 2, y, z21a);
                             Point3D p14 = new Point3D(xb - cover - bottomDiaX / 2, y, z21b);
@@ -2962,7 +2962,7 @@ namespace RCD
                             l9.Info2 = bottomStrengthY;
                             lines.Add(l9);
                         }
-                        if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                        if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                         {
                             Point3D p9 = new Point3D(x, ya + cover + bottomDiaY / 2, z22b);
                             Point3D p10 = new Point3D(x, ya + cover + bottomDiaY / 2, z22a);
@@ -2982,7 +2982,7 @@ namespace RCD
                         l10.Info1 = bottomBarY;
                         l10.Info2 = bottomStrengthY;
                         lines.Add(l10);
-                        if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                        if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                         {
                             Point3D p13 = new Point3D(x, yb - cover - bottomDiaY / 2, z22a);
                             Point3D p14 = new Point3D(x, yb - cover - bottomDiaY / 2, z22b);
@@ -3308,7 +3308,7 @@ namespace RCD
                                 l.Info2 = topStrengthX;
                                 lines.Add(l);
                             }
-                            if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                            if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                             {
                                 Point3D p1 = new Point3D(xLeft + topDiaX / 2, y, z11a);
                                 Point3D p2 = new Point3D(xLeft + topDiaX / 2, y, z11);
@@ -3328,7 +3328,7 @@ namespace RCD
                             l2.Info1 = topBarX;
                             l2.Info2 = topStrengthX;
                             lines.Add(l2);
-                            if (topBarShapeX == "Ｃ形" || topBarShapeX == "コ形")
+                            if ((topBarShapeX == "Ｃ形" || topBarShapeX == "コ形") && topHeightX > 0)
                             {
                                 Point3D p5 = new Point3D(xRight - topDiaX / 2, y, z11);
                                 Point3D p6 = new Point3D(xRight - topDiaX / 2, y, z11a);
@@ -3402,7 +3402,7 @@ namespace RCD
                                 l.Info2 = topStrengthY;
                                 lines.Add(l);
                             }
-                            if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                            if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                             {
                                 Point3D p1 = new Point3D(x, yLower + topDiaY / 2, z12a);
                                 Point3D p2 = new Point3D(x, yLower + topDiaY / 2, z12);
@@ -3422,7 +3422,7 @@ namespace RCD
                             l2.Info1 = topBarY;
                             l2.Info2 = topStrengthY;
                             lines.Add(l2);
-                            if (topBarShapeY == "Ｃ形" || topBarShapeY == "コ形")
+                            if ((topBarShapeY == "Ｃ形" || topBarShapeY == "コ形") && topHeightY > 0)
                             {
                                 Point3D p5 = new Point3D(x, yUpper - topDiaY / 2, z12);
                                 Point3D p6 = new Point3D(x, yUpper - topDiaY / 2, z12a);
@@ -3496,7 +3496,7 @@ namespace RCD
                                 l.Info2 = bottomStrengthX;
                                 lines.Add(l);
                             }
-                            if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                            if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                             {
                                 Point3D p1 = new Point3D(xLeft + bottomDiaX / 2, y, z21a);
                                 Point3D p2 = new Point3D(xLeft + bottomDiaX / 2, y, z21);
@@ -3516,7 +3516,7 @@ namespace RCD
                             l2.Info1 = bottomBarX;
                             l2.Info2 = bottomStrengthX;
                             lines.Add(l2);
-                            if (bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形")
+                            if ((bottomBarShapeX == "Ｃ形" || bottomBarShapeX == "コ形") && bottomHeightX > 0)
                             {
                                 Point3D p5 = new Point3D(xRight - bottomDiaX / 2, y, z21);
                                 Point3D p6 = new Point3D(xRight - bottomDiaX / 2, y, z21a);
@@ -3590,7 +3590,7 @@ namespace RCD
                                 l.Info2 = bottomStrengthY;
                                 lines.Add(l);
                             }
-                            if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                            if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                             {
                                 Point3D p1 = new Point3D(x, yLower + bottomDiaY / 2, z22a);
                                 Point3D p2 = new Point3D(x, yLower + bottomDiaY / 2, z22);
@@ -3610,7 +3610,7 @@ namespace RCD
                             l2.Info1 = bottomBarY;
                             l2.Info2 = bottomStrengthY;
                             lines.Add(l2);
-                            if (bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形")
+                            if ((bottomBarShapeY == "Ｃ形" || bottomBarShapeY == "コ形") && bottomHeightY > 0)
                             {
                                 Point3D p5 = new Point3D(x, yUpper - bottomDiaY / 2, z22);
                                 Point3D p6 = new Point3D(x, yUpper - bottomDiaY / 2, z22a);

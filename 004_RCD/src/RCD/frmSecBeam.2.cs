@@ -99,6 +99,7 @@ namespace RCD
 					m_Beam.Interval = Convert.ToSingle(txtInterval.Text);
 				}
 				m_Beam.Section = cboSection.Text;
+				m_Beam.SectionType = cboSection.Text.Split('＋')[0];
 				// The section text decides the shape: a single size and one bar set, or separate
 				// start and end sizes with their own bar sets.
 				if (cboSection.Text.IndexOf("同一形状") > -1)
