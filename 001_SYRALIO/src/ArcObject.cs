@@ -290,13 +290,17 @@ namespace SYRALIO {
         }
 
         /// <summary>
-        /// Assigning a new Info does not subscribe to its DataChanged. Only the instance created
-        /// here is hooked up by the constructors.
+        /// Assigning a new Info moves the DataChanged subscription from the old table to the new
+        /// one. The instance created here is hooked up by the constructors.
         /// </summary>
         private HashtableEx m_Info = new HashtableEx();
         public HashtableEx Info {
             get { return m_Info; }
-            set { m_Info = value; }
+            set {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
+                m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
+            }
         }
 
         private bool m_HighLight = false;
@@ -315,11 +319,11 @@ namespace SYRALIO {
             set {
                 m_HighLight = value;
 
-                // The stored pair is taken only when both color and width differ from the
+                // The stored pair is taken when either color or width differs from the
                 // highlight values. Setting true again while already highlighted keeps the earlier
                 // originals rather than saving the highlight look over them.
                 if (m_HighLight) {
-                    if (m_Color != m_HighLightColor &&
+                    if (m_Color != m_HighLightColor ||
                         m_Width != m_HighLightWidth) {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
@@ -575,7 +579,8 @@ namespace SYRALIO {
                     m_EndAngle -= 360f;
             }
 
-            // Only m_X and m_Y take the mirrored center here, and no change events are raised.
+            // m_Center, m_X and m_Y take the mirrored center here, and no change events are raised.
+            m_Center = new PointF(newCx, newCy);
             m_X = newCx;
             m_Y = newCy;
         }
@@ -593,7 +598,7 @@ namespace SYRALIO {
             m_Layer = arc.Layer;
             m_Tag = arc.Tag;
             m_Locked = arc.Locked;
-            m_Info = arc.Info.Clone();
+            Info = arc.Info.Clone();
         }
 
         /// <summary>
