@@ -113,9 +113,19 @@ namespace SYRALIO
             set
             {
                 this.OnBeforeChange();
-                // The new arc is not subscribed to BeforeDataChange or DataChanged here, unlike
-                // Add. The replaced arc keeps its subscription to this collection.
+                // The replaced arc is unsubscribed and the new arc is subscribed, as in Add.
+                ArcObject old = (ArcObject)this.List[index];
+                if (old != null)
+                {
+                    old.BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    old.DataChanged -= new EventHandler(DataChanged);
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += new EventHandler(BeforeDataChange);
+                    value.DataChanged += new EventHandler(DataChanged);
+                }
                 this.OnChanged();
             }
         }
