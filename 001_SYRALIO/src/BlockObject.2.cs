@@ -428,8 +428,13 @@ namespace SYRALIO
         public HashtableEx Info
         {
             get { return m_Info; }
-            // This assigns the table without subscribing to its DataChanged.
-            set { m_Info = value; }
+            // The DataChanged subscription moves from the old table to the new one.
+            set
+            {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
+                m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
+            }
         }
 
         /// <summary>
@@ -1115,7 +1120,7 @@ namespace SYRALIO
             m_Tag = dim.Tag;
             m_Locked = dim.Locked;
             // Info is replaced by a copy, so later edits to dim's table do not reach this object.
-            m_Info = dim.Info.Clone();
+            Info = dim.Info.Clone();
         }
 
         /// <summary>
