@@ -306,7 +306,9 @@ namespace SYRALIO
             }
             set
             {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
                 m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
             }
         }
 
@@ -321,9 +323,9 @@ namespace SYRALIO
                 m_HighLight = value;
                 if (m_HighLight)
                 {
-                    // Saves the pen only when neither color nor width already matches the
+                    // Saves the pen unless both color and width already match the
                     // highlight pen, so repeated true keeps the first saved values.
-                    if ((m_Color != m_HighLightColor) && (m_Width != m_HighLightWidth))
+                    if ((m_Color != m_HighLightColor) || (m_Width != m_HighLightWidth))
                     {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
@@ -374,8 +376,8 @@ namespace SYRALIO
             Circle.RealWidth = m_RealWidth;
             Circle.Tag = m_Tag;
             Circle.Locked = m_Locked;
-            // The clone's subscription is on its own first table, so edits to this cloned table do
-            // not raise its DataChanged.
+            // The Info setter moves the clone's subscription to this cloned table, so edits to it
+            // raise its DataChanged.
             Circle.Info = m_Info.Clone();
             return Circle;
         }
@@ -441,9 +443,9 @@ namespace SYRALIO
             m_Layer = circle.Layer;
             m_Tag = circle.Tag;
             m_Locked = circle.Locked;
-            // The new table is not subscribed, so later info edits on this circle no longer raise
+            // The Info setter subscribes the new table, so later info edits on this circle raise
             // DataChanged.
-            m_Info = circle.Info.Clone();
+            Info = circle.Info.Clone();
         }
         private void m_Info_DataChanged(object sender, EventArgs e)
         {
