@@ -62,9 +62,14 @@ namespace SYRALIO
 		public CircleObject this[int index]
 		{
 			get{return (CircleObject)this.List[index];}
-			// Replacing through the indexer does not subscribe to the new circle's change events,
-			// unlike Add.
-			set{OnBeforeChange(); this.List[index] = value; OnChanged();}
+			// Replacing through the indexer subscribes to the new circle's change events, like Add.
+			set
+			{
+				OnBeforeChange(); this.List[index] = value; OnChanged();
+				if (value == null) return;
+				value.BeforeDataChange += new EventHandler(this.BeforeDataChange);
+				value.DataChanged += new EventHandler(this.DataChanged);
+			}
 		}
 		/// <summary>円を取得または設定します。</summary>
 		/// <param name="name">名称を指定します。</param>
