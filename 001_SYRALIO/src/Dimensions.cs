@@ -388,7 +388,7 @@ namespace SYRALIO
 		public void Add(DimensionObject dim)
 		{
 			// Listeners get BeforeChange before the line is styled and stored. Every line added
-			// this way, including lines from AddDimensions, Clone and SearchByLayer, has its font,
+			// this way, including lines from AddDimensions, has its font,
 			// colour, width, dash style, end shapes, end sizes and number format overwritten with
 			// this collection's defaults.
 			OnBeforeChange();
@@ -403,6 +403,7 @@ namespace SYRALIO
 			dim.EndSize			= m_EndSize;
 			dim.Format			= m_Format;
 			List.Add(dim);
+			OnChanged();
 			// The styling above has already dereferenced dim, so this test only guards the event
 			// hookup.
 			if(dim != null)
@@ -670,10 +671,8 @@ namespace SYRALIO
 				objClone.Tag			= obj.Tag;
 				objClone.Locked			= obj.Locked;
 				objClone.Info			= obj.Info.Clone();
-				// Add restyles the copy with the clone's defaults. Those defaults were copied from
-				// this collection, so the per-line styles set just above give way to the
-				// collection-wide ones.
-				dimensions.Add(objClone);
+				// The copy keeps the per-line styles set just above.
+				dimensions.AddKeepingStyle(objClone);
 			}
 			return dimensions;
 		}
@@ -907,10 +906,10 @@ namespace SYRALIO
 			for(int i = 0;i < Count;i++)
 			{
 				// This comparison is exact and case-sensitive, unlike the Show and Hide methods.
-				// Adding a found line to the result runs Add, which restyles the original line
-				// with a new collection's defaults and also subscribes it to that collection.
+				// Adding a found line to the result keeps the original line's styles and
+				// subscribes it to that collection.
 				if (this[i].Layer == layer)
-					result.Add(this[i]);
+					result.AddKeepingStyle(this[i]);
 			}
 			return result;
 		}
@@ -929,7 +928,9 @@ namespace SYRALIO
 			{
 				// A layer name listed twice adds its lines twice. The order follows the array
 				// first, then the position in the collection.
-				result.AddDimensions(SearchByLayer(layers[i]));
+				Dimensions found = SearchByLayer(layers[i]);
+				for (int j = 0; j < found.Count; j++)
+					result.AddKeepingStyle(found[j]);
 			}
 			return result;
 		}
@@ -1238,6 +1239,18 @@ namespace SYRALIO
 				if(col != null)
 					col.Dispose();
 			}
+		}
+
+		/// <summary>
+		/// 寸法線をスタイルを変更せずにリストに追加する
+		/// </summary>
+		private void AddKeepingStyle(DimensionObject dim)
+		{
+			OnBeforeChange();
+			List.Add(dim);
+			OnChanged();
+			dim.BeforeDataChange += new EventHandler(BeforeDataChange);
+			dim.DataChanged += new EventHandler(DataChanged);
 		}
 
 		///----<< 共通処理 >>-------------
