@@ -25,8 +25,7 @@ namespace SYRALIO
 			if (m_Lines.Count == 0 || m_Lines.Visible == false) return;
 
 			// _start and _end live outside the loop because the end shapes drawn after the body
-			// use them. Every body branch sets _start, but the stepped (GK/JT) branch never sets
-			// _end, so there _end keeps the previous entry's value.
+			// use them. Every body branch sets both.
 			PointF _start = new PointF();
 			PointF _end = new PointF();
 
@@ -85,8 +84,8 @@ namespace SYRALIO
 						// equals length.
 						var length = m_Lines[k].GetLength();
 						_start = m_Lines[k].Start;
-						_end = new PointF(_start.X + length, _start.Y);
-						var line = new LineObject(_start, _end);
+						var line = new LineObject(_start, new PointF(_start.X + length, _start.Y));
+						_end = m_Lines[k].End;
 						line.ExtStartLength = m_Lines[k].ExtStartLength;//startpoint + = 연장
 						line.ExtEndLength = m_Lines[k].ExtEndLength;
 
@@ -211,8 +210,8 @@ namespace SYRALIO
 						// corner 0 or 3, and Lower moves corner 1 or 2.
 						var length = m_Lines[k].GetLength();
 						_start = m_Lines[k].Start;
-						_end = new PointF(_start.X + length, _start.Y);
-						var line = new LineObject(_start, _end);
+						var line = new LineObject(_start, new PointF(_start.X + length, _start.Y));
+						_end = m_Lines[k].End;
 						line.ExtStartLength = m_Lines[k].ExtStartLength;//startpoint + = 연장
 						line.ExtEndLength = m_Lines[k].ExtEndLength;
 						var pt0 = ConvertToUcs(_start);
@@ -335,6 +334,9 @@ namespace SYRALIO
 							line.ExtRightBottomLength = m_Lines[k].ExtRightBottomLength;
 
 							var pt0 = ConvertToUcs(_start);
+							// The end shapes after the body are drawn at the line's own ends.
+							_start = m_Lines[k].Start;
+							_end = m_Lines[k].End;
 							g.TranslateTransform(pt0.X, pt0.Y);
 							if (_angle != 0)
 								g.RotateTransform(-_angle);
@@ -744,8 +746,8 @@ namespace SYRALIO
 							// axis, with the same acute-end, marker and opening logic as Top.
 							var length = m_Lines[k].GetLength();
 							_start = m_Lines[k].Start;
-							_end = new PointF(_start.X + length, _start.Y);
-							var line = new LineObject(_start, _end);
+							var line = new LineObject(_start, new PointF(_start.X + length, _start.Y));
+							_end = m_Lines[k].End;
 							line.ExtStartLength = m_Lines[k].ExtStartLength;//startpoint + = 연장
 							line.ExtEndLength = m_Lines[k].ExtEndLength;
 
