@@ -21,8 +21,8 @@ namespace SYRALIO
 			PointF ptStart = new PointF();
 			PointF ptEnd = new PointF();
 			// One pen and one brush serve every line. Dash style and width are reset for each line
-			// below, but colour is not: a circle marker sets colour, width and a solid dash, and
-			// those stay on the pen for the lines and markers drawn after it.
+			// below, and colour is restored to the collection colour: a circle marker sets colour,
+			// width and a solid dash, which stay on the pen only for the rest of that line.
 			Pen pen = new Pen(m_GuideLines.Color, m_GuideLines.Width);
 			SolidBrush brush = new SolidBrush(m_GuideLines.Color);
 			PointF location = new PointF();
@@ -35,6 +35,7 @@ namespace SYRALIO
 					// tick and square markers, because only the circle markers switch the pen back
 					// to solid.
 					pen.DashStyle = m_GuideLines[i].Style;
+					pen.Color = m_GuideLines.Color;
 					// A RealWidth of exactly zero means "use the fixed pixel width". Any other
 					// value is a drawing-unit width scaled by m_Ratio.
 					if (m_GuideLines[i].RealWidth == 0f)
@@ -487,11 +488,16 @@ namespace SYRALIO
 						ptStart = m_GuideLines[i].GetExtendedPoint(m_GuideLines[i].Start);
 						// A thin line is drawn between its extended endpoints. These extended
 						// points are also the anchor points for the end markers below, whereas in
-						// the thick branches the markers use the points laid out along +X.
+						// the thick branches the markers use the unextended endpoints.
 						ptEnd = m_GuideLines[i].GetExtendedPoint(m_GuideLines[i].End);
 						g.DrawLine(pen, ConvertToUcs(ptStart), ConvertToUcs(ptEnd));
 					}
 
+					if (m_GuideLines[i].Thickness > 0)
+					{
+						ptStart = m_GuideLines[i].Start;
+						ptEnd = m_GuideLines[i].End;
+					}
 					if (m_GuideLines[i].StartShape == LineEndShapeEnum.Circle)
 					{
 						// The circle rectangle is offset by half its size from the end point in
