@@ -61,6 +61,29 @@ namespace SYRALIO
                             PointF[] p1s = new PointF[n / 2];
                             PointF[] p2s = new PointF[n / 2];
                             int p1i = 0, p2i = 0;
+                            // A single segment has no joint, so its band is the plain offset rectangle.
+                            if (lines.Length == 1)
+                            {
+                                float t = m_Polylines[i].Thickness;
+                                LineObject line0 = lines[0];
+                                float angle0 = line0.GetAngle(line0.Start);
+                                float length0 = line0.GetLength();
+                                PointF p0 = new PointF(line0.Sx, line0.Sy + (t / 2));
+                                PointF p1 = new PointF(line0.Sx + length0, line0.Sy + (t / 2));
+                                PointF p2 = new PointF(line0.Sx, line0.Sy - (t / 2));
+                                PointF p3 = new PointF(line0.Sx + length0, line0.Sy - (t / 2));
+                                if (angle0 != 0)
+                                {
+                                    p0 = GetRotatedPoint(p0, line0.Start, angle0);
+                                    p1 = GetRotatedPoint(p1, line0.Start, angle0);
+                                    p2 = GetRotatedPoint(p2, line0.Start, angle0);
+                                    p3 = GetRotatedPoint(p3, line0.Start, angle0);
+                                }
+                                p1s[p1i++] = p0;
+                                p1s[p1i++] = p1;
+                                p2s[p2i++] = p2;
+                                p2s[p2i++] = p3;
+                            }
                             for (int num = 0; num < lines.Length - 1; num++)
                             {
                                 float t = m_Polylines[i].Thickness;
