@@ -463,11 +463,12 @@ namespace SYRALIO
                                 p4 = new Point(ConvertToUcs(open.Start + open.Length), -ConvertToUcs(yOffset / 2));
                                 points = new Point[] { p1, p2, p3, p4 };
                                 // A filled opening changes the shared brush to its own FillColor.
-                                // This colour stays on the brush until something reassigns it.
+                                // The brush is set back to the selection colour after the fill.
                                 if (open.IsFill == true)
                                 {
                                     brush.Color = open.FillColor;
                                     g.FillPolygon(brush, points);
+                                    brush.Color = m_SelectedColor;
                                 }
                                 else
                                 {
