@@ -50,6 +50,27 @@ namespace SYRALIO
                     int k0 = 0;
                     int k1 = 0;
 
+                    // A single segment has no joint, so its band is the segment offset by ±th/2.
+                    if (objs.Length == 1)
+                    {
+                        float th = m_SelectedPolylines[si].Thickness;
+                        LineObject line = objs[0];
+                        float radian = line.GetAngle(line.Start);
+                        float length = line.GetLength();
+                        ps0[0] = new PointF(line.Sx, line.Sy + th / 2);
+                        ps0[1] = new PointF(line.Sx + length, line.Sy + th / 2);
+                        ps1[0] = new PointF(line.Sx, line.Sy - th / 2);
+                        ps1[1] = new PointF(line.Sx + length, line.Sy - th / 2);
+                        if (radian != 0)
+                        {
+                            for (int j = 0; j < 2; j++)
+                            {
+                                ps0[j] = GetRotatedPoint(ps0[j], line.Start, radian);
+                                ps1[j] = GetRotatedPoint(ps1[j], line.Start, radian);
+                            }
+                        }
+                    }
+
                     for (int i = 0; i < objs.Length - 1; i++)
                     {
                         float th = m_SelectedPolylines[si].Thickness;
@@ -143,13 +164,12 @@ namespace SYRALIO
                         k0++;
                         k1++;
 
-                        // Only the last joint adds the free end of the band. That is why a
-                        // single-segment polyline, which never enters this loop, leaves every slot
-                        // at its default point.
+                        // Only the last joint adds the free end of the band. A single-segment
+                        // polyline, which never enters this loop, is filled in before it.
                         if (i == objs.Length - 2)
                         {
-                            ps0[k0] = tvTopRight_b;
-                            ps1[k1] = tvBottomRight_b;
+                            ps0[k0] = tvTopLeft_b;
+                            ps1[k1] = tvBottomLeft_b;
                             k0++;
                             k1++;
                         }
