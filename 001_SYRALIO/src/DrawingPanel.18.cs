@@ -301,6 +301,10 @@ namespace SYRALIO
 		/// </summary>
 		public void ClearHighLight()
 		{
+			for(int i = 0; i < m_GridLines.Count; i++)
+			{
+				if(m_GridLines[i].HighLight == true) m_GridLines[i].HighLight = false;
+			}
 			for(int i = 0; i < m_BaseLines.Count; i++)
 			{
 				if(m_BaseLines[i].HighLight == true) m_BaseLines[i].HighLight = false;
@@ -321,6 +325,10 @@ namespace SYRALIO
 			{
 				if(m_Arcs[i].HighLight == true) m_Arcs[i].HighLight = false;
 			}
+			for(int i = 0; i < m_Polylines.Count; i++)
+			{
+				if(m_Polylines[i].HighLight == true) m_Polylines[i].HighLight = false;
+			}
 			for(int i = 0; i < m_Rectangles.Count; i++)
 			{
 				if(m_Rectangles[i].HighLight == true) m_Rectangles[i].HighLight = false;
@@ -332,6 +340,14 @@ namespace SYRALIO
 			for(int i = 0; i < m_Strings.Count; i++)
 			{
 				if(m_Strings[i].HighLight == true) m_Strings[i].HighLight = false;
+			}
+			for(int i = 0; i < m_Dimensions.Count; i++)
+			{
+				if(m_Dimensions[i].HighLight == true) m_Dimensions[i].HighLight = false;
+			}
+			for(int i = 0; i < m_Tables.Count; i++)
+			{
+				if(m_Tables[i].HighLight == true) m_Tables[i].HighLight = false;
 			}
 		}
 
