@@ -69,7 +69,9 @@ namespace SYRALIO
 
                 string zipFile = dirName + "\\tmp.zip";
                 // Update mode opens tmp.zip if it already exists, so a leftover tmp.zip from an
-                // earlier failed run would gain a second tmp.xml entry.
+                // earlier failed run is removed first to keep it from gaining a second tmp.xml entry.
+                if (File.Exists(zipFile))
+                    File.Delete(zipFile);
                 using (ZipArchive zip = ZipFile.Open(zipFile, ZipArchiveMode.Update))
                 {
                     zip.CreateEntryFromFile(xmlFile, xName);
@@ -103,6 +105,8 @@ namespace SYRALIO
                 // throws here and is rethrown as ApplicationException.
                 string dirName = Path.GetDirectoryName(files[0]);
                 string zipFile = dirName + "\\tmp.zip";
+                if (File.Exists(zipFile))
+                    File.Delete(zipFile);
 
                 for (int i = 0; i < files.Length; i++)
                 {
