@@ -40,7 +40,7 @@ namespace SYRALIO
                 m_IgnoreChangeEvent = true;
 
                 // ﾃﾞｰﾀ読み込み
-                fs = new FileStream(fileName, FileMode.Open);
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                 reader = new XmlTextReader(fs);
                 // With no resolver, the reader does not fetch external DTDs or entities that the
                 // file refers to.
