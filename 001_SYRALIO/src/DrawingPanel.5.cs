@@ -289,14 +289,15 @@ namespace SYRALIO
 					if (pl.Visible && pl.Enabled && isStarted)
 					{
 						// Work is done on the segment lines, and the vertex array is rebuilt from
-						// their starts afterwards. For example, with vertices A, B, C, the
-						// segments are A-B and B-C, and the new Points are the segment starts A'
-						// and B'.
+						// their starts and the last end afterwards. For example, with vertices A, B,
+						// C, the segments are A-B and B-C, and the new Points are the segment starts
+						// A' and B' followed by the last end C'.
 						LineObject[] ss = pl.Lines;
 						bool isDefined = false;
 						for(int j = 0; j < ss.Length; j++)
 						{
 							LineObject l = ss[j];
+							bool isStartStretched = m_StretchPoints.Contains(l.Start);
 							if (!onlyParallel)
 							{
 								if (m_StretchPoints.FindAll(v => v.Equals(l.Start)).Count > 0)
@@ -339,7 +340,7 @@ namespace SYRALIO
 									// Same test as for the start point. If it fails, isDefined
 									// blocks the rebuild, so the stored Points stay unchanged even
 									// though some segments were already moved.
-									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (m_StretchPoints.Contains(l.Start) && m_StretchPoints.Contains(l.End)))
+									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (isStartStretched && m_StretchPoints.Contains(l.End)))
 									{
 										// 線終点を平行移動
 										float ex = l.End.X + dx;
@@ -358,14 +359,15 @@ namespace SYRALIO
 						if (!isDefined)
 						{
 							// 平行移動されていれば連続線も更新する
-							PointF[] pts = new PointF[ss.Length];
+							PointF[] pts = new PointF[ss.Length + 1];
 							for(int j = 0; j < ss.Length; j++)
 							{
 								// The new vertex array has one entry per segment, taken from each
-								// segment's start. Its length therefore follows the segment count,
-								// not the old number of points.
+								// segment's start, followed by the end of the last segment. Its
+								// length is therefore one more than the segment count.
 								pts[j] = ss[j].Start;
 							}
+							pts[ss.Length] = (ss.Length > 0) ? ss[ss.Length - 1].End : pl.Points[0];
 							pl.Points = pts;
 							if (!targets.Contains(pl)) targets.Add(pl);
 						}
@@ -442,6 +444,7 @@ namespace SYRALIO
 						for(int j = 0; j < ss.Length; j++)
 						{
 							LineObject l = ss[j];
+							bool isStartStretched = m_StretchPoints.Contains(l.Start);
 							if (!onlyParallel)
 							{
 								if (m_StretchPoints.FindAll(v => v.Equals(l.Start)).Count > 0)
@@ -477,7 +480,7 @@ namespace SYRALIO
 								}
 								if (m_StretchPoints.FindAll(v => v.Equals(l.End)).Count > 0)
 								{
-									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (m_StretchPoints.Contains(l.Start) && m_StretchPoints.Contains(l.End)))
+									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (isStartStretched && m_StretchPoints.Contains(l.End)))
 									{
 										// 線終点を平行移動
 										float ex = l.End.X + dx;
@@ -529,6 +532,7 @@ namespace SYRALIO
 						for(int j = 0; j < ss.Length; j++)
 						{
 							LineObject l = ss[j];
+							bool isStartStretched = m_StretchPoints.Contains(l.Start);
 							if (!onlyParallel)
 							{
 								if (m_StretchPoints.FindAll(v => v.Equals(l.Start)).Count > 0)
@@ -564,7 +568,7 @@ namespace SYRALIO
 								}
 								if (m_StretchPoints.FindAll(v => v.Equals(l.End)).Count > 0)
 								{
-									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (m_StretchPoints.Contains(l.Start) && m_StretchPoints.Contains(l.End)))
+									if (l.IsHorizontal == isShiftedHorizontally || l.IsVertical == isShiftedVertically || (isStartStretched && m_StretchPoints.Contains(l.End)))
 									{
 										// 線終点を平行移動
 										float ex = l.End.X + dx;
