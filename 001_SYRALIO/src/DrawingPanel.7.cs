@@ -306,7 +306,7 @@ namespace SYRALIO
                                         else if (line1.IsVertical) interpt.X = line1.Sx;
                                         if (line2.IsHorizontal) interpt.Y = line2.Sy;
                                         else if (line2.IsVertical) interpt.X = line2.Sx;
-                                        if (!float.IsNaN(interpt.X)) {
+                                        if (!float.IsNaN(interpt.X) && !float.IsNaN(interpt.Y)) {
                                             // If the cross point lies on line1, the line is split
                                             // there. The half nearer the click is kept, and the
                                             // other end moves onto the cross point.
