@@ -151,6 +151,7 @@ namespace SYRALIO
                         // sets up its own translate and rotate from identity. This also leaves g
                         // untransformed for the calls that follow.
                         g.ResetTransform();
+                        if (m_ZoomingRatio != 1) font.Dispose();
                     }
                 }
             }
@@ -207,7 +208,7 @@ namespace SYRALIO
                             float headerTextSize = 0.8f * m_Tables[i].HeaderTextSize.Width;
                             Size ucsSize = ConvertToUcs(new SizeF(headerTextSize, headerTextSize));
                             string fontName = m_Tables[i].HeaderFont.FontFamily.Name;
-                            Font newFont = new Font(fontName, ucsSize.Width);
+                            using (Font newFont = new Font(fontName, ucsSize.Width))
                             for (int cnt = 0; cnt < texts.Count; cnt++)
                             {
                                 StringObject tobj = texts[cnt];
@@ -221,7 +222,7 @@ namespace SYRALIO
                             float textSize = 0.8f * m_Tables[i].TextSize.Width;
                             Size ucsSize = ConvertToUcs(new SizeF(textSize, textSize));
                             string fontName = m_Tables[i].Font.FontFamily.Name;
-                            Font newFont = new Font(fontName, ucsSize.Width);
+                            using (Font newFont = new Font(fontName, ucsSize.Width))
                             for (int cnt = 0; cnt < texts.Count; cnt++)
                             {
                                 StringObject tobj = texts[cnt];
