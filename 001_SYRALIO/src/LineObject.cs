@@ -1423,14 +1423,14 @@ namespace SYRALIO
             // DataChanged, so listeners see the restored colour and width.
             set
             {
-                // When turning on, the current colour and width are saved only if both differ from
+                // When turning on, the current colour and width are saved unless both already equal
                 // the highlight values. This stops a second HighLight = true from saving the
                 // highlight colour as the original. Turning off restores whatever was saved last,
                 // even if HighLight was never on.
                 m_HighLight = value;
                 if (m_HighLight)
                 {
-                    if (m_Color != m_HighLightColor && m_Width != m_HighLightWidth)
+                    if (m_Color != m_HighLightColor || m_Width != m_HighLightWidth)
                     {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;                        
@@ -1714,7 +1714,7 @@ namespace SYRALIO
         /// </summary>
         public PointF ThirdPoint
         {
-            get { return new PointF((m_Start.X + m_End.X) / 3, (m_Start.Y + m_End.Y) / 3); }
+            get { return new PointF(m_Start.X + (m_End.X - m_Start.X) / 3, m_Start.Y + (m_End.Y - m_Start.Y) / 3); }
         }
 
         /// <summary>
@@ -1722,7 +1722,7 @@ namespace SYRALIO
         /// </summary>
         public PointF QuarterPoint
         {
-            get { return new PointF((m_Start.X + m_End.X) / 4, (m_Start.Y + m_End.Y) / 4); }
+            get { return new PointF(m_Start.X + (m_End.X - m_Start.X) / 4, m_Start.Y + (m_End.Y - m_Start.Y) / 4); }
         }
 
         /// <summary>
@@ -2356,9 +2356,9 @@ namespace SYRALIO
         /// <returns>제거된 선</returns>
         public Lines GetSubtracted(Lines lines)
         {
-            // Each cutter is applied to the current pieces until one piece is changed. The inner
-            // loop then breaks, because Remove and AddLines have altered the list. As a result,
-            // each cutter modifies at most one piece.
+            // Each cutter is applied to every current piece. When a piece is changed, Remove and
+            // AddLines alter the list, so the index is stepped back to visit the piece that moved
+            // into its place. As a result, each cutter trims every piece it overlaps.
             Lines rlines = new Lines();
             rlines.Add(Clone());
             for (int i = 0; i < lines.Count; i++)
@@ -2370,7 +2370,8 @@ namespace SYRALIO
                     if(l2.Count == 0)
                     {
                         rlines.Remove(l1);
-                        break;
+                        j--;
+                        continue;
                     }
                     else if(l2.Count == 1 && l2[0].IsMatch(l1))
                     {
@@ -2380,7 +2381,8 @@ namespace SYRALIO
                     {
                         rlines.Remove(l1);
                         rlines.AddLines(l2);
-                        break;
+                        j--;
+                        continue;
                     }
                 }
             }
