@@ -2384,13 +2384,15 @@ namespace SYRALIO
                         if (!line.IsVertical)
                         {
                             // Collinearity test: the slopes from line's start to both of l's
-                            // endpoints must equal line's own slope. Float equality is exact, so
+                            // endpoints must equal line's own slope, unless that endpoint is
+                            // line's start itself. Float equality is exact, so
                             // rounding can exclude lines that look collinear.
                             float s1 = (l.Sy - line.Sy) / (l.Sx - line.Sx);
                             float e1 = (l.Ey - line.Sy) / (l.Ex - line.Sx);
                             float s = (line.Ey - line.Sy) / (line.Ex - line.Sx);
 
-                            if (s1 == s && e1 == s)
+                            if ((s1 == s || (l.Sx == line.Sx && l.Sy == line.Sy)) &&
+                                (e1 == s || (l.Ex == line.Sx && l.Ey == line.Sy)))
                             {
                                 lines.Add(l);
                                 break;
@@ -3427,7 +3429,7 @@ namespace SYRALIO
                         dr["Name"] = l.Name;
                         dr["Color"] = l.Color.ToArgb();
                         dr["LineWidth"] = l.Width;
-                        dr["RealWidth"] = l.Width;
+                        dr["RealWidth"] = l.RealWidth;
                         dr["LineStyle"] = l.Style;
                         dr["Layer"] = l.Layer;
                         dr["SubLayer"] = l.SubLayer;
@@ -3435,7 +3437,7 @@ namespace SYRALIO
                         dr["Location"] = l.Location;
                         dr["Thickness"] = l.Thickness;
                         dr["IsFill"] = l.IsFill;
-                        dr["FillColor"] = l.Color.ToArgb();
+                        dr["FillColor"] = l.FillColor.ToArgb();
                         dr["ExtLeftTopLength"] = l.ExtLeftTopLength;
                         dr["ExtRightBottomLength"] = l.ExtRightBottomLength;
                         dr["StartShape"] = l.StartShape.ToString();
