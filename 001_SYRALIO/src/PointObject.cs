@@ -580,6 +580,8 @@ namespace SYRALIO {
 					BeforeDataChange(this, EventArgs.Empty);
 
 				m_Color = value;
+				if (m_HighLight)
+					m_OriginalColor = value;
 
 				if (DataChanged != null)
 					DataChanged(this, EventArgs.Empty);
@@ -724,7 +726,11 @@ namespace SYRALIO {
 				return m_Info;
 			}
 			set {
+				if (m_Info != null)
+					m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
 				m_Info = value;
+				if (m_Info != null)
+					m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
 			}
 		}
 		/// <summary>
@@ -738,15 +744,13 @@ namespace SYRALIO {
 			// the saved originals. This setter raises neither BeforeDataChange nor DataChanged, so
 			// highlighting by itself is never reported as an edit.
 			set {
+				bool wasHighLight = m_HighLight;
 				m_HighLight = value;
 				if (m_HighLight) {
-					// The original color and width are saved only when both the current color and
-					// the current width differ from the highlight values. Setting HighLight to
-					// true twice therefore keeps the first saved originals instead of overwriting
-					// them with the highlight values. A shape whose own color or width already
-					// matches the highlight value is not saved here, so turning highlight off
-					// restores whatever originals were stored last (initially black and 1).
-					if (m_Color != m_HighLightColor && m_Width != m_HighLightWidth) {
+					// The original color and width are saved only when highlight was off before.
+					// Setting HighLight to true twice therefore keeps the first saved originals
+					// instead of overwriting them with the highlight values.
+					if (!wasHighLight) {
 						m_OriginalColor = m_Color;
 						m_OriginalWidth = m_Width;
 					}
@@ -916,11 +920,11 @@ namespace SYRALIO {
 						dx = m_Size.Width / 2;
 						dy = -m_Size.Height / 2;
 					} else if (225 < m_Angle && m_Angle <= 315) {
-						dx = m_Size.Width / 2;
+						dx = -m_Size.Width / 2;
 						dy = -m_Size.Height / 2;
 					} else {
 						dx = -m_Size.Width / 2;
-						dy = -m_Size.Height / 2;
+						dy = m_Size.Height / 2;
 					}
 				}
 
@@ -1031,9 +1035,9 @@ namespace SYRALIO {
 			m_SubLayer = point.SubLayer;
 			m_Tag = point.Tag;
 			m_Locked = point.Locked;
-			// The new table replaces m_Info without this object subscribing to it, so changes to
-			// it do not raise this object's DataChanged.
-			m_Info = point.Info.Clone();
+			// The new table replaces m_Info through the Info setter, so changes to it raise this
+			// object's DataChanged.
+			Info = point.Info.Clone();
 		}
 		/// <summary>
 		/// PointObject旋轉Method
