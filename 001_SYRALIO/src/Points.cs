@@ -1159,7 +1159,7 @@ namespace SYRALIO
 						PointObject pt = this[i];
 						float m1 = (pt.Y - line.Sy) / (pt.X - line.Sx);
 						float m2 = (line.Ey - line.Sy) / (line.Ex - line.Sx);
-						if (m1 == m2)
+						if (m1 == m2 || (float.IsInfinity(m1) && float.IsInfinity(m2)))
 						{
 							if (line.IsVertical == false)
 							{
@@ -1198,7 +1198,7 @@ namespace SYRALIO
 						PointObject pt = this[i];
 						float m1 = (pt.Y - line.Sy) / (pt.X - line.Sx);
 						float m2 = (line.Ey - line.Sy) / (line.Ex - line.Sx);
-						if (m1 == m2)
+						if (m1 == m2 || (float.IsInfinity(m1) && float.IsInfinity(m2)))
 						{
 							if (line.IsVertical == false)
 							{
