@@ -209,6 +209,7 @@ namespace SYRALIO
             if(BeforeDataChange != null)
                BeforeDataChange(this,EventArgs.Empty);
             m_Color = value;
+            m_OriginalColor = value;
             if(DataChanged != null)
                DataChanged(this,EventArgs.Empty);
          }
@@ -222,6 +223,7 @@ namespace SYRALIO
             if(BeforeDataChange != null)
                BeforeDataChange(this,EventArgs.Empty);
             m_Width = value;
+            m_OriginalWidth = value;
             if(DataChanged != null)
                DataChanged(this,EventArgs.Empty);
          }
@@ -1727,6 +1729,7 @@ namespace SYRALIO
                   // the edges never close.
                   if(l>999) throw new ApplicationException("ﾙｰﾌﾟｶｳﾝﾀが最大値を超えました。");
                }
+               if(k < contactPoints.Length) throw new ApplicationException("外周を閉じられませんでした。");
                PolygonObject newPolygon = new PolygonObject(contactPoints);
                resultPolygon[0] = newPolygon;
             }
@@ -1813,8 +1816,8 @@ namespace SYRALIO
 
       /// <summary>
       /// Mirrors each point across a horizontal line, using its Y, or a vertical line, using its X.
-      /// For any other line the x and y arrays keep their default 0, and every vertex becomes the
-      /// origin. Sides and events are not updated.
+      /// For any other line each point is reflected across the line through its two ends. Sides
+      /// and events are not updated.
       /// </summary>
       public void Invert(LineObject line)
       {
@@ -1839,6 +1842,20 @@ namespace SYRALIO
                x[i] += line.Start.X;                //原点から移す
                y[i] = m_Points[i].Y;               
             }            
+         }
+         else
+         {
+            float ax = line.Ex - line.Sx;
+            float ay = line.Ey - line.Sy;
+            float len2 = ax * ax + ay * ay;
+            for(int i=0; i<m_Points.Length; i++)
+            {
+               float px = m_Points[i].X - line.Sx;
+               float py = m_Points[i].Y - line.Sy;
+               float t = (px * ax + py * ay) / len2;
+               x[i] = 2f * (line.Sx + t * ax) - m_Points[i].X;
+               y[i] = 2f * (line.Sy + t * ay) - m_Points[i].Y;
+            }
          }
          for(int i=0; i<m_Points.Length; i++)
          {
@@ -1913,35 +1930,33 @@ namespace SYRALIO
       {
 		// Only exact matches with one of the sides give a location; any other line is NotOnLine.
 		bool isOnLine = false;
+         LineObject matchedSide = null;
          for(int i=0; i < m_Side.Length; i ++)
          {
             if(m_Side[i].IsMatch(line))
             {
                isOnLine = true;
+               matchedSide = m_Side[i];
                break;
             }
          }
          if(!isOnLine) return PolygonLocationEnum.NotOnLine;
-         PointF midPoint = line.MidPoint;
-         // Within 45 degrees of horizontal, the side is probed 10 units along +Y from its
-         // midpoint. If that point is inside, the polygon lies above the side, so the side is a
-         // bottom side. Steeper sides are probed 10 units along +X. The answer rests on that probe
-         // point, so a polygon narrower than 10 units across the side can be reported the other
-         // way.
+         // Sides built by SetSide always run counterclockwise with Y up, so the polygon lies to
+         // the left of each side. Within 45 degrees of horizontal, a side running toward +X has
+         // the polygon above it, so it is a bottom side. A steeper side running toward -Y has the
+         // polygon on its +X side, so it is a left side.
          float angle = line.GetAngle(line.Left);
          bool hCheck = 0 <= angle && angle <= 45 || 315 <= angle && angle <= 360;
          if(hCheck)
          {
             // 横よりの線の場合
-            PointF plusY = new PointF(midPoint.X,midPoint.Y + 10);
-            if(IsInside(plusY)) return PolygonLocationEnum.BottomSide;
+            if(matchedSide.Ex > matchedSide.Sx) return PolygonLocationEnum.BottomSide;
             else return PolygonLocationEnum.TopSide;
          }
          else
          {
             // 縦よりの線の場合
-            PointF plusX = new PointF(midPoint.X+10,midPoint.Y);
-            if(IsInside(plusX)) return PolygonLocationEnum.LeftSide;
+            if(matchedSide.Ey < matchedSide.Sy) return PolygonLocationEnum.LeftSide;
             else return PolygonLocationEnum.RightSide;
          }
       }
