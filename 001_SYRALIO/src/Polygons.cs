@@ -874,6 +874,15 @@ namespace SYRALIO
         {
 
             Polygons clone = new Polygons(m_Color, m_Width, m_Style, m_Layer);
+            clone.m_IsFill = m_IsFill;
+            clone.m_FillColor = m_FillColor;
+            clone.m_ShowCrossLine = m_ShowCrossLine;
+            clone.m_CrossColor = m_CrossColor;
+            clone.m_CrossWidth = m_CrossWidth;
+            clone.m_CrossStyle = m_CrossStyle;
+            clone.m_Visible = m_Visible;
+            clone.m_Enabled = m_Enabled;
+            clone.m_ExcludedLayers = m_ExcludedLayers;
 
             // Clone produces new PolygonObject instances with their own Info tables, and the
             // Polygons instance they go into subscribes to them through Add. Later edits to a
@@ -1353,16 +1362,15 @@ namespace SYRALIO
         public Polygons SearchByLayer(string layer)
         {
 
-            // The result holds the same PolygonObject references as this collection, not copies.
-            // Because result.Add subscribes to each shape's events, editing a returned shape
-            // raises Changed on this collection and also on every result collection built from it
-            // that is still referenced.
+            // The result holds the same PolygonObject references as this collection, not copies,
+            // without adding handlers to them, so editing a returned shape raises Changed on this
+            // collection only.
             Polygons result = new Polygons();
 
             for (int i = 0; i < this.Count; i++)
             {
 
-                if (this[i].Layer == layer) result.Add(this[i]);
+                if (this[i].Layer == layer) result.InnerList.Add(this[i]);
 
             }
 
@@ -1384,7 +1392,7 @@ namespace SYRALIO
             // its shapes appear twice in the result.
             for (int i = 0; i < layers.Length; i++)
             {
-                result.AddPolygons(this.SearchByLayer(layers[i]));
+                result.InnerList.AddRange(this.SearchByLayer(layers[i]));
             }
 
             return result;
