@@ -52,8 +52,8 @@ namespace SYRALIO
         private bool m_HighLight = false;
         private Color m_HighLightColor = Color.Yellow;
         /// <summary>
-        /// Restored by HighLight = false, so a shape never highlighted reverts to black at width 1
-        /// rather than to its own color and width.
+        /// Restored by HighLight = false only when the shape was highlighted, so a shape never
+        /// highlighted keeps its own color and width.
         /// </summary>
         private Color m_OriginalColor = Color.Black;
         private float m_HighLightWidth = 4.0f;
@@ -582,6 +582,7 @@ namespace SYRALIO
             }
             set
             {
+                bool wasHighLight = m_HighLight;
                 m_HighLight = value;
                 if (m_HighLight)
                 {
@@ -597,10 +598,10 @@ namespace SYRALIO
                     m_Color = m_HighLightColor;
                     m_Width = m_HighLightWidth;
                 }
-                else
+                else if (wasHighLight)
                 {
-                    // Restores unconditionally, even when not highlighted before, so setting false
-                    // on a plain shape still applies the saved pen.
+                    // Restores only when highlighted before, so setting false on a plain shape
+                    // keeps its own pen.
                     m_Color = m_OriginalColor;
                     m_Width = m_OriginalWidth;
                 }
@@ -683,17 +684,16 @@ namespace SYRALIO
 
             for (int i = 0; i < m_Points.Length; i++)
             {
-                // Writes back into m_Points, so any array shared with a clone or the caller
-                // changes too.
+                // Writes back into m_Points, so any array shared with the caller changes too.
                 m_Points[i] = new PointF(Xs[i], Ys[i]);
             }
         }
 
         public PolylineObject Clone()
         {
-            // Passes the same points array, so clone and source share geometry; Invert on either
-            // moves both. Id and highlight state are not copied.
-            PolylineObject polyline = new PolylineObject(m_Points, m_Name, m_Color, m_Width, m_Style, m_Layer, m_Visible, m_Enabled);
+            // Passes a copy of the points array, so clone and source have separate geometry.
+            // Id and highlight state are not copied.
+            PolylineObject polyline = new PolylineObject(m_Points == null ? null : (PointF[])m_Points.Clone(), m_Name, m_Color, m_Width, m_Style, m_Layer, m_Visible, m_Enabled);
             // Setters run on a fresh object with no subscribers, so these assignments raise no
             // events seen outside.
             polyline.RealWidth = m_RealWidth;
