@@ -1249,12 +1249,12 @@ namespace SYRALIO
         /// <returns>見つからない場合は空のリスト</returns>
         public Polylines SearchByLayer(string layer)
         {
-            // The new collection shares the objects and adds its own handlers to them; the
+            // The new collection shares the objects without adding handlers to them; the
             // comparison here is exact and case-sensitive.
             Polylines polylines = new Polylines();
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].Layer == layer) polylines.Add(this[i]);
+                if (this[i].Layer == layer) polylines.InnerList.Add(this[i]);
             }
             return polylines;
         }
@@ -1271,7 +1271,7 @@ namespace SYRALIO
             // duplicates.
             for (int i = 0; i < layers.Length; i++)
             {
-                polylines.AddPolylines(SearchByLayer(layers[i]));
+                polylines.InnerList.AddRange(SearchByLayer(layers[i]));
             }
             return polylines;
         }
