@@ -87,6 +87,7 @@ namespace SYRALIO
         /// </summary>
         public RectangleObject()
 		{
+            this.SetSide();
             m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
         }
 
@@ -335,6 +336,7 @@ namespace SYRALIO
                 //更動資料
                 m_LeftTop = value.Location;
                 m_Size = value.Size;
+                SetSide();
                 // Any highlight is cleared before DataChanged, so listeners see the restored color
                 // and width.
                 if (m_HighLight) HighLight = false;
@@ -390,6 +392,7 @@ namespace SYRALIO
                         //更動資料
                         m_LeftTop = new PointF(xMin, yMax);
                         m_Size = new SizeF((xMax - xMin), (yMax - yMin));
+                        SetSide();
                         if (m_HighLight) HighLight = false;
 
                         //更動資料後
@@ -999,7 +1002,9 @@ namespace SYRALIO
             }
             set
             {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
                 m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
             }
         }
 
@@ -1543,7 +1548,7 @@ namespace SYRALIO
             m_TestudinalStyle = rect.TestudinalStyle;
             m_Tag = rect.Tag;
             m_Locked = rect.Locked;
-            m_Info = rect.Info.Clone();
+            Info = rect.Info.Clone();
         }
 
         public bool IsMatch(RectangleObject rect)
@@ -1834,8 +1839,8 @@ namespace SYRALIO
         {
             // RectangleF.Intersect returns an empty rectangle when there is no overlap. The
             // zero-size check below turns that, and edge-only contact, into null.
-            RectangleF selfrect = RectangleF.Intersect(this.Rectangle, rect.Rectangle);
-            PointF leftTop = selfrect.Location;
+            RectangleF selfrect = RectangleF.Intersect(new RectangleF(this.Left, this.Bottom, m_Size.Width, m_Size.Height), new RectangleF(rect.Left, rect.Bottom, rect.Size.Width, rect.Size.Height));
+            PointF leftTop = new PointF(selfrect.Left, selfrect.Bottom);
             SizeF size = selfrect.Size;
             if (size.Width != 0 && size.Height != 0)
                 return new RectangleObject(leftTop, size, "", m_Color, m_Width, m_Style, this.m_Layer);
