@@ -271,9 +271,12 @@ namespace SYRALIO
 		/// </summary>
 		public HashtableEx Info {
 			get { return m_Info; }
-			// Swapping Info does not move the DataChanged handler, so changes to the new table do
-			// not reach this object.
-			set { m_Info = value; }
+			// Swapping Info moves the DataChanged handler, so changes to the new table reach this
+			// object.
+			set { if ( m_Info != null )						m_Info.DataChanged -= new EventHandler( m_Info_DataChanged );
+				  m_Info = value;
+				  if ( m_Info != null )						m_Info.DataChanged += new EventHandler( m_Info_DataChanged );
+				}
 		}
 
 
@@ -448,9 +451,8 @@ namespace SYRALIO
 			m_Layer			= s.Layer;
 			m_Tag			= s.Tag;
 			m_Locked		= s.Locked;
-			// The new table has no DataChanged handler attached, so later detail edits are not
-			// forwarded.
-			m_Info			= s.Info.Clone();
+			// The new table gets the DataChanged handler, so later detail edits are forwarded.
+			Info			= s.Info.Clone();
 		}
 
 		/// <summary>
