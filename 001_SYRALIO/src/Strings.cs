@@ -75,9 +75,20 @@ namespace SYRALIO
 			set
 			{
 				OnBeforeChange();
-				// Replacing an item here does not subscribe to the new item's events or
-				// unsubscribe the old one, so later edits to the new item are not relayed.
+				// Replacing an item here unsubscribes the old item's events and subscribes the
+				// new one, so later edits to the new item are relayed.
+				StringObject old = (StringObject)List[index];
+				if(old != null)
+				{
+					old.BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					old.DataChanged      -= new EventHandler(this.DataChanged);
+				}
 				List[index] = value;
+				if(value != null)
+				{
+					value.BeforeDataChange += new EventHandler(this.BeforeDataChange);
+					value.DataChanged      += new EventHandler(this.DataChanged);
+				}
 				OnChanged();
 			}
 		}
