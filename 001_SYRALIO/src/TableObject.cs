@@ -849,9 +849,9 @@ namespace SYRALIO
 					float y = m_LeftTop.Y - m_HeaderHeight - height - m_RowHeight[r] / 2 + m_HeaderTextSize.Height / 2;
 					for (int c = 0; c < m_NofCol; c++)
 					{
-						string text = m_Text[r, c];
-						// A null cell text makes GetByteCount throw, so every cell must hold a
-						// string; cells left empty from DBNull in a data table stay null.
+						string text = m_Text[r, c] ?? string.Empty;
+						// A null cell text, such as one left from DBNull in a data table, is
+						// drawn as an empty string.
 						float length = 0.5f * m_TextSize.Width * Encoding.GetEncoding("Shift_JIS").GetByteCount(text);
 						float x = m_LeftTop.X + width + m_ColWidth[c] / 2 - length / 2;
 						if (m_TextAlign[c] == ContentAlignment.MiddleLeft)
@@ -894,14 +894,14 @@ namespace SYRALIO
 			table.NofCol = m_NofCol;
 			table.LeftTop = m_LeftTop;
 			table.HeaderHeight = m_HeaderHeight;
-			// Arrays, the data table fonts and texts are shared with the copy, not duplicated;
-			// only Info gets its own table, and the data table is not carried across.
-			table.RowHeight = m_RowHeight;
-			table.ColWidth = m_ColWidth;
-			table.HeaderText = m_HeaderText;
-			table.Text = m_Text;
-			table.HeaderTextAlign = m_HeaderTextAlign;
-			table.TextAlign = m_TextAlign;
+			// Arrays and Info are duplicated for the copy; fonts are shared, and the data table
+			// is not carried across.
+			table.RowHeight = m_RowHeight == null ? null : (float[])m_RowHeight.Clone();
+			table.ColWidth = m_ColWidth == null ? null : (float[])m_ColWidth.Clone();
+			table.HeaderText = m_HeaderText == null ? null : (string[])m_HeaderText.Clone();
+			table.Text = m_Text == null ? null : (string[,])m_Text.Clone();
+			table.HeaderTextAlign = m_HeaderTextAlign == null ? null : (ContentAlignment[])m_HeaderTextAlign.Clone();
+			table.TextAlign = m_TextAlign == null ? null : (ContentAlignment[])m_TextAlign.Clone();
 			table.OuterStyle = m_OuterStyle;
 			table.InnerStyle = m_InnerStyle;
 			table.HeaderHorizontalStyle = m_HeaderHorizontalStyle;
@@ -914,8 +914,8 @@ namespace SYRALIO
 			table.InnerColor = m_InnerColor;
 			table.HeaderTextColor = m_HeaderTextColor;
 			table.TextColor = m_TextColor;
-			// Setting these runs SetTableSize on the copy, which has no data table, so the shared
-			// width and alignment arrays are rewritten and shared alignments reset to centred.
+			// Setting these runs SetTableSize on the copy, which has no data table, so the copy's
+			// width and alignment arrays are rewritten and its alignments reset to centred.
 			table.HeaderTextSize = m_HeaderTextSize;
 			table.TextSize = m_TextSize;
 			table.HeaderFont = m_HeaderFont;
@@ -954,7 +954,7 @@ namespace SYRALIO
 					m_Height += m_RowHeight[r];
 					for (int c = 0; c < m_NofCol; c++)
 					{
-						float length = 0.5f * m_TextSize.Width * Encoding.GetEncoding("Shift_JIS").GetByteCount(m_Text[r, c]);
+						float length = 0.5f * m_TextSize.Width * Encoding.GetEncoding("Shift_JIS").GetByteCount(m_Text[r, c] ?? string.Empty);
 						if (length > m_TextMax[c]) m_TextMax[c] = length;
 					}
 				}
@@ -1026,7 +1026,7 @@ namespace SYRALIO
 					if (length > width[c]) width[c] = length;
 					for (int r = 0; r < m_NofRow; r++)
 					{
-						string text = m_Text[r, c];
+						string text = m_Text[r, c] ?? string.Empty;
 						length = 0.5f * m_TextSize.Width * Encoding.GetEncoding("Shift_JIS").GetByteCount(text);
 						if (length > width[c]) width[c] = length;
 					}
