@@ -20,7 +20,7 @@ namespace SYRALIO
 
 		/// <summary>
 		/// Indexer by position; the setter raises BeforeChange before the swap and Changed after
-		/// it, but does not hook the new table's data events the way Add does.
+		/// it, and moves the data event handlers from the replaced table to the new one.
 		/// </summary>
 		public TableObject this[int index]
 		{
@@ -28,7 +28,18 @@ namespace SYRALIO
 			set
 			{
 				this.OnBeforeChange();
+				TableObject oldTable = (TableObject)base.List[index];
+				if(oldTable != null)
+				{
+					oldTable.BeforeDataChange -= new EventHandler(BeforeDataChange);
+					oldTable.DataChanged -= new EventHandler(DataChanged);
+				}
 				base.List[index] = value;
+				if(value != null)
+				{
+					value.BeforeDataChange += new EventHandler(BeforeDataChange);
+					value.DataChanged += new EventHandler(DataChanged);
+				}
 				this.OnChanged();
 			}
 		}	
