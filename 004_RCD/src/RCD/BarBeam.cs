@@ -46,8 +46,8 @@ namespace RCD
         /// </summary>
         string m_StirrupShape = "O型";
         /// <summary>
-        /// Holds two hook angles joined by a comma, so it splits into two fields when the stirrup
-        /// line is read back.
+        /// Holds two hook angles joined by a comma; reading the stirrup line back keeps both as
+        /// its last field.
         /// </summary>
         string m_CoreShape = "135,135";
 
@@ -286,8 +286,8 @@ namespace RCD
         }
 
         /// <summary>
-        /// Line format: bar,strength,count,pitch,shape,core; CoreShape adds its own comma, so a
-        /// line such as "D10,SD295,2,100,O型,135,135" splits into 7 pieces.
+        /// Line format: bar,strength,count,pitch,shape,core; CoreShape keeps its own comma, as in
+        /// "D10,SD295,2,100,O型,135,135".
         /// </summary>
         public string InfoStirrup
         {
@@ -302,10 +302,9 @@ namespace RCD
             }
             set
             {
-                string[] bufTemp = value.Split(',');
-                // A line produced by the getter only has exactly 6 pieces when CoreShape holds no
-                // comma; the default "135,135" gives 7 pieces, and the setter then leaves every
-                // field unchanged.
+                string[] bufTemp = value.Split(new char[] { ',' }, 6);
+                // Splitting stops at 6 pieces, so any comma in CoreShape stays inside the last
+                // field.
                 if (bufTemp.Length == 6)
                 {
                     m_StirrupBar.Bar = bufTemp[0];
@@ -341,8 +340,8 @@ namespace RCD
         }
 
         /// <summary>
-        /// Line format: bar,strength,count,pitch,shape; the default SpacingShape "90,135" adds a
-        /// comma, giving 6 pieces.
+        /// Line format: bar,strength,count,pitch,shape; the shape keeps its own comma, as in the
+        /// default "90,135".
         /// </summary>
         public string InfoSpacing
         {
@@ -356,9 +355,9 @@ namespace RCD
             }
             set
             {
-                string[] bufTemp = value.Split(',');
-                // A line whose shape holds a comma fails this 5-field check and is ignored as a
-                // whole.
+                string[] bufTemp = value.Split(new char[] { ',' }, 5);
+                // Splitting stops at 5 pieces, so any comma in the shape stays inside the last
+                // field.
                 if (bufTemp.Length == 5)
                 {
                     m_SpacingBar.Bar = bufTemp[0];
