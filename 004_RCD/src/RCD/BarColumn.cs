@@ -50,7 +50,7 @@ namespace RCD
         int m_NofBand = 0;
         string m_BandShape = "O型";
         /// <summary>
-        /// Holds two hook angles joined by a comma, which becomes two fields in the InfoBand line.
+        /// Holds two hook angles joined by a comma, kept whole as the InfoBand line's last field.
         /// </summary>
         string m_CoreShape = "135,135";
 
@@ -308,11 +308,11 @@ namespace RCD
             {
                 // The pitch is written with ToString for the current culture, so a decimal-comma
                 // culture shifts every later field.
-                string[] bufTemp = value.Split(',');
+                string[] bufTemp = value.Split(new char[] { ',' }, m_Shape == "矩形" ? 7 : 6);
                 if (m_Shape == "矩形")
                 {
-                    // With the default CoreShape "135,135" the getter yields 8 pieces for "矩形" and
-                    // 7 otherwise, which fails these checks, so the line is ignored.
+                    // The last field takes the rest of the line, so a CoreShape such as "135,135"
+                    // keeps its own comma and is read back whole.
                     if (bufTemp.Length == 7)
                     {
                         m_BandBar.Bar = bufTemp[0];
