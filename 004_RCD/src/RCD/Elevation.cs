@@ -433,7 +433,7 @@ namespace RCD
 					string text = lstColumn[i] + sc.GetSpec(true);
 					PointF pt = new PointF(x, y);
 					m_Drawing.AddText(layer, text, m_TextHeight, pt, m_TextStyle);
-					text = offset + sc.GetSpec(true);
+					text = offset + sc.GetSpec(false);
 					// A column whose bar arrangement differs along its height gets a second row in
 					// the list.
 					if (!sc.IsSameBarArrangement)
@@ -795,9 +795,9 @@ namespace RCD
 							float columnStart = 0, columnEnd = 0;
 							if (jointCol != null)
 							{
-								// Only the exact string "水平" picks the X extent here. All four
-								// compass directions take the Y extent of the joint column.
-								if (m_Direction == "水平")
+								// North and south views take the X extent of the joint column;
+								// east and west views take its Y extent.
+								if (horizDirection)
 								{
 									columnStart = jointCol.X - jointCol.Size.Width  / 2;
 									columnEnd   = jointCol.X + jointCol.Size.Width  / 2;
