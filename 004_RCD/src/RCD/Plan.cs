@@ -574,12 +574,12 @@ namespace RCD
 						PointF pt = new PointF( x , y ) ;
 						m_Drawing.AddText( layer , content , m_TextHeight , pt , m_TextStyle , 0f ) ;
 						// A column without the same bar arrangement gets a second row. It calls
-						// the same GetSpec(true) as the first row.
+						// GetSpec(false) for the column top.
 						if ( ! secColumn.IsSameBarArrangement )
 						{
 							y -= h ;
 							pt = new PointF( x , y ) ;
-							content = tab + secColumn.GetSpec( true ) ;
+							content = tab + secColumn.GetSpec( false ) ;
 							m_Drawing.AddText( layer , content , m_TextHeight , pt , m_TextStyle , 0f ) ;
 						}
 						y -= h ;
