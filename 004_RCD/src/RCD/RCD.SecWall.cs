@@ -206,9 +206,9 @@ namespace RCD
 					sb.Append("@" + BarTop.Pitch.ToString());
 				}
 				else {
-					Rebar BarStart = GetRebar(false, isOuter, "BOTTOM_END");
+					Rebar BarStart = GetRebar(false, isOuter, "TOP_START");
 					Rebar BarMiddle = GetRebar(false, isOuter, "MIDDLE");
-					Rebar BarEnd = GetRebar(false, isOuter, "TOP_START");
+					Rebar BarEnd = GetRebar(false, isOuter, "BOTTOM_END");
 					sb.Append("(始端)" + BarStart.Bar);
 					sb.Append("@" + BarStart.Pitch.ToString());
 					sb.Append("(中央)" + BarMiddle.Bar);
@@ -526,12 +526,12 @@ namespace RCD
 				}
 			}
 			else {
-				// The form is decided by Pos2 on the entries. If no entry has an empty Pos2 or
-				// "ALL", the form becomes "ﾓﾁｱﾐ内外" and one entry per face and direction is read.
-				// If at least one entry has, the form becomes "分割" and the entries are sorted into
+				// The form is decided by Pos2 on the entries. If at least one entry has an empty
+				// Pos2 or "ALL", the form becomes "ﾓﾁｱﾐ内外" and one entry per face and direction is
+				// read. If none has, the form becomes "分割" and the entries are sorted into
 				// zones by Pos2. A null Pos2 matches neither test.
 				SYRALIO.StbSecBarArrangementWall CWebV = w.BarArrangement.Find(b => b.Pos2 == string.Empty || b.Pos2 == "ALL");
-				if(CWebV == null) {
+				if(CWebV != null) {
 					m_BarForm = "ﾓﾁｱﾐ内外";
 					SYRALIO.StbSecBarArrangementWall CWebVOuter = w.BarArrangement.Find(b => b.Pos == "VERTICAL_OUTSIDE");
 					SYRALIO.StbSecBarArrangementWall CWebVInner = w.BarArrangement.Find(b => b.Pos == "VERTICAL_INSIDE");
