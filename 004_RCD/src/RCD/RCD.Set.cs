@@ -193,11 +193,9 @@ namespace RCD
                                     b.Floor = floor;
                                     b.Code = sc.Name;
                                     b.Location = location;
-                                    // Merging compares floor, part, location and exact length but
-                                    // not bar size or strength, so two sizes of the same rounded
-                                    // length at one spot share one row and the first one's size is
-                                    // kept.
-                                    Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == parts && r.Location == location && r.Length == length);
+                                    // Merging compares floor, part, location, exact length, bar
+                                    // size and strength.
+                                    Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == parts && r.Location == location && r.Length == length && r.Bar == bar && r.Strength == strength);
                                     // A matched main bar adds one to the existing row, matching
                                     // the count of 1 given to each new row.
                                     if (b2 != null) b2.N++; else bList.Add(b);
@@ -314,8 +312,8 @@ namespace RCD
                             else
                             {
                                 float length = sc.GetBandLength(true);
-                                // The hoop row carries the full hoop count, but a merge below adds
-                                // only one to an existing row, not cnt.
+                                // The hoop row carries the full hoop count, and a merge below adds
+                                // cnt to an existing row.
                                 Rebar b = new Rebar(bar1, strength1, length, cnt);
                                 b.Member = "柱";
                                 b.Parts = "帯筋";
@@ -326,7 +324,7 @@ namespace RCD
                                 b.Code = sc.Name;
                                 b.Location = GetPointLocation(dp, p, false);
                                 Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == "帯筋" && r.Location == location && r.Length == length);
-                                if (b2 != null) b2.N++; else bList.Add(b);
+                                if (b2 != null) b2.N += cnt; else bList.Add(b);
                             }
 
                             string shape1 = sc.GetCoreShape(true);
@@ -394,7 +392,7 @@ namespace RCD
                                     b.Code = sc.Name;
                                     b.Location = GetPointLocation(dp, p, false);
                                     Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == "中子筋" && r.Location == location && r.Length == length);
-                                    if (b2 != null) b2.N++; else bList.Add(b);
+                                    if (b2 != null) b2.N += cnt1x; else bList.Add(b);
                                 }
                             }
 
@@ -453,7 +451,7 @@ namespace RCD
                                     b.Code = sc.Name;
                                     b.Location = GetPointLocation(dp, p, false);
                                     Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == "中子筋" && r.Location == location && r.Length == length);
-                                    if (b2 != null) b2.N++; else bList.Add(b);
+                                    if (b2 != null) b2.N += cnt1x; else bList.Add(b);
                                 }
                             }
 
@@ -524,7 +522,7 @@ namespace RCD
                                     b.Code = sc.Name;
                                     b.Location = GetPointLocation(dp, p, false);
                                     Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == "巾止筋" && r.Location == location && r.Length == length);
-                                    if (b2 != null) b2.N++; else bList.Add(b);
+                                    if (b2 != null) b2.N += cnt2x; else bList.Add(b);
                                 }
                             }
 
@@ -591,7 +589,7 @@ namespace RCD
                                     b.Code = sc.Name;
                                     b.Location = GetPointLocation(dp, p, false);
                                     Rebar b2 = bList.Find(r => r.Floor == floor && r.Parts == "巾止筋" && r.Location == location && r.Length == length);
-                                    if (b2 != null) b2.N++; else bList.Add(b);
+                                    if (b2 != null) b2.N += cnt2x; else bList.Add(b);
                                 }
                             }
                         }
