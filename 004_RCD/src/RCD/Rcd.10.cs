@@ -110,12 +110,12 @@ namespace RCD
                         sb.BarEdge.SLower = sb.BarBase.SLower.Clone();
                         sb.BarEnd.SLower = sb.BarBase.SLower.Clone();
                         sb.BarCenter.SLower = sb.BarBase.SLower.Clone();
-                        sb.BarEdge.LUpper = sb.BarBase.LUpper.Clone();
-                        sb.BarEnd.LUpper = sb.BarBase.LUpper.Clone();
-                        sb.BarCenter.LUpper = sb.BarBase.LUpper.Clone();
-                        sb.BarEdge.LLower = sb.BarBase.LLower.Clone();
-                        sb.BarEnd.LLower = sb.BarBase.LLower.Clone();
-                        sb.BarCenter.LLower = sb.BarBase.LLower.Clone();
+                        sb.BarEdge.LUpper = sb.BarTransverse.LUpper.Clone();
+                        sb.BarEnd.LUpper = sb.BarTransverse.LUpper.Clone();
+                        sb.BarCenter.LUpper = sb.BarTransverse.LUpper.Clone();
+                        sb.BarEdge.LLower = sb.BarTransverse.LLower.Clone();
+                        sb.BarEnd.LLower = sb.BarTransverse.LLower.Clone();
+                        sb.BarCenter.LLower = sb.BarTransverse.LLower.Clone();
                     }
                     else if (barForm=="1方向" || barForm=="2方向")
                     {
