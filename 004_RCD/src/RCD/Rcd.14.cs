@@ -546,11 +546,11 @@ namespace RCD {
         return System.Math.Round(value, decimals, System.MidpointRounding.AwayFromZero);
       }
       else {
-        // Negative decimals round to 10^(n-1), not 10^n. For example, 1234.5 with decimals -2
-        // gives 12.345, which rounds to 12.3, then times 100 gives 1230.
+        // Negative decimals round to 10^n. For example, 1234.5 with decimals -2
+        // gives 12.345, which rounds to 12, then times 100 gives 1200.
         int n = -decimals;
         decimal v1 = value / (decimal)System.Math.Pow(10.0, n);
-        return System.Math.Round(v1, n - 1, System.MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10.0, n);
+        return System.Math.Round(v1, 0, System.MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10.0, n);
       }
     }
     public static float RoundValue(float value, int decimals) {    //四捨五入
@@ -562,7 +562,7 @@ namespace RCD {
         // The float goes through decimal so the midpoint test works on the decimal form of the
         // value rather than its binary float value.
         decimal v1 = (decimal)value / (decimal)System.Math.Pow(10.0, n);
-        return (float)(System.Math.Round(v1, n - 1, System.MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10.0, n));
+        return (float)(System.Math.Round(v1, 0, System.MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10.0, n));
       }
     }
     public static decimal CeilingValue(decimal value, int decimals) {   //切り上げ
