@@ -235,6 +235,7 @@ namespace RCD
                     {
                         activeOpen = true;
                         floorList.Add(m_FloorList[j].Name);
+                        if (bottomFloor == topFloor) break;
                     }
                     else 
                     if (m_FloorList[j].Name == topFloor) 
@@ -1179,9 +1180,8 @@ namespace RCD
         {
             try
             {
-                // The wall goes through the beam lookup, so the wall's Info must hold SZ or the
-                // lookup throws.
-                PointObject jointColumn = GetBeamJointColumn(dp, wall, isLeft);
+                // The wall end is checked against the columns on the wall's own floor layer.
+                PointObject jointColumn = GetWallJointColumn(dp, wall, isLeft);
                 if (jointColumn != null) return false;
 
                 List<LineObject> jointWall = GetWallJointWall(dp, wall, isLeft);
