@@ -738,11 +738,10 @@ namespace RCD
                         //今の回転位置からもとに戻した仮想の位置
                         PointF p0 = DrawingPanel.GetRotatedPoint(p, line.Left, -ang);
                         //Baseの始点に0地点をあわせて距離の大きさ
-                        PointF s = new PointF(p0.X - line.Sx, 0);
-                        // The offset is taken from line.Sx, not from the left end used as the
-                        // rotation center. Both are the same point only when the line starts at
-                        // its left end.
-                        PointF e = new PointF(p0.X - line.Sx, 5000);
+                        PointF s = new PointF(p0.X - line.Left.X, 0);
+                        // The offset is taken from the left end used as the rotation center, so
+                        // the result does not depend on the direction the line was drawn in.
+                        PointF e = new PointF(p0.X - line.Left.X, 5000);
 
                         LineObject l = new LineObject(s, e);
                         l.Name = Line.Name;
