@@ -445,8 +445,8 @@ namespace RCD
 					{
 						points[0] = new PointF(offset.X, offset.Y);
 						points[1] = new PointF(offset.X + x0 - x1, offset.Y + z0 - z1);
-						points[2] = new PointF(offset.X + x3 - x1, offset.Y + z2 - z1);
-						points[3] = new PointF(offset.X + x2 - x1, offset.Y + z3 - z1);
+						points[2] = new PointF(offset.X + x3 - x1, offset.Y + z3 - z1);
+						points[3] = new PointF(offset.X + x2 - x1, offset.Y + z2 - z1);
 					}
 					else if (!wall.IsVertical)
 					{
@@ -455,15 +455,15 @@ namespace RCD
 						float length3 = (float)Math.Sqrt((double)((x0 - x3) * (x0 - x3) + (y0 - y3) * (y0 - y3)));
 						points[0] = new PointF(offset.X, offset.Y);
 						points[1] = new PointF(offset.X + length1, offset.Y + z0 - z1);
-						points[2] = new PointF(offset.X + length2, offset.Y + z2 - z1);
-						points[3] = new PointF(offset.X + length3, offset.Y + z3 - z1);
+						points[2] = new PointF(offset.X + length2, offset.Y + z3 - z1);
+						points[3] = new PointF(offset.X + length3, offset.Y + z2 - z1);
 					}
 					else
 					{
 						points[0] = new PointF(offset.X, offset.Y);
 						points[1] = new PointF(offset.X + y0 - y1, offset.Y + z0 - z1);
-						points[2] = new PointF(offset.X + y3 - y1, offset.Y + z2 - z1);
-						points[3] = new PointF(offset.X + y2 - y1, offset.Y + z3 - z1);
+						points[2] = new PointF(offset.X + y3 - y1, offset.Y + z3 - z1);
+						points[3] = new PointF(offset.X + y2 - y1, offset.Y + z2 - z1);
 					}
 					result = points;
 				}
