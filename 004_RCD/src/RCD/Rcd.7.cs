@@ -401,8 +401,8 @@ namespace RCD
                             // position has no haunch, so its starting value is 0.
                             for (int j = 0; j < 3; j++)
                             {
-                                // size and haunch here are local copies. SizeF is a value type and
-                                // haunch is a float, so assigning to them does not change sb.
+                                // size and haunch start from sb's values; a row found for the
+                                // position is written back to sb below.
                                 string idx = "始端";
                                 SizeF size = sb.SizeStart;
                                 float haunch = sb.HaunchStart;
@@ -435,6 +435,21 @@ namespace RCD
 
                                     size = new SizeF(dx, dy);
                                     haunch = h;
+
+                                    if (j == 0)
+                                    {
+                                        sb.SizeStart = size;
+                                        sb.HaunchStart = haunch;
+                                    }
+                                    else if (j == 1)
+                                    {
+                                        sb.SizeCenter = size;
+                                    }
+                                    else
+                                    {
+                                        sb.SizeEnd = size;
+                                        sb.HaunchEnd = haunch;
+                                    }
                                 }
                             }
                         }
