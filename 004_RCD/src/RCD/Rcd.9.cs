@@ -73,7 +73,7 @@ namespace RCD
                         if (wSS.BarForm == "標準")
                             wDR["Strength"] = wSS.BarEdge.SUpper.Strength;
                         else if (wSS.BarForm == "2方向" || wSS.BarForm == "1方向")
-                            wDR["Strength"] = wSS.BarDouble.SUpper.Strength;
+                            wDR["Strength"] = (wSS.BarForm == "2方向" && wSS.BarType != "ﾀﾞﾌﾞﾙ") ? wSS.BarSingle.SUpper.Strength : wSS.BarDouble.SUpper.Strength;
                         else if (wSS.BarForm == "1方向2分割")
                             wDR["Strength"] = wSS.BarBase.SUpper.Strength;
                         wDR["Ku"] = wSS.Ku;
