@@ -2537,12 +2537,12 @@ namespace RCD
                         bb1.Add(temp);
                         if (nbmainbar2 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -offset);
+                            LineObject temp1 = temp.Copy(0, offset);
                             bb2.Add(temp1);
                         }
                         if (nbmainbar3 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -2 * offset);
+                            LineObject temp1 = temp.Copy(0, 2 * offset);
                             bb3.Add(temp1);
                         }
                     }
@@ -2557,12 +2557,12 @@ namespace RCD
                         bb1.Add(temp);
                         if (nbmainbar2 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -offset);
+                            LineObject temp1 = temp.Copy(0, offset);
                             bb2.Add(temp1);
                         }
                         if (nbmainbar3 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -2 * offset);
+                            LineObject temp1 = temp.Copy(0, 2 * offset);
                             bb3.Add(temp1);
                         }
                     }
@@ -2598,12 +2598,12 @@ namespace RCD
                         bb1.Add(temp);
                         if (nbmainbar2 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -offset);
+                            LineObject temp1 = temp.Copy(0, offset);
                             bb2.Add(temp1);
                         }
                         if (nbmainbar3 > 0)
                         {
-                            LineObject temp1 = temp.Copy(0, -2 * offset);
+                            LineObject temp1 = temp.Copy(0, 2 * offset);
                             bb3.Add(temp1);
                         }
                     }
