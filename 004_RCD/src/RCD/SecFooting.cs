@@ -2396,7 +2396,7 @@ namespace RCD
                         if (bottomBarShapeY == "Ｃ形" && bottomLengthY > 0)
                         {
                             Point3D p5 = new Point3D(x, yb - cover - bottomDiaY / 2, z22a);
-                            Point3D p6 = new Point3D(x, yb - cover - bottomDiaY / 2 + bottomLengthY, z22a);
+                            Point3D p6 = new Point3D(x, yb - cover - bottomDiaY / 2 - bottomLengthY, z22a);
                             Line3D l3 = new Line3D(p5, p6);
                             l3.Color = bottomColorY;
                             l3.Tag = "下端筋(Y方向)";
@@ -2614,7 +2614,7 @@ namespace RCD
                 pt5 = l2.GetCrossPoint(l4, true);
                 pt6 = l7.GetCrossPoint(l6, true);
                 pt7 = l2.GetCrossPoint(l1, true);
-                pt8 = l2.GetCrossPoint(l11, true);
+                pt8 = l7.GetCrossPoint(l11, true);
                 if (topCountX > 0)
                 {
                     float y = ya + cover + bottomDiaY / 2 + rx2;
@@ -2996,7 +2996,7 @@ namespace RCD
                         if (bottomBarShapeY == "Ｃ形" && bottomLengthY > 0)
                         {
                             Point3D p13 = new Point3D(x, yb - cover - bottomDiaY / 2, z22b);
-                            Point3D p14 = new Point3D(x, yb - cover - bottomDiaY / 2 + bottomLengthY, z22b);
+                            Point3D p14 = new Point3D(x, yb - cover - bottomDiaY / 2 - bottomLengthY, z22b);
                             Line3D l12 = new Line3D(p13, p14);
                             l12.Color = bottomColorY;
                             l12.Tag = "下端筋(Y方向)";
@@ -3624,7 +3624,7 @@ namespace RCD
                             if (bottomBarShapeY == "Ｃ形" && bottomLengthY > 0)
                             {
                                 Point3D p5 = new Point3D(x, yUpper - bottomDiaY / 2, z22a);
-                                Point3D p6 = new Point3D(x, yUpper - bottomDiaY / 2 + bottomLengthY, z22a);
+                                Point3D p6 = new Point3D(x, yUpper - bottomDiaY / 2 - bottomLengthY, z22a);
                                 Line3D l3 = new Line3D(p5, p6);
                                 l3.Color = bottomColorY;
                                 l3.Tag = "下端筋(Y方向)";
