@@ -259,8 +259,8 @@ namespace RCD
 						{
 							// The first flag of GetRebar selects vertical or horizontal bars, and
 							// the second selects outer or inner face. All four bars are taken at
-							// the MIDDLE position. Only bar1 and bar2, the vertical bars, are used
-							// below.
+							// the MIDDLE position. bar1 and bar2, the vertical bars, serve the top
+							// and bottom ends; bar3 and bar4, the horizontal bars, the side edges.
 							Rebar rb1 = sec.GetRebar(true, true, "MIDDLE");
 							Rebar rb2 = sec.GetRebar(true, false, "MIDDLE");
 							Rebar rb3 = sec.GetRebar(false, true, "MIDDLE");
@@ -358,7 +358,7 @@ namespace RCD
 							{//柱
 								float side = p1.Size.Width;
 								if (l.IsVertical) side = p1.Size.Height;
-								string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "柱", bar1, str, fc, side, false);
+								string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "柱", bar3, str, fc, side, false);
 								string top  = "柱," + start + "," + stop2 + "," + fixStr[0];
 								string down = "柱," + start + "," + stop2 + "," + fixStr[1];
 								l.Info.Set("FixLeftOut", top);
@@ -369,12 +369,12 @@ namespace RCD
 								List<LineObject> lstP = this.m_Rcd.GetWallJointWall(this.dp, l, true);
 								if (lstP.Count > 0 && !this.m_Rcd.IsWallEndNothing(this.dp, l, true))
 								{//壁
-									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar1, str, fc, 0, false);
+									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar3, str, fc, 0, false);
 									string top  = "壁," + start + "," + stop2 + "," + fixStr[0];
 									string down = "壁," + start + "," + stop2 + "," + fixStr[1];
-									if (bar2 != bar1)
+									if (bar4 != bar3)
 									{//外面と内面で違う
-										fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar2, str, fc, 0, false);
+										fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar4, str, fc, 0, false);
 										down = "壁," + start + "," + stop2 + "," + fixStr[1];
 									}
 									l.Info.Set("FixLeftOut", top);
@@ -384,8 +384,8 @@ namespace RCD
 								{
 									// A free wall edge uses the "無し" rule, but the joined-member
 									// field is written as "柱". Its inner face also keeps the outer
-									// bar's result, even when bar2 differs.
-									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "無し", bar1, str, fc, 0, false);
+									// bar's result, even when bar4 differs.
+									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "無し", bar3, str, fc, 0, false);
 									string top  = "柱," + start + "," + stop2 + "," + fixStr[0];
 									string down = "柱," + start + "," + stop2 + "," + fixStr[1];
 									l.Info.Set("FixLeftOut", top);
@@ -397,7 +397,7 @@ namespace RCD
 							{//柱
 								float side = p2.Size.Width;
 								if (l.IsVertical) side = p2.Size.Height;
-								string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "柱", bar1, str, fc, side, false);
+								string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "柱", bar3, str, fc, side, false);
 								string top  = "柱," + start + "," + stop2 + "," + fixStr[0];
 								string down = "柱," + start + "," + stop2 + "," + fixStr[1];
 								l.Info.Set("FixRightOut", top);
@@ -408,12 +408,12 @@ namespace RCD
 								List<LineObject> lstP = this.m_Rcd.GetWallJointWall(this.dp, l, false);
 								if (lstP.Count > 0 && !this.m_Rcd.IsWallEndNothing(this.dp, l, false))
 								{//壁
-									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar1, str, fc, 0, false);
+									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar3, str, fc, 0, false);
 									string top  = "壁," + start + "," + stop2 + "," + fixStr[0];
 									string down = "壁," + start + "," + stop2 + "," + fixStr[1];
-									if (bar2 != bar1)
+									if (bar4 != bar3)
 									{//外面と内面で違う
-										fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar2, str, fc, 0, false);
+										fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "壁", bar4, str, fc, 0, false);
 										down = "壁," + start + "," + stop2 + "," + fixStr[1];
 									}
 									l.Info.Set("FixRightOut", top);
@@ -421,7 +421,7 @@ namespace RCD
 								}
 								else
 								{
-									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "無し", bar1, str, fc, 0, false);
+									string[] fixStr = this.m_Rcd.GetFixString(lstFix, "壁", "左右端", "無し", bar3, str, fc, 0, false);
 									string top  = "柱," + start + "," + stop2 + "," + fixStr[0];
 									string down = "柱," + start + "," + stop2 + "," + fixStr[1];
 									l.Info.Set("FixRightOut", top);
