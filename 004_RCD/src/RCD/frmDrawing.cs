@@ -481,6 +481,7 @@ namespace RCD
 
                     // 結果ﾒｯｾｰｼﾞ
                     this.m_Message = msg.ToString();
+                    this.m_Cancel = false;
 
                     // ﾌｫｰﾑを閉じる
                     Close();
