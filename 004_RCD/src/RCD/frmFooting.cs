@@ -151,6 +151,8 @@ namespace RCD
 				// is given the source Id so both stay identified as the same footing.
 				m_Object = value.Clone();
 				m_Object.Id = value.Id;
+				// The section outline is placed about the footing's centroid, which rotation keeps.
+				m_Center = value.GravityCenter;
 				if ( m_Object.Info.ContainsKey( "IdSection" ) ) m_IdSection = Convert.ToInt32( m_Object.Info[ "IdSection" ] );
 				if ( m_Object.Info.ContainsKey( "Floor" ) )		m_Floor		= m_Object.Info[ "Floor" ].ToString();
 
@@ -365,12 +367,15 @@ namespace RCD
 				m_Source.CrossColor		= poly.CrossColor;
 				m_Source.CrossStyle		= poly.CrossStyle;
 				m_Source.CrossWidth		= poly.CrossWidth;
+				m_Source.Points			= poly.Points;
+				m_Source.SetSide();
 
 				// Info is replaced wholesale, so keys in the source that the edited copy lacks are
 				// dropped.
 				m_Source.Info.Clear();
 				m_Source.Info			= poly.Info.Clone();
 				m_Rcd.SlabChanged		= true;		//	概算算出が必要
+				m_Dp.Refresh();
 			}
 			catch( Exception ex )
 			{
