@@ -538,9 +538,9 @@ namespace RCD
             // number of at least 1.
             if (txtNofStory.Text != string.Empty)
             {
-                if (Microsoft.VisualBasic.Information.IsNumeric(txtNofStory.Text))
+                int text;
+                if (int.TryParse(txtNofStory.Text, out text))
                 {
-                    int text = Convert.ToInt32(txtNofStory.Text);
                     if (text < 1)
                     {
                         valid = false;
@@ -555,9 +555,9 @@ namespace RCD
             }
             if (txtNofBasement.Text != string.Empty)
             {
-                if (Microsoft.VisualBasic.Information.IsNumeric(txtNofBasement.Text))
+                int text;
+                if (int.TryParse(txtNofBasement.Text, out text))
                 {
-                    int text = Convert.ToInt32(txtNofBasement.Text);
                     if (text < 1)
                     {
                         valid = false;
