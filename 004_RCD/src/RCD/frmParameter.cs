@@ -507,6 +507,7 @@ namespace RCD
         {
 
             bool IsSuccess = true;
+            float v;
 
             //ｿｰｽのｴﾗｰ情報ｸﾘｱ
             Rcd.ClearGridErr(m_Rcd.ParameterTable);
@@ -540,7 +541,7 @@ namespace RCD
                             {
                                 for (int j = 0; j < s.Length; j++)
                                 {
-                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]))
+                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]) && float.TryParse(s[j], out v))
                                     {
                                         float f = Convert.ToSingle(s[j]);
                                         if (f < 0)
@@ -583,7 +584,7 @@ namespace RCD
                             {
                                 for (int j = 0; j < s.Length; j++)
                                 {
-                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]))
+                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]) && float.TryParse(s[j], out v))
                                     {
                                         float f = Convert.ToSingle(s[j]);
                                         if (f < 0)
@@ -621,7 +622,7 @@ namespace RCD
                             {
                                 for (int j = 0; j < s.Length; j++)
                                 {
-                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]))
+                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]) && float.TryParse(s[j], out v))
                                     {
                                         float f = Convert.ToSingle(s[j]);
                                         if (f < 0)
@@ -659,7 +660,7 @@ namespace RCD
                             {
                                 for (int j = 0; j < s.Length; j++)
                                 {
-                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]))
+                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]) && float.TryParse(s[j], out v))
                                     {
                                         float f = Convert.ToSingle(s[j]);
                                         if (f < 0)
@@ -697,7 +698,7 @@ namespace RCD
                             {
                                 for (int j = 0; j < s.Length; j++)
                                 {
-                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]))
+                                    if (Microsoft.VisualBasic.Information.IsNumeric(s[j]) && float.TryParse(s[j], out v))
                                     {
                                         float f = Convert.ToSingle(s[j]);
                                         if (f < 0)
@@ -730,7 +731,7 @@ namespace RCD
                     case "MinLengthBar":
                         // IsNumeric gets the raw cell object, so a DBNull value fails here as
                         // non-numeric and never reaches Convert.ToSingle.
-                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]))
+                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]) && float.TryParse(row["Value"].ToString(), out v))
                         {
                             float f = Convert.ToSingle(row["Value"]);
                             // Unlike covers and spacings, the minimum bar length must be strictly
@@ -749,7 +750,7 @@ namespace RCD
                         }
                         break;
                     case "IntervalDefaultColumn":
-                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]))
+                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]) && float.TryParse(row["Value"].ToString(), out v))
                         {
                             float f = Convert.ToSingle(row["Value"]);
                             if (f < 0)
@@ -765,7 +766,7 @@ namespace RCD
                         }
                         break;
                     case "IntervalDefaultBeam":
-                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]))
+                        if (Microsoft.VisualBasic.Information.IsNumeric(row["Value"]) && float.TryParse(row["Value"].ToString(), out v))
                         {
                             float f = Convert.ToSingle(row["Value"]);
                             if (f < 0)
