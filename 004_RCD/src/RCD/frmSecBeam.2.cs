@@ -79,9 +79,10 @@ namespace RCD
 					int iMaxId = m_Rcd.GetMaxSectionId();
 					m_Id = iMaxId + 1;
 				}
-				// For an existing section m_Id is written back unchanged from the form's state, so
-				// the section keeps the id it was loaded with.
-				m_Beam.Id = m_Id;
+				// Only a new section takes m_Id; an existing section keeps its own id, and m_Id
+				// follows it so the section list row of that id is updated.
+				if (isNew) m_Beam.Id = m_Id;
+				else m_Id = m_Beam.Id;
 				m_Beam.Floor = cboFloor.Text;
 				m_Beam.Name = txtCode.Text;
 				m_Beam.Kind = cboKind.Text;
