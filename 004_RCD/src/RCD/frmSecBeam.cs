@@ -328,10 +328,10 @@ namespace RCD
                         break;
                 }
             }
-            // Every key is still forwarded to ProcessDialogKey, so zoom and pan never consume a
-            // key. Arrows and paging keep their normal dialog behaviour on top of the drawing
-            // move.
-            return base.ProcessDialogKey(keyData);
+            // Every key is still forwarded to the base command-key handling, so zoom and pan never
+            // consume a key. Arrows and paging keep their normal dialog behaviour on top of the
+            // drawing move.
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>
