@@ -535,6 +535,7 @@ namespace RCD
 					DialogResult res = MessageBox.Show("既存断面に上書きします。よろしいですか？",Application.ProductName,MessageBoxButtons.OKCancel,MessageBoxIcon.Question);
 					if( res == DialogResult.Cancel )
 						return;
+					m_Id = m_Footing.Id;
 				}
 				bool isNew = false;
 				if( m_Footing == null )
@@ -1153,10 +1154,10 @@ namespace RCD
 					row["Shape"] = cboShape.Text;
 					row["Dx"] = GetSize("Dx");
 					row["Dy"] = GetSize("Dy");
-					// The size table has no "Depth" item, and GetSize returns 0 for an absent
+					// Depth is read from the "H" item, and GetSize returns 0 for an absent
 					// item. Likewise, "Dx" and "Dy" are 0 for the equilateral triangle, whose
 					// items are D, C and H.
-					row["Depth"] = GetSize("Depth");
+					row["Depth"] = GetSize("H");
 					row["Fc"] = cboFc.Text;
 					row["Kt"] = Convert.ToSingle(txtKt.Text);
 					row["Kb"] = Convert.ToSingle(txtKb.Text);
@@ -1169,7 +1170,7 @@ namespace RCD
 					rc_rows[0]["Shape"] = cboShape.Text;
 					rc_rows[0]["Dx"] = GetSize("Dx");
 					rc_rows[0]["Dy"] = GetSize("Dy");
-					rc_rows[0]["Depth"] = GetSize("Depth");
+					rc_rows[0]["Depth"] = GetSize("H");
 					rc_rows[0]["Fc"] = cboFc.Text;
 					rc_rows[0]["Kt"] = Convert.ToSingle(txtKt.Text);
 					rc_rows[0]["Kb"] = Convert.ToSingle(txtKb.Text);
