@@ -258,7 +258,8 @@ namespace RCD
                     int i = m_Rcd.GetMaxSectionId();
                     m_Id = i + 1;
                 }
-                m_Slab.Id = m_Id;
+                if (isNew) m_Slab.Id = m_Id;
+                else m_Id = m_Slab.Id;
                 m_Slab.Name = txtCode.Text;
                 m_Slab.t = Convert.ToSingle(txtThickness.Text);
                 m_Slab.Ku = Convert.ToSingle(txtKu.Text);
@@ -388,6 +389,41 @@ namespace RCD
                                 }
                             }
                         }
+                        else    // 1方向2分割
+                        {
+                            string b2 = r["Bar2"].ToString();                   // 鉄筋2
+                            float p2 = Convert.ToSingle(r["Pitch2"]);           // ﾋﾟｯﾁ2
+                            if (dr == "主筋")
+                            {
+                                if (sd == "上端筋")
+                                {
+                                    m_Slab.BarBase.SUpper.Bar = b1;
+                                    m_Slab.BarBase.SUpper.Pitch = p1;
+                                    m_Slab.BarTip.SUpper.Bar = b2;
+                                    m_Slab.BarTip.SUpper.Pitch = p2;
+                                }
+                                else
+                                {
+                                    m_Slab.BarBase.SLower.Bar = b1;
+                                    m_Slab.BarBase.SLower.Pitch = p1;
+                                    m_Slab.BarTip.SLower.Bar = b2;
+                                    m_Slab.BarTip.SLower.Pitch = p2;
+                                }
+                            }
+                            else
+                            {
+                                if (sd == "上端筋")
+                                {
+                                    m_Slab.BarTransverse.LUpper.Bar = b1;
+                                    m_Slab.BarTransverse.LUpper.Pitch = p1;
+                                }
+                                else
+                                {
+                                    m_Slab.BarTransverse.LLower.Bar = b1;
+                                    m_Slab.BarTransverse.LLower.Pitch = p1;
+                                }
+                            }
+                        }
                     }
                 }
                 // Repaints the main drawing panel passed to the constructor.
@@ -498,6 +534,9 @@ namespace RCD
             txtThickness.TextChanged += new System.EventHandler(this.CommonData_Changed);
             txtKu.TextChanged += new System.EventHandler(this.CommonData_Changed);
             txtKl.TextChanged += new System.EventHandler(this.CommonData_Changed);
+            chkIsFoundation.CheckedChanged += new System.EventHandler(this.CommonData_Changed);
+            chkIsCanti.CheckedChanged += new System.EventHandler(this.CommonData_Changed);
+            chkIsEarthen.CheckedChanged += new System.EventHandler(this.CommonData_Changed);
 
             // ｺﾝﾄﾛｰﾙ(Click)
             btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
@@ -664,7 +703,23 @@ namespace RCD
                     // the Select calls below look for, and the Bar_Changed handlers fired by
                     // setting the combos clear the table.
                     AddEmptyData();
-                    if (m_Slab.BarForm == "標準")
+                    if (m_Slab.BarType == "ｼﾝｸﾞﾙ")
+                    {
+                        cboStrength.Text = m_Slab.BarSingle.SUpper.Strength;
+                        DataRow[] rows = m_Table.Select("Direction = '短辺'");
+                        if (rows.Length != 0)
+                        {
+                            rows[0]["Bar1"] = m_Slab.BarSingle.SUpper.Bar;
+                            rows[0]["Pitch1"] = m_Slab.BarSingle.SUpper.Pitch;
+                        }
+                        rows = m_Table.Select("Direction = '長辺'");
+                        if (rows.Length != 0)
+                        {
+                            rows[0]["Bar1"] = m_Slab.BarSingle.LUpper.Bar;
+                            rows[0]["Pitch1"] = m_Slab.BarSingle.LUpper.Pitch;
+                        }
+                    }
+                    else if (m_Slab.BarForm == "標準")
                     {
                         // The steel grade shown for the whole section is read from this one bar
                         // record. The other forms below use their own first record in the same
