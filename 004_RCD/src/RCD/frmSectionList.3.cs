@@ -232,10 +232,9 @@ namespace RCD
 				
 				//柱の本数・ピッチをセット
 				string strChildCondition="Id = " + nId.ToString() + " AND (Pos = '全断面' OR Pos = '柱脚')";
-				// Bottom reads rows marked whole section or column base; top reads only
-				// column-head rows, so a column with only whole-section rows gets no counts for
-				// the top.
-				if(isBottom==false) strChildCondition="Id = " + nId.ToString() + " AND Pos = '柱頭'";
+				// Bottom reads rows marked whole section or column base; top reads rows marked
+				// whole section or column head.
+				if(isBottom==false) strChildCondition="Id = " + nId.ToString() + " AND (Pos = '全断面' OR Pos = '柱頭')";
 				// Only the first matching child row is used; further matches are ignored.
 				DataRow[] childRows = m_ChildTable.Select(strChildCondition,string.Empty,DataViewRowState.CurrentRows);
 				// With no matching child row the bar sizes and shapes are still set but counts and
