@@ -44,15 +44,15 @@ namespace RCD
                 float height = Convert.ToSingle(hPart[0]);
                 float width = Convert.ToSingle(hPart[1]);
 
-                // For section shapes 2 and 3, only the width is widened to the largest of the
-                // child rows. The height always comes from child row 2, so the outline can differ
-                // from the section being drawn.
+                // For section shapes 2 and 3, the width and height are each widened to the largest
+                // of the child rows, so the outline can differ from the section being drawn.
                 if (section.IndexOf("２種形状") != -1)
                 {
                     string[] hPart2 = fgChild[3, "Size"].ToString().Split('x');
                     float height2 = Convert.ToSingle(hPart2[0]);
                     float width2 = Convert.ToSingle(hPart2[1]);
                     if (width2 > width) width = width2;
+                    if (height2 > height) height = height2;
                 }
                 else if (section.IndexOf("３種形状") != -1)
                 {
@@ -60,11 +60,13 @@ namespace RCD
                     float height2 = Convert.ToSingle(hPart2[0]);
                     float width2 = Convert.ToSingle(hPart2[1]);
                     if (width2 > width) width = width2;
+                    if (height2 > height) height = height2;
 
                     string[] hPart3 = fgChild[4, "Size"].ToString().Split('x');
                     float height3 = Convert.ToSingle(hPart3[0]);
                     float width3 = Convert.ToSingle(hPart3[1]);
                     if (width3 > width) width = width3;
+                    if (height3 > height) height = height3;
                 }
 
                 //描画パネルのピッチを設定します。
@@ -302,7 +304,7 @@ namespace RCD
                 int nofMainBottom3 = Convert.ToInt32(fgChild[2, "NofMainBottom3"]);
 
                 // 終端の場合
-                if (section.IndexOf("２種形状") != -1)
+                if (section.IndexOf("２種") != -1)
                 {
                     if (pos == "終端")
                     {
@@ -314,7 +316,7 @@ namespace RCD
                         nofMainBottom3 = Convert.ToInt32(fgChild[3, "NofMainBottom3"]);
                     }
                 }
-                else if (section.IndexOf("３種形状") != -1)
+                else if (section.IndexOf("３種") != -1)
                 {
                     if (pos == "中央")
                     {
@@ -357,11 +359,14 @@ namespace RCD
                 }
 
                 //腹筋のプロットを描きます。
+                int childRow = 2;
+                if (section.IndexOf("２種") != -1) { if (pos == "終端") childRow = 3; }
+                else if (section.IndexOf("３種") != -1) { if (pos == "中央") childRow = 3; else if (pos == "終端") childRow = 4; }
                 int nofWeb = Convert.ToInt32(fgChild[2, "NofWeb"]);
-                // The web-bar and stirrup counts pick rows 3 and 4 by position regardless of the
-                // section shape. This differs from the main-bar selection above.
-                if (pos == "中央") nofWeb = Convert.ToInt32(fgChild[3, "NofWeb"]);
-                else if (pos == "終端") nofWeb = Convert.ToInt32(fgChild[4, "NofWeb"]);
+                // The web-bar and stirrup counts pick the child row by section type and
+                // position, in the same way as the main-bar selection above.
+                if (pos == "中央") nofWeb = Convert.ToInt32(fgChild[childRow, "NofWeb"]);
+                else if (pos == "終端") nofWeb = Convert.ToInt32(fgChild[childRow, "NofWeb"]);
                 string wName = fg[row, "WebBar"].ToString();
                 float wDia = Rcd.GetBarDiameter(wName, true, false);
                 List<PointF> points3 = null;
@@ -383,8 +388,8 @@ namespace RCD
 
                 //配筋の補強筋倍率を取得します。
                 int stirrupMagnif = Convert.ToInt32(fgChild[2, "NofStirrup"]);
-                if (pos == "中央") stirrupMagnif = Convert.ToInt32(fgChild[3, "NofStirrup"]);
-                else if (pos == "終端") stirrupMagnif = Convert.ToInt32(fgChild[4, "NofStirrup"]);
+                if (pos == "中央") stirrupMagnif = Convert.ToInt32(fgChild[childRow, "NofStirrup"]);
+                else if (pos == "終端") stirrupMagnif = Convert.ToInt32(fgChild[childRow, "NofStirrup"]);
 
                 // Two of the stirrup legs are the outer hoop, so the remainder is the number of
                 // core ties. The loop below assigns positions only for 1 to 3 ties; higher counts
