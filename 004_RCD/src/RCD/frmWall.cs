@@ -398,15 +398,15 @@ namespace RCD
 				}
 				if (m_FormEdge != null && (! m_FormEdge.IsDisposed))
 				{
-					m_FormEdge.Wall = m_Object;
+					m_FormEdge.Wall = m_Source;
 				}
 				if (m_FormWallOpen != null && (! m_FormWallOpen.IsDisposed))
 				{
-					m_FormWallOpen.Object = m_Object;
+					m_FormWallOpen.Object = m_Source;
 				}
 				if (m_FormFixWall != null && (! m_FormFixWall.IsDisposed))
 				{
-					m_FormFixWall.Object = m_Object;
+					m_FormFixWall.Object = m_Source;
 				}
 			}
 		}
