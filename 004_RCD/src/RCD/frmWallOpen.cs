@@ -192,7 +192,7 @@ namespace RCD
                     dp.Shift(0, -50);
                     break;
             }
-            return base.ProcessDialogKey(keyData);
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 		#endregion
 		#region　マウスイベント
@@ -423,9 +423,9 @@ namespace RCD
                         float t = Convert.ToSingle(polygon.Info["T"]);
                         float h = Convert.ToSingle(polygon.Info["H"]);
                         float beta = 0;
-                        string barV = nudVertical.Text + "," + cboVertical.Text + "," + cboStrength.Text + "," + txtVertical.Text;
-                        string barH = nudHorizontal.Text + "," + cboHorizontal.Text + "," + cboStrength.Text + "," + txtHorizontal.Text;
-                        string barD = nudDiagonal.Text + "," + cboDiagonal.Text + "," + cboStrength.Text + "," + txtDiagonal.Text;
+                        string barV = polygon.Info.ContainsKey("BarV") ? polygon.Info["BarV"].ToString() : "0,,,";
+                        string barH = polygon.Info.ContainsKey("BarH") ? polygon.Info["BarH"].ToString() : "0,,,";
+                        string barD = polygon.Info.ContainsKey("BarD") ? polygon.Info["BarD"].ToString() : "0,,,";
                         // Tag format is "shape,baseX,baseY|a,w,t,h,beta|barV|barH|barD".
                         // DrawElevation splits on '|' and reads parts 0 to 4 by position. beta is
                         // always written as 0 here.
@@ -488,7 +488,8 @@ namespace RCD
 				float t = Rcd.RoundValue(rectangle.Bottom, -1);
 				float h = Rcd.RoundValue(rectangle.Size.Height, -1);
                 // These assignments raise Parameter_Changed, which sets m_Changed and enables
-                // Update. m_Selected is null in add mode, so no other polygon is rewritten.
+                // Update. m_Selected is cleared first, so no other polygon is rewritten.
+                m_Selected = null;
                 txtA.Text = a.ToString();
                 txtW.Text = w.ToString();
                 txtT.Text = t.ToString();
@@ -513,6 +514,8 @@ namespace RCD
 				polygon.Info.Set("BarD", nudDiagonal.Text + "," + cboDiagonal.Text + "," + cboStrength.Text + "," + txtDiagonal.Text);
 				dp.Polygons.Add(polygon);
 				dp.Rectangles.Remove(rectangle);
+				// The new opening stays the one the controls edit until the next is drawn.
+				m_Selected = polygon;
 			}
 			catch(Exception ex)
 			{
