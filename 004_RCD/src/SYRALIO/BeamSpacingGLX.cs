@@ -150,7 +150,7 @@ namespace SYRALIO
                 float sh = ch;
 
                 Point3D s = new Point3D(m_Point[0].X - m_BendR * ch, m_Point[0].Y, m_Point[0].Z - m_BendR * sh);
-                Point3D e = new Point3D(s.X + m_HookLengthLeft * sh, m_Point[0].Y, m_Point[0].Z - m_HookLengthLeft * ch);
+                Point3D e = new Point3D(s.X + m_HookLengthLeft * sh, s.Y, s.Z - m_HookLengthLeft * ch);
                 // Built tip-to-bend so that CloseStart applies to the free end of the left hook.
                 PipeGLX pipe = new PipeGLX(e, s, m_D, m_Color, false, false, 12);
                 pipe.CloseStart = true;
@@ -234,7 +234,7 @@ namespace SYRALIO
                 float sh = ch;
 
                 Point3D s = new Point3D(m_Point[0].X - m_BendR * ch, m_Point[0].Y, m_Point[0].Z - m_BendR * sh);
-                Point3D e = new Point3D(s.X + m_HookLengthLeft * sh, m_Point[0].Y, m_Point[0].Z - m_HookLengthLeft * ch);
+                Point3D e = new Point3D(s.X + m_HookLengthLeft * sh, s.Y, s.Z - m_HookLengthLeft * ch);
                 PipeGLX pipe = new PipeGLX(e, s, m_D, m_Color, false, false, 12);
                 pipe.CloseStart = true;
                 if (isVbo) vertices.AddRange(pipe.GetEndVbo()); else vertices.AddRange(pipe.GetEndVertices());
