@@ -168,14 +168,14 @@ namespace SYRALIO
                 var longMd = m_Corner[3].Y - m_Corner[0].Y;
                 var theta = (float)Math.Atan(offsetZ / longMd);
                 // z3 is the cosine of the climb angle. For example, with longMd = 400 and d = 20,
-                // the angle is atan(0.05) ≈ 0.04996 rad and z3 ≈ 0.99875, so the Y below grows by
-                // about 0.125%.
+                // the angle is atan(0.05) ≈ 0.04996 rad and z3 ≈ 0.99875, so the rising side is
+                // about 0.125% longer than longMd.
                 var z3 = (float)Math.Cos(theta);
 
                 p0 = new Point3D(m_Corner[0].X - m_BendR, m_Corner[0].Y, m_Corner[0].Z);
                 // Only this rising side carries the Z step. Every piece after it uses Z + offsetZ
                 // so that the chain stays continuous.
-                p1 = new Point3D(m_Corner[3].X - m_BendR, m_Corner[3].Y / z3, m_Corner[3].Z + offsetZ);
+                p1 = new Point3D(m_Corner[3].X - m_BendR, m_Corner[3].Y, m_Corner[3].Z + offsetZ);
                 var line3_4 = new PipeGLX(p0, p1, m_D, m_Color, false, false, 12);
                 vertices.AddRange(line3_4.GetVertices());
 
@@ -302,7 +302,7 @@ namespace SYRALIO
                 var z3 = (float)Math.Cos(theta);
 
                 p0 = new Point3D(m_Corner[0].X - m_BendR, m_Corner[0].Y, m_Corner[0].Z);
-                p1 = new Point3D(m_Corner[3].X - m_BendR, m_Corner[3].Y / z3, m_Corner[3].Z + offsetZ);
+                p1 = new Point3D(m_Corner[3].X - m_BendR, m_Corner[3].Y, m_Corner[3].Z + offsetZ);
                 var line3_4 = new PipeGLX(p0, p1, m_D, m_Color, false, false, 12);
                 vertices.AddRange(line3_4.GetVbo());
 
