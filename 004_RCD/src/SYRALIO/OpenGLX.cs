@@ -25,7 +25,7 @@ namespace SYRALIO
         /// <summary>
         /// Material parameter that receives the colour when lighting is on.
         /// </summary>
-        private static MaterialParameter m_MaterialParameter = MaterialParameter.Specular;
+        private static MaterialParameter m_MaterialParameter = MaterialParameter.AmbientAndDiffuse;
 
         public OpenGLX()
         {
