@@ -451,10 +451,10 @@ namespace SYRALIO
 
                 if (m_HighLight)
                 {
-                    // The originals are saved only when both the colour and the width differ from
+                    // The originals are saved unless both the colour and the width already equal
                     // the highlight values. This stops a second HighLight = true from overwriting
                     // the saved originals with the highlight values.
-                    if (m_Color != m_HighLightColor && m_Width != m_HighLightWidth)
+                    if (m_Color != m_HighLightColor || m_Width != m_HighLightWidth)
                     {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
