@@ -140,10 +140,15 @@ namespace SYRALIO
 			set 
 			{
 				// The replacement is stored as given. It does not get the default styling that Add
-				// applies, and it is not subscribed to the forwarded line events.
+				// applies, but it is subscribed to the forwarded line events like Add.
 				OnBeforeChange();
 				List[index] = value;
 				OnChanged();
+				if(value != null)
+				{
+					value.BeforeDataChange += new EventHandler(BeforeDataChange);
+					value.DataChanged += new EventHandler(DataChanged);
+				}
 			}
 		}
 
