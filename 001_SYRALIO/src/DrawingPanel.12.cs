@@ -714,6 +714,7 @@ namespace SYRALIO
                         // screen.
                         g.RotateTransform(m_Strings[i].Angle);
                         g.DrawString(text, font, brush, 0, 0);
+                        if (font != m_Strings[i].Font) font.Dispose();
                         // Resetting again keeps later drawing on this Graphics unrotated.
                         g.ResetTransform();
                     }
@@ -755,6 +756,7 @@ namespace SYRALIO
                     g.TranslateTransform(p.X, p.Y);
                     g.RotateTransform(m_GuideStrings[i].Angle);
                     g.DrawString(text, font, brush, 0, 0);
+                    if (font != m_GuideStrings[i].Font) font.Dispose();
                     g.ResetTransform();
                 }
             }
