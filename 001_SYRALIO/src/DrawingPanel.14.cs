@@ -496,8 +496,13 @@ namespace SYRALIO
                         g.DrawLine(pen, ConvertToUcs(startP), ConvertToUcs(endP));
                     }
 
+                    if (m_SelectedLines[i].Thickness > 0)
+                    {
+                        startP = m_SelectedLines[i].Start;
+                        endP = m_SelectedLines[i].End;
+                    }
                     // End markers are drawn after the body so they paint on top of it. They use
-                    // startP and endP as the body branch left them.
+                    // startP and endP, the line's own ends for a thick line.
                     if (m_SelectedLines[i].StartShape == LineEndShapeEnum.Circle)//Shape
                     {
                         // The rectangle is offset by half its size from the end point. Its Y uses
