@@ -468,6 +468,7 @@ namespace SYRALIO
                 g.TranslateTransform(lt.X, lt.Y);
                 g.RotateTransform(m_SelectedStrings[si].Angle);
                 g.DrawString(text, ft, brush, 0, 0);
+                if (ft != m_SelectedStrings[si].Font) ft.Dispose();
             }
 
             brush.Dispose();
@@ -587,6 +588,7 @@ namespace SYRALIO
                 // The reset is needed here because the next dimension translates from the identity
                 // again.
                 g.ResetTransform();
+                if (m_ZoomingRatio != 1) ft.Dispose();
             }
 
             pen.Dispose();
@@ -641,6 +643,7 @@ namespace SYRALIO
                         PointF spt = ConvertToUcs(so.LeftTop);
                         g.DrawString(so.Text, hFont, brush, spt);
                     }
+                    hFont.Dispose();
 
                     Strings texts = m_SelectedTables[si].Texts;
                     // Body text is sized the same way from the table's own text size.
@@ -655,6 +658,7 @@ namespace SYRALIO
                         PointF spt = ConvertToUcs(so.LeftTop);
                         g.DrawString(so.Text, fFont, brush, spt);
                     }
+                    fFont.Dispose();
                 }
             }
 
