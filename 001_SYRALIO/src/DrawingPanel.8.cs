@@ -688,9 +688,10 @@ namespace SYRALIO
                 }
             }
 
-            // Only the pen and brush are released here; the label font is not disposed.
+            // The pen, the brush and a label font made for the zoom are released here.
             p.Dispose();
             b.Dispose();
+            if (f != m_BaseLines.Font) f.Dispose();
         }
         #endregion
     }
