@@ -375,9 +375,14 @@ namespace SYRALIO
 
         public HashtableEx Info
         {
-            // Assigning Info replaces the table without raising events and without subscribing to
-            // the new table.
-            set { m_Info = value; }
+            // Assigning Info replaces the table without raising events and moves the DataChanged
+            // subscription to the new table.
+            set
+            {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
+                m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
+            }
             get { return m_Info; }
         }
 
@@ -1951,7 +1956,7 @@ namespace SYRALIO
             m_Tag = line.Tag;
             m_SubLayer = line.SubLayer;
             m_Locked = line.Locked;
-            m_Info = line.Info.Clone();
+            Info = line.Info.Clone();
         }
 
         public float GetExtendedLength(bool isLeft, System.Drawing.PointF point)
