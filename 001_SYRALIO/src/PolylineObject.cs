@@ -366,8 +366,7 @@ namespace SYRALIO
         }
 
         /// <summary>
-        /// Replacing the table does not move the DataChanged subscription; the new table raises
-        /// nothing here and the old one still does.
+        /// Replacing the table moves the DataChanged subscription to the new table.
         /// </summary>
         public HashtableEx Info
         {
@@ -377,7 +376,9 @@ namespace SYRALIO
             }
             set
             {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
                 m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
             }
         }
 
@@ -586,11 +587,9 @@ namespace SYRALIO
                 m_HighLight = value;
                 if (m_HighLight)
                 {
-                    // Saves the current pen only when neither color nor width already matches the
-                    // highlight pen, so setting true twice does not overwrite the saved values
-                    // with highlight ones. A shape drawn in yellow or at width 4 keeps the
-                    // previous saved values.
-                    if ((m_Color != m_HighLightColor) && (m_Width != m_HighLightWidth))
+                    // Saves the current pen only when highlight was off, so setting true twice does
+                    // not overwrite the saved values with highlight ones.
+                    if (!wasHighLight)
                     {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
@@ -710,8 +709,6 @@ namespace SYRALIO
             polyline.StartWidth = m_StartWidth;
             polyline.EndWidth = m_EndWidth;
             polyline.Locked = m_Locked;
-            // Info is cloned, but the clone's constructor subscribed to its own first table, so
-            // changes to this cloned table do not raise the clone's DataChanged.
             polyline.Info = m_Info.Clone();
             return polyline;
         }
@@ -742,9 +739,7 @@ namespace SYRALIO
             m_EndWidth = line.EndWidth;
             m_Tag = line.Tag;
             m_Locked = line.Locked;
-            // A new table replaces m_Info without resubscribing, so later info edits on this
-            // object raise no DataChanged.
-            m_Info = line.Info.Clone();
+            Info = line.Info.Clone();
         }
 
         private void m_Info_DataChanged(object sender, EventArgs e)
