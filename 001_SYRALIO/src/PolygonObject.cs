@@ -365,18 +365,23 @@ namespace SYRALIO
       }
 
       /// <summary>
-      /// Replacing Info does not move the change subscription to the new table.
+      /// Replacing Info moves the change subscription to the new table.
       /// </summary>
       public HashtableEx Info
       {
          get { return m_Info; }
-         set { m_Info = value; }
+         set
+         {
+            if(m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
+            m_Info = value;
+            if(m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
+         }
       }
 
       /// <summary>
       /// Turning on keeps the current color and width so they can be restored later. They are saved
-      /// only when both differ from the highlight pair, so switching on twice does not save the
-      /// yellow, 4-wide pen as the original. Turning off always restores the saved pair, even if
+      /// only when highlight was off, so switching on twice does not save the yellow, 4-wide pen
+      /// as the original. Turning off always restores the saved pair, even if
       /// highlight was never on. In that case it writes back the initial black, 1 or the last saved
       /// values.
       /// </summary>
@@ -385,10 +390,11 @@ namespace SYRALIO
          get { return m_HighLight; }
          set 
          {
+            bool wasHighLight = m_HighLight;
             m_HighLight = value;
             if(m_HighLight)
             {
-               if(m_Color != m_HighLightColor && m_Width != m_HighLightWidth)
+               if(!wasHighLight)
                {
                   m_OriginalColor = m_Color;
                   m_OriginalWidth = m_Width;
@@ -1864,13 +1870,13 @@ namespace SYRALIO
       }
 
       /// <summary>
-      /// The new polygon gets the same point array, not a copy, so Rotate or Invert on either one
-      /// moves both. If highlight is on, the highlighted color and width are what gets copied.
+      /// The new polygon gets a copy of the point array, so Rotate or Invert on either one moves
+      /// only that one. If highlight is on, the highlighted color and width are what gets copied.
       /// Setting properties here raises the clone's events before anyone can subscribe.
       /// </summary>
       public PolygonObject Clone()
       {
-         PolygonObject clone = new PolygonObject(m_Points,m_Name,m_Color,m_Width,m_Style,m_Layer,m_Visible,m_Enabled);
+         PolygonObject clone = new PolygonObject((PointF[])m_Points.Clone(),m_Name,m_Color,m_Width,m_Style,m_Layer,m_Visible,m_Enabled);
          clone.IsFill = m_IsFill;
          clone.FillColor = m_FillColor;
          clone.ShowCrossLine = m_ShowCrossLine;
@@ -1902,7 +1908,7 @@ namespace SYRALIO
          m_CrossStyle = polygon.CrossStyle;
          m_Tag = polygon.Tag;
          m_Locked = polygon.Locked;
-         m_Info = polygon.Info.Clone();
+         Info = polygon.Info.Clone();
       }
 
       /// <summary>
