@@ -1020,15 +1020,13 @@ namespace SYRALIO
             set
             {
                 // The setter raises neither BeforeDataChange nor DataChanged.
+                bool wasHighLight = m_HighLight;
                 m_HighLight = value;
                 if (m_HighLight == true)
                 {
-                    // Both the color and the width must differ from the highlight values before
-                    // the current pair is saved. If only one differs, the saved pair from earlier
-                    // stays.
-                    if ((m_Color != m_HighLightColor) && (m_Width != m_HighLightWidth))
+                    if (!wasHighLight)
                     {
-                        //當本身的色彩不是警示色彩且寬度不是警示寬度時，表示這是第一次去做警示用，所以把原本的參數記錄起來以便日後復原用
+                        //當本身不在警示狀態時，表示這是第一次去做警示用，所以把原本的參數記錄起來以便日後復原用
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
                     }
