@@ -599,6 +599,8 @@ namespace SYRALIO {
 					BeforeDataChange(this, EventArgs.Empty);
 
 				m_Width = value;
+				if (m_HighLight)
+					m_OriginalWidth = value;
 
 				if (DataChanged != null)
 					DataChanged(this, EventArgs.Empty);
