@@ -128,7 +128,17 @@ namespace SYRALIO
             set
             {
                 OnBeforeChange();
+                if (List[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(DataChanged);
+                }
                 List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += new EventHandler(BeforeDataChange);
+                    value.DataChanged += new EventHandler(DataChanged);
+                }
                 OnChanged();
             }
         }
@@ -1720,7 +1730,7 @@ namespace SYRALIO
             // lines repeatedly.
             for (int i = 0; i < layers.Length; i++)
             {
-                layerLines.AddLines(SearchByLayer(layers[i]));
+                layerLines.InnerList.AddRange(SearchByLayer(layers[i]));
             }
 
             return layerLines;
@@ -1739,7 +1749,7 @@ namespace SYRALIO
                 // Layer match here is exact and case-sensitive, unlike ShowLayer/HideLayer, which
                 // compare in upper case.
                 if (this[i].Layer == layer)
-                    layerLines.Add(this[i]);
+                    layerLines.InnerList.Add(this[i]);
             }
 
             return layerLines;
