@@ -85,7 +85,17 @@ namespace SYRALIO
             set
             {
                 this.OnBeforeChange();
+                if (this.List[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(this.DataChanged);
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += new EventHandler(this.BeforeDataChange);
+                    value.DataChanged += new EventHandler(this.DataChanged);
+                }
                 this.OnChanged();
             }
         }
@@ -895,7 +905,7 @@ namespace SYRALIO
             Points getPts = new Points();
             for (int i = 0; i < layers.Length; i++)
             {
-                getPts.AddPoints(SearchByLayer(layers[i]));
+                getPts.InnerList.AddRange(SearchByLayer(layers[i]));
             }
             return getPts;
         }
@@ -905,7 +915,7 @@ namespace SYRALIO
             Points getPts = new Points();
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Layer == layer) getPts.Add(this[i]);
+                if (this[i].Layer == layer) getPts.InnerList.Add(this[i]);
             }
             return getPts;
         }
