@@ -110,12 +110,22 @@ namespace SYRALIO
             {
                 return (PolygonObject)this.List[index];
             }
-            // The new value is stored without subscribing to its BeforeDataChange and DataChanged
-            // events. Edits made later to that shape do not reach this collection's events.
+            // The replaced shape's BeforeDataChange and DataChanged handlers move to the new value,
+            // so edits made later to that shape reach this collection's events.
             set
             {
                 this.OnBeforeChange();
+                if (this.List[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += BeforeDataChange;
+                    value.DataChanged += DataChanged;
+                }
                 this.OnChanged();
             }
         }
