@@ -146,10 +146,20 @@ namespace SYRALIO
             }
             set
             {
-                // The replaced object keeps its handlers and the new object does not get hooked,
-                // so changes to the new object are not passed on.
+                // The handlers move from the replaced object to the new one, so changes to the new
+                // object are passed on.
                 this.OnBeforeChange();
+                if (this.List[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += BeforeDataChange;
+                    value.DataChanged += DataChanged;
+                }
                 this.OnChanged();
             }
         }
@@ -516,9 +526,9 @@ namespace SYRALIO
             if (polyline != null)
             {
                 // Listeners are hooked after Changed has been raised, so the events of a newly
-                // added polyline are passed on from this point on. Removing an item by Remove,
-                // Clear or the indexer setter never unhooks them, so a polyline taken out of the
-                // list still raises this collection's events.
+                // added polyline are passed on from this point on. Removing an item by Remove or
+                // Clear never unhooks them, so a polyline taken out of the list still raises this
+                // collection's events.
                 polyline.BeforeDataChange += BeforeDataChange;
                 polyline.DataChanged += DataChanged;
             }
