@@ -112,7 +112,17 @@ namespace SYRALIO
             set
             {
                 this.OnBeforeChange();
+                if (this.List[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += BeforeDataChange;
+                    value.DataChanged += DataChanged;
+                }
                 this.OnChanged();
             }
         }
