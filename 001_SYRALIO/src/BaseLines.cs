@@ -97,12 +97,22 @@ namespace SYRALIO
 		public LineObject this[int index]
 		{
 			// The setter raises BeforeChange before the replacement and Changed after it. The
-			// replacing line is not subscribed to change events the way Add does it.
+			// change events move from the replaced line to the replacing one, as Add hooks them.
 			get{ return (LineObject)this.List[index]; }
 			set
 			{
 				this.OnBeforeChange();
+				if(this.List[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(this.DataChanged);
+				}
 				this.List[index] = value;
+				if(value != null)
+				{
+					value.BeforeDataChange += new EventHandler(this.BeforeDataChange);
+					value.DataChanged += new EventHandler(this.DataChanged);
+				}
 				this.OnChanged();
 			}
 		}
