@@ -72,7 +72,20 @@ namespace SYRALIO
 		public LineObject this[int index]
 		{
 			get{ return (LineObject)List[index]; }
-			set{ List[index] = value; }
+			set
+			{
+				if(List[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(DataChanged);
+				}
+				List[index] = value;
+				if(value != null)
+				{
+					value.BeforeDataChange += new EventHandler(BeforeDataChange);
+					value.DataChanged += new EventHandler(DataChanged);
+				}
+			}
 		}
 		public string ClassName
 		{
