@@ -658,9 +658,9 @@ namespace SYRALIO
 		public Strings SearchByLayer(string layer)
 		{
 			Strings strs = new Strings();
-			// Exact, case-sensitive match. Results are the same objects, and the result list
-			// subscribes to their events as well.
-			for(int i=0; i<Count; i++){if(this[i].Layer == layer) strs.Add(this[i]);}
+			// Exact, case-sensitive match. Results are the same objects; the result list does not
+			// subscribe to their events.
+			for(int i=0; i<Count; i++){if(this[i].Layer == layer) strs.InnerList.Add(this[i]);}
 			return strs;
 		}
 
@@ -672,7 +672,7 @@ namespace SYRALIO
 			Strings strs = new Strings();
 			// An object matched by two given layer names is added twice; duplicates in layers give
 			// duplicate results.
-			for(int i=0; i<layers.Length; i++){strs.AddStrings(SearchByLayer(layers[i]));}
+			for(int i=0; i<layers.Length; i++){strs.InnerList.AddRange(SearchByLayer(layers[i]));}
 			return strs;
 		}
 
