@@ -555,7 +555,7 @@ namespace RCD
                         if (w.IsVertical) pw = pc.Size.Height;
 
                         string[] fix = GetFixString(lstFix, "壁", "左右端",
-                            "柱", out_top, strength, fc, pw);
+                            "柱", out_bottom, strength, fc, pw);
 
                         string fixLeftOut = "柱,"
                             + zero + "," + sDepth + "," + fix[0];
@@ -580,18 +580,18 @@ namespace RCD
                         {
                             // 左側に壁あり
                             string[] fix = GetFixString(lstFix, "壁", "左右端",
-                                "壁", out_top, strength, fc);
+                                "壁", out_bottom, strength, fc);
 
                             string fixLeftOut = "壁,"
                                 + zero + "," + sDepth + "," + fix[0];
                             string fixLeftIn = "壁,"
                                 + zero + "," + sDepth + "," + fix[1];
 
-                            if (in_top != out_top)
+                            if (in_bottom != out_bottom)
                             {
                                 // 内端の太さが違う場合は再取得
                                 fix = GetFixString(lstFix, "壁", "左右端",
-                                    "壁", in_top, strength, fc);
+                                    "壁", in_bottom, strength, fc);
 
                                 fixLeftIn = "壁," + zero + "," + sDepth 
                                     + "," + fix[1];
@@ -608,7 +608,7 @@ namespace RCD
                         {
                             // 左側になし
                             string[] fix = GetFixString(lstFix, "壁", "左右端",
-                                "無し", out_top, strength, fc);
+                                "無し", out_bottom, strength, fc);
 
                             string fixLeftOut = "柱,"
                                 + zero + "," + sDepth + "," + fix[0];
@@ -634,7 +634,7 @@ namespace RCD
                         if (w.IsVertical) pw = pc.Size.Height;
 
                         string[] fix = GetFixString(lstFix, "壁", "左右端",
-                            "柱", out_top, strength, fc, pw);
+                            "柱", out_bottom, strength, fc, pw);
 
                         string fixRightOut = "柱,"
                             + zero + "," + sDepth + "," + fix[0];
@@ -657,18 +657,18 @@ namespace RCD
                         {
                             // 右側に壁あり
                             string[] fix = GetFixString(lstFix, "壁", "左右端",
-                                "壁", out_top, strength, fc);
+                                "壁", out_bottom, strength, fc);
 
                             string fixRightOut = "壁,"
                                 + zero + "," + sDepth + "," + fix[0];
                             string fixRightIn = "壁,"
                                 + zero + "," + sDepth + "," + fix[1];
 
-                            if (in_top != out_top)
+                            if (in_bottom != out_bottom)
                             {
                                 // 内端の太さが違う場合は再取得
                                 fix = GetFixString(lstFix, "壁", "左右端",
-                                    "壁", in_top, strength, fc);
+                                    "壁", in_bottom, strength, fc);
 
                                 fixRightIn = "壁," + zero + "," + sDepth  
                                     + "," + fix[1];
@@ -685,7 +685,7 @@ namespace RCD
                         {
                             // 右側になし
                             string[] fix = GetFixString(lstFix, "壁", "左右端",
-                                "無し", out_top, strength, fc);
+                                "無し", out_bottom, strength, fc);
 
                             string fixRightOut = "柱,"
                                 + zero + "," + sDepth + "," + fix[0];
