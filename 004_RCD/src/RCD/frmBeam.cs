@@ -252,7 +252,7 @@ namespace RCD {
 				txtStb.Text = sb.ToString();
 
 				// If the section editor is open and a code is set, it is pointed at the new beam.
-				// Otherwise an open anchorage editor gets the working copy. At most one of the two
+				// Otherwise an open anchorage editor gets the new beam. At most one of the two
 				// is refreshed.
 				if ( m_FormSecBeam != null && !m_FormSecBeam.IsDisposed && cboCode.Text != string.Empty) {
 					m_FormSecBeam.Id = m_IdSection;
@@ -261,7 +261,7 @@ namespace RCD {
 					if ( m_Object.Info.ContainsKey("HaunchEnd")) m_FormSecBeam.HaunchEnd = Convert.ToSingle(m_Object.Info["HaunchEnd"]);
 				}
 				else if ( m_FormFixBeam != null && !m_FormFixBeam.IsDisposed) {
-					if ( !m_FormFixBeam.IsDisposed) m_FormFixBeam.Object = m_Object;
+					if ( !m_FormFixBeam.IsDisposed) m_FormFixBeam.Object = m_Source;
 				}
 			}
 		}
