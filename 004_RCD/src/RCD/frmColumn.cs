@@ -287,9 +287,7 @@ namespace RCD
                 else if ( m_FormFixColumn != null && ! m_FormFixColumn.IsDisposed &&
                     ! m_FormFixColumn.IsDisposed )
                 {
-                    // The fix editor receives the edited clone here, but when it is first opened
-                    // in ctmFix_Click it receives m_Source.
-                    m_FormFixColumn.Object = m_Object;
+                    m_FormFixColumn.Object = m_Source;
                 }
             }
         }
