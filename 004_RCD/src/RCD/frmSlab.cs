@@ -554,7 +554,7 @@ namespace RCD
 				}
 				else if (m_FormFixSlab != null && m_FormFixSlab.IsDisposed == false)
 				{
-					m_FormFixSlab.Object = m_Object;
+					m_FormFixSlab.Object = m_Source;
 				}
 			}
 		}
