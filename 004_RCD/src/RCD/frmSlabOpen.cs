@@ -172,7 +172,7 @@ namespace RCD
                     dp.Shift(0.0f, -50.0f);
                     break;
             }
-            return base.ProcessDialogKey(keyData);
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void Parameter_Changed(object sender, EventArgs e)
