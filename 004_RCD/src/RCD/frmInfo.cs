@@ -571,7 +571,8 @@ namespace RCD
                 }
             }
             // Drawing size is required, and each side must be greater than 0 (mm).
-            if (Microsoft.VisualBasic.Information.IsNumeric(txtX.Text))
+            float size;
+            if (Microsoft.VisualBasic.Information.IsNumeric(txtX.Text) && float.TryParse(txtX.Text, out size))
             {
                 float text = Convert.ToSingle(txtX.Text);
                 if (text <= 0)
@@ -585,7 +586,7 @@ namespace RCD
                 valid = false;
                 err.SetError(txtX, "0より大きい数値を入力して下さい。");
             }
-            if (Microsoft.VisualBasic.Information.IsNumeric(txtY.Text))
+            if (Microsoft.VisualBasic.Information.IsNumeric(txtY.Text) && float.TryParse(txtY.Text, out size))
             {
                 float text = Convert.ToSingle(txtY.Text);
                 if (text <= 0)
