@@ -165,7 +165,7 @@ namespace RCD
 						break;
 				}
 			}
-			return base.ProcessDialogKey(keyData);
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
         #region イベント
@@ -580,7 +580,8 @@ namespace RCD
 					m_Id = n + 1;
 				}
 
-				m_Column.Id = m_Id;
+				if (isNew) m_Column.Id = m_Id;
+				else m_Id = m_Column.Id;
                 m_Column.Floor = this.cboFloor.Text;
 				m_Column.Name = this.txtCode.Text;
                 m_Column.Kind = this.cboKind.Text;
