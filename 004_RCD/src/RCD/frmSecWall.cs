@@ -299,7 +299,8 @@ namespace RCD
 						int maxSectionId = this.m_Rcd.GetMaxSectionId();
 						this.m_Id = maxSectionId + 1;
 					}
-					this.m_Wall.Id = this.m_Id;
+					if (flag) this.m_Wall.Id = this.m_Id;
+					else this.m_Id = this.m_Wall.Id;
 					this.m_Wall.Name = this.txtCode.Text;
 					this.m_Wall.t = Convert.ToSingle(this.txtThickness.Text);
 					this.m_Wall.Ko = Convert.ToSingle(this.txtKo.Text);
