@@ -800,7 +800,7 @@ namespace RCD
                         for (int j = 0; j < r2.Length; j++)
                         {
                             string direction = r2[j]["Direction"].ToString();
-                            string side = r2[j]["Side"].ToString();
+                            string side = dt2.Columns.Contains("Side") ? r2[j]["Side"].ToString() : string.Empty;
                             string bar1 = r2[j]["Bar1"].ToString();
                             float pitch1 = Convert.ToSingle(r2[j]["Pitch1"]);
                             string bar2 = r2[j]["Bar2"].ToString();
@@ -878,8 +878,8 @@ namespace RCD
                                         }
                                         else
                                         {
-                                            sc.BarSingle.SLower.Bar = bar1;
-                                            sc.BarSingle.SLower.Pitch = pitch1;
+                                            sc.BarSingle.SUpper.Bar = bar1;
+                                            sc.BarSingle.SUpper.Pitch = pitch1;
                                         }
                                     }
                                     else if (sc.BarForm == "1方向")
@@ -958,8 +958,8 @@ namespace RCD
                                         }
                                         else
                                         {
-                                            sc.BarSingle.LLower.Bar = bar1;
-                                            sc.BarSingle.LLower.Pitch = pitch1;
+                                            sc.BarSingle.LUpper.Bar = bar1;
+                                            sc.BarSingle.LUpper.Pitch = pitch1;
                                         }
                                     }
                                     else if (sc.BarForm == "1方向")
