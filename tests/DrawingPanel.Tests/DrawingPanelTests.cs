@@ -24,6 +24,7 @@ namespace DrawingPanel.Tests
             dp.Size = new Size(400, 300);
             dp.JobInfo.Set("FloorList", "1,2");
             dp.Lines.Add(new PointF(0, 0), new PointF(910, 0));
+            dp.Lines[0].FillColor = Color.Gray;     // a wall's fill; its pen width stays a screen width (RealWidth 0)
             dp.Rectangles.Add(new RectangleF(0, 910, 455, 455));
             dp.Rectangles[0].Layer = "SLAB";
             dp.Rectangles[0].Info.Set("Code", "S1");
@@ -36,6 +37,8 @@ namespace DrawingPanel.Tests
             Assert.Equal("1,2", dp.JobInfo["FloorList"].ToString());
             Assert.Single(dp.Lines);
             Assert.Equal(new PointF(910, 0), dp.Lines[0].End);
+            Assert.Equal(Color.Gray.ToArgb(), dp.Lines[0].FillColor.ToArgb());
+            Assert.Equal(0f, dp.Lines[0].RealWidth);
             Assert.Single(dp.Rectangles);
             Assert.Equal(new RectangleF(0, 910, 455, 455), dp.Rectangles[0].Rectangle);
             Assert.Equal("SLAB", dp.Rectangles[0].Layer);
@@ -61,6 +64,19 @@ namespace DrawingPanel.Tests
             string file = Path.Combine(m_Dir, "job.rcd");
             Drawn().SaveZip(file);
             Assert.False(File.Exists(Path.Combine(m_Dir, "tmp.xml")));
+
+            SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
+            dp.LoadZip(file);
+            AssertSame(dp);
+        }
+
+        [Fact]
+        public void SaveZipOverATmpZipLeftByAnEarlierSaveGivesTheSameDrawing()
+        {
+            string file = Path.Combine(m_Dir, "job.rcd");
+            new SYRALIO.DrawingPanel().SaveZip(file);
+            File.Copy(file, Path.Combine(m_Dir, "tmp.zip"));
+            Drawn().SaveZip(file);
 
             SYRALIO.DrawingPanel dp = new SYRALIO.DrawingPanel();
             dp.LoadZip(file);
@@ -136,6 +152,33 @@ namespace DrawingPanel.Tests
             Assert.Single(dp.Rectangles);
             dp.Click(new PointF(910, 910));
             Assert.Equal(2, dp.Rectangles.Count);
+        }
+
+        [Fact]
+        public void StretchOfAPolylinesLegKeepsEveryVertex()
+        {
+            ClickPanel dp = new ClickPanel();
+            dp.Size = new Size(400, 300);
+            dp.Polylines.Add(new PolylineObject(new[] { new PointF(0, 0), new PointF(910, 0), new PointF(910, 910) }));
+            dp.Mode = ModeEnum.Stretch;
+            dp.Click(new PointF(455, -100));
+            dp.Click(new PointF(1000, 1000));
+            dp.Stretch(455, 0, true);
+            Assert.Equal(new[] { new PointF(0, 0), new PointF(1365, 0), new PointF(1365, 910) }, dp.Polylines[0].Points);
+        }
+
+        [Fact]
+        public void CornerTrimOfTwoParallelVerticalLinesLeavesThemAsTheyWere()
+        {
+            ClickPanel dp = new ClickPanel();
+            dp.Size = new Size(400, 300);
+            dp.Lines.Add(new PointF(0, 0), new PointF(0, 910));
+            dp.Lines.Add(new PointF(455, 0), new PointF(455, 910));
+            dp.Mode = ModeEnum.LTrim;
+            dp.Click(new PointF(0, 455));
+            dp.Click(new PointF(455, 455));
+            Assert.Equal(new PointF(0, 910), dp.Lines[0].End);
+            Assert.Equal(new PointF(455, 910), dp.Lines[1].End);
         }
 
         [Fact]

@@ -216,6 +216,16 @@ namespace RCD.Tests
             Assert.Equal(new SizeF(300, 500), sb.SizeEnd);
             Assert.Equal(2, sb.BarStart.NofMainTop2);
             Assert.Equal(Rcd.IntervalDefaultBeam, sb.Interval);
+
+            // 内外別 (InsideAndOutside) with one spec for the whole wall (pos2 ALL): ﾓﾁｱﾐ内外
+            StbSecWallRc w = new StbSecWallRc(3, "W20");
+            w.BarArrangementType = "InsideAndOutside";
+            foreach (string pos in new[] { "VERTICAL_OUTSIDE", "VERTICAL_INSIDE", "HORIZONTAL_OUTSIDE", "HORIZONTAL_INSIDE" })
+                w.BarArrangement.Add(new StbSecBarArrangementWall(pos, "ALL", new StbRebar(pos.EndsWith("INSIDE") ? "D10" : "D13", "SD295"), 200));
+            SecWall sw = new SecWall();
+            sw.CopyStb(w);
+            Assert.Equal("ﾓﾁｱﾐ内外", sw.BarForm);
+            Assert.Equal(new[] { "D13", "D10" }, new[] { sw.GetRebar(true, true).Bar, sw.GetRebar(false, false).Bar });
         }
     }
 }

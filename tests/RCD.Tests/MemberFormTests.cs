@@ -180,6 +180,25 @@ namespace RCD.Tests
         }
 
         [Fact]
+        public void Footing_EditedToARotation_IsTurnedWhereItStands()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoFooting", "m_FormFooting");
+                D.Set(m, "cboCode", "F1"); D.Set(m, "cboLevel", "1F");
+                D.ClickAt(dp, new PointF(6000, 5000));
+
+                m = Edit(f, dp, new PointF(6000, 5000), "m_FormFooting");
+                D.Set(m, "txtRotate", "45");
+                D.Click(m, "btnUpdate");
+                PolygonObject footing = dp.Polygons[0];
+                Assert.InRange(footing.MaxSize.Width, 2828f, 2829f);   // 2000 x 2000 turned 45 degrees
+                Assert.Equal(6000f, footing.Cx, 0);
+                Assert.Equal(5000f, footing.Cy, 0);
+            }
+        }
+
+        [Fact]
         public void AMemberWithNoCodeChosen_IsRefusedAndNotDrawn()
         {
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))

@@ -140,6 +140,67 @@ namespace RCD.Tests
         }
 
         [Fact]
+        public void AWallBetweenTwoColumns_TakesNoBulkEdgeBars()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Add(f, "rdoColumn", "m_FormColumn", "cboCode", "C1", "cboKind", "柱", "cboBottom", "1", "cboTop", "2");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 0));
+                Add(f, "rdoWall", "m_FormWall", "cboCode", "W18", "cboBottom", "1", "cboTop", "2");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 0));
+
+                // both wall ends sit on a column, so no end is free (操作 > 一括配置 > 壁端部補強筋)
+                Assert.Equal(0, rcd.SetWallEdgeBar(dp, new Rebar("D13", "SD295"), "@200", 400, true));
+                Assert.False(dp.Lines[0].Info.ContainsKey("Edge"));
+            }
+        }
+
+        [Fact]
+        public void TwoOpeningsOfAWall_KeepTheBarsEachWasGiven()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoWall", "m_FormWall", "cboCode", "W18", "cboBottom", "1", "cboTop", "2");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 0));
+                m = Edit(f, dp, m, new PointF(3000, 0), "m_FormWall");
+
+                D.Click(m, "ctmOpen");
+                Form open = (Form)D.Field(m, "m_FormWallOpen");
+                D.Click(open, "btnAdd");
+                DrawingPanel odp = D.Panel(open);
+                D.ClickAt(odp, new PointF(1000, 900)); D.ClickAt(odp, new PointF(2000, 2100));
+                D.Set(open, "cboVertical", "D13");
+                D.ClickAt(odp, new PointF(3500, 900)); D.ClickAt(odp, new PointF(4500, 2100));
+                D.Set(open, "cboVertical", "D16");
+                D.Click(open, "btnUpdate");
+                Assert.Equal(new[] { "D13", "D16" }, dp.Lines[0].Opens.Cast<OpenObject>().Select(o => o.Tag.Split('|')[2].Split(',')[1]));
+            }
+        }
+
+        [Fact]
+        public void AWallsEdgeForm_EditsTheNextWallPicked()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoWall", "m_FormWall", "cboCode", "W18", "cboBottom", "1", "cboTop", "2");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 0));
+                D.ClickAt(dp, new PointF(0, 5000)); D.ClickAt(dp, new PointF(6000, 5000));
+                m = Edit(f, dp, m, new PointF(3000, 0), "m_FormWall");
+                D.Click(m, "ctmEdge");
+                Form edge = (Form)D.Field(m, "m_FormEdge");
+
+                D.ClickAt(dp, new PointF(3000, 5000));   // the wall form, its edge form open, gets the other wall
+                ((DataTable)D.Field(edge, "m_Table")).Select("Pos = '始端'")[0]["Bar"] = "D13";
+                object fg = D.Control(edge, "fg");
+                D.Invoke(fg, "StartEdit", 1, 4, "400");
+                D.Invoke(fg, "FinishEdit", true);
+                D.Click(edge, "btnUpdate");
+                LineObject other = Enumerable.Range(0, dp.Lines.Count).Select(i => dp.Lines[i]).Single(l => l.Sy == 5000);
+                Assert.StartsWith("D13,,400,", Convert.ToString(other.Info["Edge"]));
+            }
+        }
+
+        [Fact]
         public void ABeamSectionEditedFromTheBeamForm_ReachesRcdAndTheBeam()
         {
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))

@@ -96,6 +96,33 @@ namespace RCD.Tests
         }
 
         [Fact]
+        public void SectionFile_KeepsTheSizesAndHaunchesOfABeamOfThreeShapes()
+        {
+            Rcd rcd = NewJob();
+            SecBeam b = new SecBeam();
+            b.Id = 6; b.Floor = "2F"; b.Name = "G2"; b.Section = "３種形状＋３種配筋"; b.SectionType = "３種形状"; b.BarType = "３種配筋"; b.Fc = "Fc24";
+            b.SizeStart = new SizeF(400, 800); b.SizeCenter = new SizeF(400, 700); b.SizeEnd = new SizeF(400, 900);
+            b.HaunchStart = 600; b.HaunchEnd = 500;
+            rcd.SecBeams.Add(b);
+            string file = Path.GetTempFileName();
+            try
+            {
+                rcd.WriteSection(file);
+                Rcd read = new Rcd();
+                read.SetFloorList(rcd.FloorListString);
+                read.ReadSection(file);
+
+                SecBeam g2 = read.SecBeams.Find(x => x.Name == "G2");
+                Assert.Equal(new[] { new SizeF(400, 800), new SizeF(400, 700), new SizeF(400, 900) }, new[] { g2.SizeStart, g2.SizeCenter, g2.SizeEnd });
+                Assert.Equal(new[] { 600f, 500f }, new[] { g2.HaunchStart, g2.HaunchEnd });
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void SetColumnBar_FillsOnlyColumnsWithoutBars()
         {
             Rcd rcd = NewJob();

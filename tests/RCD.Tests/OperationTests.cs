@@ -264,6 +264,102 @@ namespace RCD.Tests
         }
 
         [Fact]
+        public void BeamSection_SavedUnderTheCodeOfAnotherSection_KeepsTheIdsApart()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                SecBeam g1 = rcd.SecBeams.Single();
+                SecBeam g2 = new SecBeam(); g2.Id = 99; g2.Floor = g1.Floor; g2.Name = "G2"; g2.Section = g1.Section;
+                rcd.SecBeams.Add(g2);
+                D.Click(f, "mnuSectionList");
+                frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
+                ((ToolStripComboBox)D.Field(list, "tcbPart")).SelectedIndex = 1;
+                ((C1FlexGridEx)D.Field(list, "fg")).Select(2, 1, 2, 1);
+                D.Click(list, "btnEdit");
+                frmSecBeam sec = Application.OpenForms.OfType<frmSecBeam>().Single();
+                D.Set(sec, "txtCode", "G2"); D.Set(sec, "txtKt", "45");
+                D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                sec.Close();
+                Assert.Equal(99, g2.Id);
+                Assert.NotEqual(99, g1.Id);
+                Assert.Equal(45f, Convert.ToSingle(list.Table.Select("Id = 99")[0]["Kt"]));
+                list.Close();
+            }
+        }
+
+        [Fact]
+        public void SectionList_DrawsTheEndOfATwoTypeBeam_WithItsOwnWebBars()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                SecBeam sb = rcd.SecBeams.Single();
+                sb.Section = "２種形状＋２種配筋"; sb.SectionType = "２種形状"; sb.BarType = "２種配筋";
+                sb.SizeStart = sb.SizeEnd = sb.Size;
+                sb.BarStart = sb.BarEnd = sb.Bar;
+                sb.Bar.NofWeb = 4; sb.Bar.WebBar.Bar = "D10";
+                D.Click(f, "mnuSectionList");
+                frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
+                C1FlexGridEx fg = (C1FlexGridEx)D.Field(list, "fg");
+                ((ToolStripComboBox)D.Field(list, "tcbPart")).SelectedIndex = 1;
+                fg.Select(2, 1, 2, 1);
+                list.fg_RowColChange(fg, EventArgs.Empty);
+                Assert.Equal("", ((ToolStripStatusLabel)D.Field(list, "sl")).Text);
+                DrawingPanel dp3 = (DrawingPanel)D.Field(list, "dp3");
+                Assert.Equal(4, Enumerable.Range(0, dp3.Points.Count).Count(i => dp3.Points[i].Layer == "WebBar"));
+                list.Close();
+            }
+        }
+
+        [Fact]
+        public void SlabSection_Of1方向2分割_KeepsTheBarsEntered()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                D.Click(f, "mnuSectionList");
+                frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
+                ((ToolStripComboBox)D.Field(list, "tcbPart")).SelectedIndex = 3;
+                D.Click(list, "btnAdd");
+                frmSecSlab sec = Application.OpenForms.OfType<frmSecSlab>().Single();
+                D.Set(sec, "txtCode", "S20"); D.Set(sec, "txtThickness", "150");
+                D.Set(sec, "cboBarForm", "1方向2分割"); D.Set(sec, "cboBarType", "ﾀﾞﾌﾞﾙ"); D.Set(sec, "cboStrength", "SD295");
+                foreach (DataRow r in ((DataTable)D.Field(sec, "m_Table")).Rows) { r["Bar1"] = "D13"; r["Pitch1"] = 200; r["Bar2"] = "D10"; r["Pitch2"] = 250; }
+                D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                sec.Close();
+                list.Close();
+                SecSlab s20 = rcd.SecSlabs.Single(s => s.Name == "S20");
+                Assert.Equal("D13", s20.BarBase.SLower.Bar);
+                Assert.Equal(250f, s20.BarTip.SUpper.Pitch);
+                Assert.Equal("D13", s20.BarTransverse.LUpper.Bar);
+            }
+        }
+
+        [Fact]
+        public void SlabSection_OfASingleLayerSlabReadFromItsFile_ShowsItsBars()
+        {
+            string file = Path.GetTempFileName();
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                SecSlab s15 = rcd.SecSlabs.Single();
+                s15.BarForm = "2方向"; s15.BarType = "ｼﾝｸﾞﾙ";
+                s15.BarSingle.SUpper.Bar = "D13"; s15.BarSingle.SUpper.Pitch = 200;
+                s15.BarSingle.LUpper.Bar = "D10"; s15.BarSingle.LUpper.Pitch = 250;
+                rcd.WriteSection(file);
+                rcd.ReadSection(file);
+                D.Click(f, "mnuSectionList");
+                frmSectionList list = Application.OpenForms.OfType<frmSectionList>().Single();
+                ((ToolStripComboBox)D.Field(list, "tcbPart")).SelectedIndex = 3;
+                ((C1FlexGridEx)D.Field(list, "fg")).Select(2, 1, 2, 1);
+                D.Click(list, "btnEdit");
+                frmSecSlab sec = Application.OpenForms.OfType<frmSecSlab>().Single();
+                DataRow[] rows = ((DataTable)D.Field(sec, "m_Table")).Select(string.Empty, "Order");
+                Assert.Equal(new object[] { "D13", 200f, "D10", 250f }, new[] { rows[0]["Bar1"], rows[0]["Pitch1"], rows[1]["Bar1"], rows[1]["Pitch1"] });
+                sec.Close();
+                list.Close();
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void Cover_OfTheWallsFillsItsTable_AndIsSet()
         {
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
