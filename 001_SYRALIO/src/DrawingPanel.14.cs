@@ -463,11 +463,12 @@ namespace SYRALIO
                                 p4 = new Point(ConvertToUcs(open.Start + open.Length), -ConvertToUcs(yOffset / 2));
                                 points = new Point[] { p1, p2, p3, p4 };
                                 // A filled opening changes the shared brush to its own FillColor.
-                                // This colour stays on the brush until something reassigns it.
+                                // The brush is set back to the selection colour after the fill.
                                 if (open.IsFill == true)
                                 {
                                     brush.Color = open.FillColor;
                                     g.FillPolygon(brush, points);
+                                    brush.Color = m_SelectedColor;
                                 }
                                 else
                                 {
@@ -495,8 +496,13 @@ namespace SYRALIO
                         g.DrawLine(pen, ConvertToUcs(startP), ConvertToUcs(endP));
                     }
 
+                    if (m_SelectedLines[i].Thickness > 0)
+                    {
+                        startP = m_SelectedLines[i].Start;
+                        endP = m_SelectedLines[i].End;
+                    }
                     // End markers are drawn after the body so they paint on top of it. They use
-                    // startP and endP as the body branch left them.
+                    // startP and endP, the line's own ends for a thick line.
                     if (m_SelectedLines[i].StartShape == LineEndShapeEnum.Circle)//Shape
                     {
                         // The rectangle is offset by half its size from the end point. Its Y uses

@@ -128,7 +128,17 @@ namespace SYRALIO
             set
             {
                 OnBeforeChange();
+                if (List[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(DataChanged);
+                }
                 List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += new EventHandler(BeforeDataChange);
+                    value.DataChanged += new EventHandler(DataChanged);
+                }
                 OnChanged();
             }
         }
@@ -1720,7 +1730,7 @@ namespace SYRALIO
             // lines repeatedly.
             for (int i = 0; i < layers.Length; i++)
             {
-                layerLines.AddLines(SearchByLayer(layers[i]));
+                layerLines.InnerList.AddRange(SearchByLayer(layers[i]));
             }
 
             return layerLines;
@@ -1739,7 +1749,7 @@ namespace SYRALIO
                 // Layer match here is exact and case-sensitive, unlike ShowLayer/HideLayer, which
                 // compare in upper case.
                 if (this[i].Layer == layer)
-                    layerLines.Add(this[i]);
+                    layerLines.InnerList.Add(this[i]);
             }
 
             return layerLines;
@@ -2384,13 +2394,15 @@ namespace SYRALIO
                         if (!line.IsVertical)
                         {
                             // Collinearity test: the slopes from line's start to both of l's
-                            // endpoints must equal line's own slope. Float equality is exact, so
+                            // endpoints must equal line's own slope, unless that endpoint is
+                            // line's start itself. Float equality is exact, so
                             // rounding can exclude lines that look collinear.
                             float s1 = (l.Sy - line.Sy) / (l.Sx - line.Sx);
                             float e1 = (l.Ey - line.Sy) / (l.Ex - line.Sx);
                             float s = (line.Ey - line.Sy) / (line.Ex - line.Sx);
 
-                            if (s1 == s && e1 == s)
+                            if ((s1 == s || (l.Sx == line.Sx && l.Sy == line.Sy)) &&
+                                (e1 == s || (l.Ex == line.Sx && l.Ey == line.Sy)))
                             {
                                 lines.Add(l);
                                 break;
@@ -3427,7 +3439,7 @@ namespace SYRALIO
                         dr["Name"] = l.Name;
                         dr["Color"] = l.Color.ToArgb();
                         dr["LineWidth"] = l.Width;
-                        dr["RealWidth"] = l.Width;
+                        dr["RealWidth"] = l.RealWidth;
                         dr["LineStyle"] = l.Style;
                         dr["Layer"] = l.Layer;
                         dr["SubLayer"] = l.SubLayer;
@@ -3435,7 +3447,7 @@ namespace SYRALIO
                         dr["Location"] = l.Location;
                         dr["Thickness"] = l.Thickness;
                         dr["IsFill"] = l.IsFill;
-                        dr["FillColor"] = l.Color.ToArgb();
+                        dr["FillColor"] = l.FillColor.ToArgb();
                         dr["ExtLeftTopLength"] = l.ExtLeftTopLength;
                         dr["ExtRightBottomLength"] = l.ExtRightBottomLength;
                         dr["StartShape"] = l.StartShape.ToString();

@@ -52,8 +52,8 @@ namespace SYRALIO
         private bool m_HighLight = false;
         private Color m_HighLightColor = Color.Yellow;
         /// <summary>
-        /// Restored by HighLight = false, so a shape never highlighted reverts to black at width 1
-        /// rather than to its own color and width.
+        /// Restored by HighLight = false only when the shape was highlighted, so a shape never
+        /// highlighted keeps its own color and width.
         /// </summary>
         private Color m_OriginalColor = Color.Black;
         private float m_HighLightWidth = 4.0f;
@@ -366,8 +366,7 @@ namespace SYRALIO
         }
 
         /// <summary>
-        /// Replacing the table does not move the DataChanged subscription; the new table raises
-        /// nothing here and the old one still does.
+        /// Replacing the table moves the DataChanged subscription to the new table.
         /// </summary>
         public HashtableEx Info
         {
@@ -377,7 +376,9 @@ namespace SYRALIO
             }
             set
             {
+                if (m_Info != null) m_Info.DataChanged -= new EventHandler(m_Info_DataChanged);
                 m_Info = value;
+                if (m_Info != null) m_Info.DataChanged += new EventHandler(m_Info_DataChanged);
             }
         }
 
@@ -582,14 +583,13 @@ namespace SYRALIO
             }
             set
             {
+                bool wasHighLight = m_HighLight;
                 m_HighLight = value;
                 if (m_HighLight)
                 {
-                    // Saves the current pen only when neither color nor width already matches the
-                    // highlight pen, so setting true twice does not overwrite the saved values
-                    // with highlight ones. A shape drawn in yellow or at width 4 keeps the
-                    // previous saved values.
-                    if ((m_Color != m_HighLightColor) && (m_Width != m_HighLightWidth))
+                    // Saves the current pen only when highlight was off, so setting true twice does
+                    // not overwrite the saved values with highlight ones.
+                    if (!wasHighLight)
                     {
                         m_OriginalColor = m_Color;
                         m_OriginalWidth = m_Width;
@@ -597,10 +597,10 @@ namespace SYRALIO
                     m_Color = m_HighLightColor;
                     m_Width = m_HighLightWidth;
                 }
-                else
+                else if (wasHighLight)
                 {
-                    // Restores unconditionally, even when not highlighted before, so setting false
-                    // on a plain shape still applies the saved pen.
+                    // Restores only when highlighted before, so setting false on a plain shape
+                    // keeps its own pen.
                     m_Color = m_OriginalColor;
                     m_Width = m_OriginalWidth;
                 }
@@ -683,17 +683,16 @@ namespace SYRALIO
 
             for (int i = 0; i < m_Points.Length; i++)
             {
-                // Writes back into m_Points, so any array shared with a clone or the caller
-                // changes too.
+                // Writes back into m_Points, so any array shared with the caller changes too.
                 m_Points[i] = new PointF(Xs[i], Ys[i]);
             }
         }
 
         public PolylineObject Clone()
         {
-            // Passes the same points array, so clone and source share geometry; Invert on either
-            // moves both. Id and highlight state are not copied.
-            PolylineObject polyline = new PolylineObject(m_Points, m_Name, m_Color, m_Width, m_Style, m_Layer, m_Visible, m_Enabled);
+            // Passes a copy of the points array, so clone and source have separate geometry.
+            // Id and highlight state are not copied.
+            PolylineObject polyline = new PolylineObject(m_Points == null ? null : (PointF[])m_Points.Clone(), m_Name, m_Color, m_Width, m_Style, m_Layer, m_Visible, m_Enabled);
             // Setters run on a fresh object with no subscribers, so these assignments raise no
             // events seen outside.
             polyline.RealWidth = m_RealWidth;
@@ -710,8 +709,6 @@ namespace SYRALIO
             polyline.StartWidth = m_StartWidth;
             polyline.EndWidth = m_EndWidth;
             polyline.Locked = m_Locked;
-            // Info is cloned, but the clone's constructor subscribed to its own first table, so
-            // changes to this cloned table do not raise the clone's DataChanged.
             polyline.Info = m_Info.Clone();
             return polyline;
         }
@@ -742,9 +739,7 @@ namespace SYRALIO
             m_EndWidth = line.EndWidth;
             m_Tag = line.Tag;
             m_Locked = line.Locked;
-            // A new table replaces m_Info without resubscribing, so later info edits on this
-            // object raise no DataChanged.
-            m_Info = line.Info.Clone();
+            Info = line.Info.Clone();
         }
 
         private void m_Info_DataChanged(object sender, EventArgs e)

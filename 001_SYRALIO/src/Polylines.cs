@@ -146,10 +146,20 @@ namespace SYRALIO
             }
             set
             {
-                // The replaced object keeps its handlers and the new object does not get hooked,
-                // so changes to the new object are not passed on.
+                // The handlers move from the replaced object to the new one, so changes to the new
+                // object are passed on.
                 this.OnBeforeChange();
+                if (this.List[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List[index] = value;
+                if (value != null)
+                {
+                    value.BeforeDataChange += BeforeDataChange;
+                    value.DataChanged += DataChanged;
+                }
                 this.OnChanged();
             }
         }
@@ -516,9 +526,9 @@ namespace SYRALIO
             if (polyline != null)
             {
                 // Listeners are hooked after Changed has been raised, so the events of a newly
-                // added polyline are passed on from this point on. Removing an item by Remove,
-                // Clear or the indexer setter never unhooks them, so a polyline taken out of the
-                // list still raises this collection's events.
+                // added polyline are passed on from this point on. Removing an item by Remove or
+                // Clear never unhooks them, so a polyline taken out of the list still raises this
+                // collection's events.
                 polyline.BeforeDataChange += BeforeDataChange;
                 polyline.DataChanged += DataChanged;
             }
@@ -1249,12 +1259,12 @@ namespace SYRALIO
         /// <returns>見つからない場合は空のリスト</returns>
         public Polylines SearchByLayer(string layer)
         {
-            // The new collection shares the objects and adds its own handlers to them; the
+            // The new collection shares the objects without adding handlers to them; the
             // comparison here is exact and case-sensitive.
             Polylines polylines = new Polylines();
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].Layer == layer) polylines.Add(this[i]);
+                if (this[i].Layer == layer) polylines.InnerList.Add(this[i]);
             }
             return polylines;
         }
@@ -1271,7 +1281,7 @@ namespace SYRALIO
             // duplicates.
             for (int i = 0; i < layers.Length; i++)
             {
-                polylines.AddPolylines(SearchByLayer(layers[i]));
+                polylines.InnerList.AddRange(SearchByLayer(layers[i]));
             }
             return polylines;
         }

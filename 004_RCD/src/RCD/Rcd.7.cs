@@ -401,8 +401,8 @@ namespace RCD
                             // position has no haunch, so its starting value is 0.
                             for (int j = 0; j < 3; j++)
                             {
-                                // size and haunch here are local copies. SizeF is a value type and
-                                // haunch is a float, so assigning to them does not change sb.
+                                // size and haunch start from sb's values; a row found for the
+                                // position is written back to sb below.
                                 string idx = "始端";
                                 SizeF size = sb.SizeStart;
                                 float haunch = sb.HaunchStart;
@@ -435,6 +435,21 @@ namespace RCD
 
                                     size = new SizeF(dx, dy);
                                     haunch = h;
+
+                                    if (j == 0)
+                                    {
+                                        sb.SizeStart = size;
+                                        sb.HaunchStart = haunch;
+                                    }
+                                    else if (j == 1)
+                                    {
+                                        sb.SizeCenter = size;
+                                    }
+                                    else
+                                    {
+                                        sb.SizeEnd = size;
+                                        sb.HaunchEnd = haunch;
+                                    }
                                 }
                             }
                         }
@@ -785,7 +800,7 @@ namespace RCD
                         for (int j = 0; j < r2.Length; j++)
                         {
                             string direction = r2[j]["Direction"].ToString();
-                            string side = r2[j]["Side"].ToString();
+                            string side = dt2.Columns.Contains("Side") ? r2[j]["Side"].ToString() : string.Empty;
                             string bar1 = r2[j]["Bar1"].ToString();
                             float pitch1 = Convert.ToSingle(r2[j]["Pitch1"]);
                             string bar2 = r2[j]["Bar2"].ToString();
@@ -863,8 +878,8 @@ namespace RCD
                                         }
                                         else
                                         {
-                                            sc.BarSingle.SLower.Bar = bar1;
-                                            sc.BarSingle.SLower.Pitch = pitch1;
+                                            sc.BarSingle.SUpper.Bar = bar1;
+                                            sc.BarSingle.SUpper.Pitch = pitch1;
                                         }
                                     }
                                     else if (sc.BarForm == "1方向")
@@ -943,8 +958,8 @@ namespace RCD
                                         }
                                         else
                                         {
-                                            sc.BarSingle.LLower.Bar = bar1;
-                                            sc.BarSingle.LLower.Pitch = pitch1;
+                                            sc.BarSingle.LUpper.Bar = bar1;
+                                            sc.BarSingle.LUpper.Pitch = pitch1;
                                         }
                                     }
                                     else if (sc.BarForm == "1方向")
