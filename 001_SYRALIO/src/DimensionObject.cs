@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace SYRALIO
 {
-#if false   // repeats of the fuller enums in DrawingPanel-2.cs, which are the ones built
+#if false   // repeats of the fuller enums in Enums.cs, which are the ones built
     /// <summary>
     /// The side of the measured segment on which the dimension line is drawn.
     /// </summary>
