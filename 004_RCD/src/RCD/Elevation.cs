@@ -5,7 +5,6 @@ using System.Drawing;
 
 using SYRALIO;
 
-using DrawingPanelNET = SYRALIO.DrawingPanel;
 
 namespace RCD
 {
@@ -16,7 +15,7 @@ namespace RCD
 	{
 		private string m_ClassName = "Elevation";
 		private Rcd m_Rcd = null;
-		private DrawingPanelNET m_Dp = null;
+		private DrawingPanel m_Dp = null;
 		private Drawing m_Drawing = null;
 		private PointF m_Origin = PointF.Empty;
 		private LineObject m_BaseLine = null;
@@ -39,7 +38,7 @@ namespace RCD
 		/// <param name="rcd">Rcd.Rcd</param>
 		/// <param name="dp">SYRALIO.DrawingPanel</param>
 		/// <param name="dwg">SYRALIO.Drawing</param>
-		public Elevation(Rcd rcd, DrawingPanelNET dp, Drawing dwg)
+		public Elevation(Rcd rcd, DrawingPanel dp, Drawing dwg)
 		{
 			m_Rcd = rcd;
 			m_Dp = dp;

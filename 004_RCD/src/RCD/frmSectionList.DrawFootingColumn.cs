@@ -3,10 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using C1.Win.C1FlexGrid;
-using PO=SYRALIO.PolygonObject;
-using LO=SYRALIO.PolylineObject;
-using SO=SYRALIO.StringObject;
-using DO=SYRALIO.DimensionObject;
 using SYRALIO;
 
 namespace RCD
@@ -108,7 +104,7 @@ namespace RCD
 				if(strShape=="矩形(ﾃｰﾊﾟｰ)") ppt = SecFooting.GetTaperedRectPoints(PointF.Empty,fDim_x,fDim_y,fTx,fTy,fH1,fH2,isX);
 
 				//ポリゴン要素を作成
-				PO p = new PO(ppt, tag, color, lineW, lineStyle, layer);
+				PolygonObject p = new PolygonObject(ppt, tag, color, lineW, lineStyle, layer);
 				dttmp.Polygons.Add(p);
 				
 				#region 寸法値追加
@@ -122,7 +118,7 @@ namespace RCD
 				DimLayoutEnum layout;
 				DimTextLocationEnum loc=DimTextLocationEnum.Above;
 				string strDim;
-				DO dimension;
+				DimensionObject dimension;
 				//フォント指定
 				dttmp.Dimensions.Font = new Font("ＭＳ ゴシック",9);
 				dttmp.Dimensions.StartSize = new SizeF(50,50);
@@ -136,19 +132,19 @@ namespace RCD
 					//横方向寸法
 					layout = DimLayoutEnum.Above;
 					strDim=fDim_wk.ToString();
-					dimension = new DO(ppt2[0], ppt2[1], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt2[0], ppt2[1], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 					//縦方向寸法
 					layout = DimLayoutEnum.Right;
 					strDim=fDepth.ToString();
-					dimension = new DO(ppt2[1], ppt2[2], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt2[1], ppt2[2], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 				}else{
 					//テーパーの場合
 					//横方向寸法（全幅）
 					layout = DimLayoutEnum.Above;
 					strDim=fDim_wk.ToString();
-					dimension = new DO(ppt[0], ppt[1], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt[0], ppt[1], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 
 					//横方向寸法（上端）
@@ -158,24 +154,24 @@ namespace RCD
 					strDim=((fDim_wk-fTx_wk)/2).ToString();
 					// Relies on the tapered polygon's point order; the side spans at ppt[4]-ppt[5]
 					// and ppt[2]-ppt[3] must match the taper builder's layout.
-					dimension = new DO(new PointF(ppt[5].X,ppt[4].Y), ppt[4], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(new PointF(ppt[5].X,ppt[4].Y), ppt[4], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 
-					dimension = new DO(ppt[3], new PointF(ppt[2].X,ppt[3].Y), strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt[3], new PointF(ppt[2].X,ppt[3].Y), strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 					strDim=fTx_wk.ToString();
-					dimension = new DO(ppt[4], ppt[3], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt[4], ppt[3], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 
 					//縦方向寸法
 					layout = DimLayoutEnum.Right;
 					strDim=fH1.ToString();
-					dimension = new DO(ppt[1], ppt[2], strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt[1], ppt[2], strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 					strDim=fH2.ToString();
 					// The second taper height is measured from ppt[2] straight up to ppt[3]'s
 					// level.
-					dimension = new DO(ppt[2], new PointF(ppt[2].X,ppt[3].Y), strDim, layout, loc, lineWidth, cornerOffset, layer);
+					dimension = new DimensionObject(ppt[2], new PointF(ppt[2].X,ppt[3].Y), strDim, layout, loc, lineWidth, cornerOffset, layer);
 					dttmp.Dimensions.Add(dimension);
 				}
 				#endregion
@@ -188,7 +184,7 @@ namespace RCD
 				PointF title = new PointF(-0.5f * dttmp.XPitch * dttmp.XGrid,
 											0.75f * dttmp.YPitch * dttmp.YGrid);//タイトル部
 				Font font = new Font("ＭＳ ゴシック", 9);
-				SO s = new SO(stitle, title, 0, font, Color.Black);
+				StringObject s = new StringObject(stitle, title, 0, font, Color.Black);
 				dttmp.Strings.Add(s);
 
 
