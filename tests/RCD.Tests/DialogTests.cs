@@ -11,7 +11,7 @@ using Xunit;
 namespace RCD.Tests
 {
     /// <summary>
-    /// The dialogs of issue 8, driven through the frmDesigner jobs that open them, with their
+    /// The dialogs, driven through the frmDesigner jobs that open them, with their
     /// fields filled and their buttons clicked as a user would.
     /// </summary>
     public class DialogTests

@@ -10,7 +10,7 @@ using D = RCD.Tests.FormDriver;
 namespace RCD.Tests
 {
     /// <summary>
-    /// The member jobs of frmDesigner's left panel (issue 12): a member added through its form
+    /// The member jobs of frmDesigner's left panel: a member added through its form
     /// (layer radio, 追加, the form filled, then drawn on the panel) is on the panel with its
     /// section in Rcd, and is edited (選択, the form changed, 更新) or deleted (削除) as a user would.
     /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace RCD.Tests
 {
     /// <summary>
-    /// The views of issue 9 opened from frmDesigner on a small job: grid line Y1 with two 1F
+    /// The views opened from frmDesigner on a small job: grid line Y1 with two 1F
     /// columns and a 1F beam between them (and a 2F column above one of them).
     /// </summary>
     public class ViewTests
