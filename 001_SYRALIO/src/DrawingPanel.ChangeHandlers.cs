@@ -617,17 +617,17 @@ namespace SYRALIO
             {
                 if (m_BaseLines[i].Visible)
                 {
-                    LineObject drwa = m_BaseLines[i];
-                    p1 = ConvertToUcs(drwa.GetExtendedPoint(drwa.Left));
-                    p2 = ConvertToUcs(drwa.GetExtendedPoint(drwa.Right));
+                    LineObject baseLine = m_BaseLines[i];
+                    p1 = ConvertToUcs(baseLine.GetExtendedPoint(baseLine.Left));
+                    p2 = ConvertToUcs(baseLine.GetExtendedPoint(baseLine.Right));
 
                     // Each line's own colour, width and style replace those of the collection.
-                    p.Color = drwa.Color;
-                    p.Width = drwa.Width;
-                    p.DashStyle = drwa.Style;
+                    p.Color = baseLine.Color;
+                    p.Width = baseLine.Width;
+                    p.DashStyle = baseLine.Style;
                     g.DrawLine(p, p1, p2);
 
-                    if (m_BaseLines.ShowName && drwa.ShowName)
+                    if (m_BaseLines.ShowName && baseLine.ShowName)
                     {
                         string str = m_BaseLines[i].Name;
                         SizeF size = g.MeasureString(str, f);
@@ -637,21 +637,21 @@ namespace SYRALIO
                         // multiples of the measured text size so the text sits clear of the line's
                         // end. For a horizontal line the text ends 0.1 of its width before p1 and
                         // is centred vertically on it.
-                        if (drwa.IsHorizontal)
+                        if (baseLine.IsHorizontal)
                         {
                             pnt.X = p1.X - (int)(1.1f * size.Width);
                             pnt.Y = p1.Y - (int)(0.5f * size.Height);
                         }
-                        else if (drwa.IsVertical)
+                        else if (baseLine.IsVertical)
                         {
                             pnt.X = p1.X - (int)(0.5f * size.Width);
                             pnt.Y = p1.Y + (int)(0.2f * size.Height);
                         }
-                        else if (drwa.IsUpward)
+                        else if (baseLine.IsUpward)
                         {
                             // For upward lines the placement changes at 45 degrees at the left
                             // end.
-                            float ang = drwa.GetAngle(drwa.Left);
+                            float ang = baseLine.GetAngle(baseLine.Left);
 
                             if (0 < ang && ang <= 45)
                             {
@@ -666,7 +666,7 @@ namespace SYRALIO
                         }
                         else
                         {
-                            float ang = drwa.GetAngle(drwa.Left);
+                            float ang = baseLine.GetAngle(baseLine.Left);
 
                             // For other sloped lines, angles of 315 degrees or more get the
                             // placement used for shallow slopes, and steeper ones are lifted above

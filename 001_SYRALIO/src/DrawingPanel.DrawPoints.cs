@@ -24,7 +24,7 @@ namespace SYRALIO
 			// dash style overwritten for each point, so every property a marker uses must be set
 			// here before it draws.
 			Pen pen = new Pen(m_Points.Color, m_Points.Width);
-			SolidBrush bro = new SolidBrush(m_Points.Color);
+			SolidBrush brush = new SolidBrush(m_Points.Color);
 			Point pt;
 			Rectangle rect;
 
@@ -38,7 +38,7 @@ namespace SYRALIO
 						pen.Width = m_Points[i].Width;
 						pen.DashStyle = m_Points[i].Style;
 
-						bro.Color = m_Points[i].Color;
+						brush.Color = m_Points[i].Color;
 
 						// Both the position and the size go through ConvertToUcs, so the offsets
 						// and shape coordinates below work in the converted units, not in drawing
@@ -125,7 +125,7 @@ namespace SYRALIO
 
 							// IsFill is honoured only by Circle, Square, the triangles, the pins
 							// and the rollers; outline-only shapes ignore it.
-							if (m_Points[i].IsFill) g.FillEllipse(bro, rect);
+							if (m_Points[i].IsFill) g.FillEllipse(brush, rect);
 							else g.DrawEllipse(pen, rect);
 
 							// The reset is needed because every marker starts with
@@ -224,7 +224,7 @@ namespace SYRALIO
 							g.TranslateTransform(pt.X, pt.Y);
 							if (m_Points[i].Angle != 0) g.RotateTransform(-m_Points[i].Angle);
 
-							if (m_Points[i].IsFill) g.FillRectangle(bro, rect);
+							if (m_Points[i].IsFill) g.FillRectangle(brush, rect);
 							else g.DrawRectangle(pen, rect);
 
 							g.ResetTransform();
@@ -541,7 +541,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -556,7 +556,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -573,7 +573,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -588,7 +588,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -693,7 +693,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -712,7 +712,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -733,7 +733,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -752,7 +752,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							g.ResetTransform();
@@ -771,7 +771,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							// The roller bar sits at 1.3 times the height, leaving a gap of 0.3 H
@@ -797,7 +797,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							// The bar sits on the negative side, mirroring RollerUp; truncation
@@ -822,7 +822,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							// For sideways rollers the bar offset scales with Width, because Width
@@ -846,7 +846,7 @@ namespace SYRALIO
 
 							Point[] points = new Point[] { pt1, pt2, pt3 };
 
-							if (m_Points[i].IsFill) g.FillPolygon(bro, points);
+							if (m_Points[i].IsFill) g.FillPolygon(brush, points);
 							else g.DrawPolygon(pen, points);
 
 							pt1 = new Point(-(int)(1.3f * rect.Width), -rect.Height / 2);
@@ -862,7 +862,7 @@ namespace SYRALIO
 			// The shared pen and brush are released once, after the loop, since every marker
 			// reused them.
 			pen.Dispose();
-			bro.Dispose();
+			brush.Dispose();
 		}
 
 		#endregion

@@ -927,13 +927,13 @@ namespace SYRALIO
 			float dx = line.Ex - line.Sx;			//벡터상의 x 성분
 			float dy = line.Ey - line.Sy;			//벡터상의 y 성분
 
-			float dxSqure = dx * dx + dy * dy;		//line 벡터의 면적의 제곱에 해당.
+			float lengthSquared = dx * dx + dy * dy;		//line 벡터의 면적의 제곱에 해당.
 
 			// du is the projection parameter with the sign flipped, because the vector used is
 			// start minus point; negating it below gives the position along the line, where 0 is
-			// Start and 1 is End. A zero-length line makes dxSqure zero, so du becomes NaN or
+			// Start and 1 is End. A zero-length line makes lengthSquared zero, so du becomes NaN or
 			// infinity.
-			float du = ((line.Sx - point.X) * dx + (line.Sy - point.Y) * dy) / dxSqure;
+			float du = ((line.Sx - point.X) * dx + (line.Sy - point.Y) * dy) / lengthSquared;
 
 			// Clamping to [0, 1] measures distance to the segment, not the infinite line. For a
 			// line from (0,0) to (10,0) and point (15,3), the parameter 1.5 clamps to 1, giving
@@ -1001,9 +1001,9 @@ namespace SYRALIO
 			float dx = line.Ex - line.Sx;			//벡터상의 x 성분
 			float dy = line.Ey - line.Sy;			//벡터상의 y 성분
 
-			float dxSqure = dx * dx + dy * dy;		//line 벡터의 면적의 제곱에 해당.
+			float lengthSquared = dx * dx + dy * dy;		//line 벡터의 면적의 제곱에 해당.
 
-			float du = ((line.Sx - point.X) * dx + (line.Sy - point.Y) * dy) / dxSqure;
+			float du = ((line.Sx - point.X) * dx + (line.Sy - point.Y) * dy) / lengthSquared;
 
 			// Same clamp as the static version: the closest point is kept within the segment so
 			// points past an end measure to that endpoint.

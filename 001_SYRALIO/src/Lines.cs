@@ -1981,7 +1981,7 @@ namespace SYRALIO
         /// </summary>
         public LineObject SearchNearest(string[] layer, PointF point, float min = 500.0f)
         {
-            LineObject neasest = null;
+            LineObject nearest = null;
 
             for (int i = 0; i < Count; i++)
             {
@@ -1993,13 +1993,13 @@ namespace SYRALIO
                         if (d < min)
                         {
                             min = d;
-                            neasest = this[i];
+                            nearest = this[i];
                         }
                     }
                 }
             }
 
-            return neasest;
+            return nearest;
         }
 
         /// <summary>

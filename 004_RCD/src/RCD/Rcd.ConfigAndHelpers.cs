@@ -716,7 +716,7 @@ namespace RCD {
       }
       return sb1.ToString() + str1 + sb2.ToString();
     }
-    public static string IsValidString(string s) {   //ｾﾙに使用できるかﾁｪｯｸ
+    public static string GetInvalidCharMessage(string s) {   //ｾﾙに使用できるかﾁｪｯｸ
       // The method returns the message when any listed character is present, or "" when the string
       // is usable.
       string ss = "\\'/:,;*?\"'<>|";               //使用不可

@@ -1822,27 +1822,27 @@ namespace RCD
 				{
 					// Hoops are drawn only for a positive pitch, which also keeps the loop below
 					// from running forever.
-					float yyy = zMin + start;
+					float hoopY = zMin + start;
 	
 					// 定着など考慮して帯筋一番上は調整する
-					float yyyLast = zMin + this.GetBarTopLevel(column);
-					if (yyyLast > zMax) //上端が下端より下に来てしまっているケースあり 201902
+					float hoopYLast = zMin + this.GetBarTopLevel(column);
+					if (hoopYLast > zMax) //上端が下端より下に来てしまっているケースあり 201902
 					{
-						yyyLast = zMax;
+						hoopYLast = zMax;
 					}
 
-					while (yyy < yyyLast)
+					while (hoopY < hoopYLast)
 					{
 						// Each hoop line spans from one cover face to the other across the viewed
 						// width.
-						PointF point11 = new PointF(basex - width / 2 + cover1, yyy);
-						PointF point21 = new PointF(basex + width / 2 - cover2, yyy);
+						PointF point11 = new PointF(basex - width / 2 + cover1, hoopY);
+						PointF point21 = new PointF(basex + width / 2 - cover2, hoopY);
 						SYRALIO.LineObject bandL = new SYRALIO.LineObject(point11, point21);
 						bandL.Color = bandColor;
 						bandL.RealWidth = dBand;
 						SYRALIO.LineObject[] b = new SYRALIO.LineObject[] { bandL };
 						objs.Add(b);
-						yyy += pitch;
+						hoopY += pitch;
 					}
 				}
 				return objs;

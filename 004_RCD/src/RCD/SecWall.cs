@@ -1972,7 +1972,7 @@ namespace RCD
 
 				// Further bars of a group step 100 outward from the first, a fixed spacing shared
 				// with GetOpenBar3D.
-				float holeIntervel = 100.0f; //開口補強筋間隔
+				float holeInterval = 100.0f; //開口補強筋間隔
 
 				for(int i = 0; i < wall.Opens.Count; i++) {
 					SYRALIO.OpenObject Open = wall.Opens[i];
@@ -2034,8 +2034,8 @@ namespace RCD
 									barV.RealWidth = barVWidth;
 									lst.Add(barV);
 								}
-								barVMax -= holeIntervel;
-								barVMin += holeIntervel;
+								barVMax -= holeInterval;
+								barVMin += holeInterval;
 							}
 						}
 
@@ -2081,8 +2081,8 @@ namespace RCD
 									barV2.RealWidth = barV2Width;
 									lst.Add(barV2);
 								}
-								barV2Max -= holeIntervel;
-								barV2Min += holeIntervel;
+								barV2Max -= holeInterval;
+								barV2Min += holeInterval;
 							}
 						}
 
@@ -2174,10 +2174,10 @@ namespace RCD
 								barH4.Color = barHColor;
 								barH4.RealWidth = barHWidth;
 								lst.Add(barH4);
-								barH = barH.GetTranslated(-holeIntervel);
-								barH2 = barH2.GetTranslated(-holeIntervel);
-								barH3 = barH3.GetTranslated(holeIntervel);
-								barH4 = barH4.GetTranslated(holeIntervel);
+								barH = barH.GetTranslated(-holeInterval);
+								barH2 = barH2.GetTranslated(-holeInterval);
+								barH3 = barH3.GetTranslated(holeInterval);
+								barH4 = barH4.GetTranslated(holeInterval);
 							}
 						}
 					}
@@ -4359,7 +4359,7 @@ namespace RCD
 				float sy2 = maxZ - minZ;
 				float Cover = this.m_Ko;
 
-				float holeIntervel = 100.0f; //開口補強筋間隔
+				float holeInterval = 100.0f; //開口補強筋間隔
 
 				for(int i = 0; i < wall.Opens.Count; i++) {
 					SYRALIO.OpenObject Open = wall.Opens[i];
@@ -4442,7 +4442,7 @@ namespace RCD
 								lst.Add(barV2);
 							}
 						}
-						posV -= holeIntervel;
+						posV -= holeInterval;
 					}
 
 					//開口右側の縦補強筋
@@ -4470,7 +4470,7 @@ namespace RCD
 								lst.Add(barV2);
 							}
 						}
-						posV += holeIntervel;
+						posV += holeInterval;
 					}
 
 					//開口下側の横補強筋
@@ -4500,7 +4500,7 @@ namespace RCD
 								lst.Add(barH2);
 							}
 						}
-						posH -= holeIntervel;
+						posH -= holeInterval;
 					}
 
 					//開口上側の横補強筋
@@ -4528,7 +4528,7 @@ namespace RCD
 								lst.Add(barH2);
 							}
 						}
-						posH += holeIntervel;
+						posH += holeInterval;
 					}
 
 					//開口四隅の斜め補強筋
@@ -4611,10 +4611,10 @@ namespace RCD
 						}
 						// Lower diagonals move by -100 and upper ones by +100 per count, as in
 						// GetOpenBar.
-						barD1 = barD1.GetTranslated(-holeIntervel);
-						barD2 = barD2.GetTranslated(-holeIntervel);
-						barD3 = barD3.GetTranslated(holeIntervel);
-						barD4 = barD4.GetTranslated(holeIntervel);
+						barD1 = barD1.GetTranslated(-holeInterval);
+						barD2 = barD2.GetTranslated(-holeInterval);
+						barD3 = barD3.GetTranslated(holeInterval);
+						barD4 = barD4.GetTranslated(holeInterval);
 					}
 				}
 				return lst;

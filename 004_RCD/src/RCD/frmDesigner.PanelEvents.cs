@@ -414,7 +414,7 @@ namespace RCD
 
         private void dp_PointSelected(object sender, ObjectSelectedEventArgs e)
         {
-            frmChangeFloor fchgf = null;
+            frmChangeFloor formChangeFloor = null;
             frmDistance form = null;
 
             try
@@ -468,13 +468,13 @@ namespace RCD
                             if (point.Layer.IndexOf("Column_") != -1)
                             {
                                 string floor = point.Layer.Replace("Column_", "");
-                                fchgf = new frmChangeFloor(m_Rcd, "柱");
-                                fchgf.Floor = floor;
-                                fchgf.ShowDialog();
-                                if (!fchgf.Cancel)
+                                formChangeFloor = new frmChangeFloor(m_Rcd, "柱");
+                                formChangeFloor.Floor = floor;
+                                formChangeFloor.ShowDialog();
+                                if (!formChangeFloor.Cancel)
                                 {
-                                    point.Layer = "Column_" + fchgf.Floor;
-                                    point.Info.Set("Floor", fchgf.Floor);
+                                    point.Layer = "Column_" + formChangeFloor.Floor;
+                                    point.Info.Set("Floor", formChangeFloor.Floor);
                                 }
                                 this.dp.ClearSelectedObject();
                             }
@@ -559,7 +559,7 @@ namespace RCD
             }
             finally
             {
-                if (fchgf != null) fchgf.Dispose();
+                if (formChangeFloor != null) formChangeFloor.Dispose();
                 if (form != null) form.Dispose();
                 SetLayerStatus();
             }
@@ -567,7 +567,7 @@ namespace RCD
 
         private void dp_LineSelected(object sender, ObjectSelectedEventArgs e)
         {
-            frmChangeFloor fchgf = null;
+            frmChangeFloor formChangeFloor = null;
             frmDistance form = null;
 
             try
@@ -688,13 +688,13 @@ namespace RCD
                             if (line.Layer.IndexOf("Beam_") != -1)
                             {
                                 string floor = line.Layer.Replace("Beam_", "");
-                                fchgf = new frmChangeFloor(m_Rcd, "梁");
-                                fchgf.Floor = floor;
-                                fchgf.ShowDialog();
-                                if (!fchgf.Cancel)
+                                formChangeFloor = new frmChangeFloor(m_Rcd, "梁");
+                                formChangeFloor.Floor = floor;
+                                formChangeFloor.ShowDialog();
+                                if (!formChangeFloor.Cancel)
                                 {
-                                    line.Layer = "Beam_" + fchgf.Floor;
-                                    line.Info.Set("Floor", fchgf.Floor);
+                                    line.Layer = "Beam_" + formChangeFloor.Floor;
+                                    line.Info.Set("Floor", formChangeFloor.Floor);
                                 }
                                 this.dp.ClearSelectedObject();
 
@@ -702,13 +702,13 @@ namespace RCD
                             else if (line.Layer.IndexOf("Wall_") != -1)
                             {
                                 string floor = line.Layer.Replace("Wall_", "");
-                                fchgf = new frmChangeFloor(m_Rcd, "壁");
-                                fchgf.Floor = floor;
-                                fchgf.ShowDialog();
-                                if (!fchgf.Cancel)
+                                formChangeFloor = new frmChangeFloor(m_Rcd, "壁");
+                                formChangeFloor.Floor = floor;
+                                formChangeFloor.ShowDialog();
+                                if (!formChangeFloor.Cancel)
                                 {
-                                    line.Layer = "Wall_" + fchgf.Floor;
-                                    line.Info.Set("Floor", fchgf.Floor);
+                                    line.Layer = "Wall_" + formChangeFloor.Floor;
+                                    line.Info.Set("Floor", formChangeFloor.Floor);
                                 }
                                 this.dp.ClearSelectedObject();
 
@@ -794,7 +794,7 @@ namespace RCD
             }
             finally
             {
-                if (fchgf != null) fchgf.Dispose();
+                if (formChangeFloor != null) formChangeFloor.Dispose();
                 if (form != null) form.Dispose();
                 SetLayerStatus();
             }
@@ -802,7 +802,7 @@ namespace RCD
 
         private void dp_PolygonSelected(object sender, ObjectSelectedEventArgs e)
         {
-            frmChangeFloor fchgf = null;
+            frmChangeFloor formChangeFloor = null;
             frmDistance form = null;
 
             try
@@ -863,13 +863,13 @@ namespace RCD
                             if (polygon.Layer.IndexOf("Slab_") != -1)
                             {
                                 string floor = polygon.Layer.Replace("Slab_", "");
-                                fchgf = new frmChangeFloor(m_Rcd, "スラブ");
-                                fchgf.Floor = floor;
-                                fchgf.ShowDialog();
+                                formChangeFloor = new frmChangeFloor(m_Rcd, "スラブ");
+                                formChangeFloor.Floor = floor;
+                                formChangeFloor.ShowDialog();
                                 // Slab reassignment rewrites only the layer. No "Floor" info entry
                                 // is set here, unlike columns, beams and walls.
-                                if (!fchgf.Cancel)
-                                    polygon.Layer = "Slab_" + fchgf.Floor;
+                                if (!formChangeFloor.Cancel)
+                                    polygon.Layer = "Slab_" + formChangeFloor.Floor;
                                 this.dp.ClearSelectedObject();
 
                             }
@@ -954,7 +954,7 @@ namespace RCD
             }
             finally
             {
-                if (fchgf != null) fchgf.Dispose();
+                if (formChangeFloor != null) formChangeFloor.Dispose();
                 if (form != null) form.Dispose();
                 SetLayerStatus();
             }

@@ -119,19 +119,19 @@ namespace RCD
                             this.dp2.Points.Add(po);
                         }
 
-                        string Lamei = "外";
+                        string sideLabel = "外";
                         Font f = new Font("ＭＳ ゴシック", 9);
                         cr = Color.Black;
                         // Labels sit outside the faces: 100 beyond the left face and 50 beyond the
                         // right. The left offset is larger, apparently to leave room for the text
                         // width.
                         PointF tp = new PointF(-LB / 2 - 100, 0);
-                        StringObject so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                        StringObject so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                         this.dp2.Strings.Add(so);
 
-                        Lamei = "内";
+                        sideLabel = "内";
                         tp = new PointF(+LB / 2 + 50, 0);
-                        so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                        so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                         this.dp2.Strings.Add(so);
                     }
                     else
@@ -158,16 +158,16 @@ namespace RCD
                             this.dp2.Points.Add(po);
                         }
 
-                        string Lamei = "外";
+                        string sideLabel = "外";
                         Font f = new Font("ＭＳ ゴシック", 9);
                         cr = Color.Black;
                         PointF tp = new PointF(-LB / 2 - 100, 0);
-                        StringObject so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                        StringObject so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                         this.dp2.Strings.Add(so);
 
-                        Lamei = "内";
+                        sideLabel = "内";
                         tp = new PointF(+LB / 2 + 50, 0);
-                        so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                        so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                         this.dp2.Strings.Add(so);
                     }
                 }
@@ -269,16 +269,16 @@ namespace RCD
 
                     // The labels are shared by both double-bar layouts, so they are drawn once
                     // after the branch.
-                    string Lamei = "外";
+                    string sideLabel = "外";
                     Font f = new Font("ＭＳ ゴシック", 9);
                     cr = Color.Black;
                     PointF tp = new PointF(-LB / 2 - 100, 0);
-                    StringObject so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                    StringObject so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                     this.dp2.Strings.Add(so);
 
-                    Lamei = "内";
+                    sideLabel = "内";
                     tp = new PointF(+LB / 2 + 50, 0);
-                    so = new StringObject(Lamei, tp, 0, f, cr, tag);
+                    so = new StringObject(sideLabel, tp, 0, f, cr, tag);
                     this.dp2.Strings.Add(so);
                 }
             }
