@@ -378,7 +378,7 @@ namespace SYRALIO
             // Add.
             for (int i = 0; i < arcs.Count; i++)
             {
-                ArcObject myArc = (ArcObject)arcs[i];
+                ArcObject myArc = arcs[i];
                 this.Add(myArc);
             }
         }
@@ -390,7 +390,7 @@ namespace SYRALIO
         {
             for (int i = 0; i < arcs.Count; i++)
             {
-                ArcObject myArc = (ArcObject)arcs[i];
+                ArcObject myArc = arcs[i];
                 this.Add(myArc);
             }
         }

@@ -1116,7 +1116,7 @@ namespace SYRALIO
 				// Listeners cannot tell from the rows which lines were excluded.
 				for(int i = 0;i < this.Count;i++)
 				{
-					DimensionObject dim = (DimensionObject)this[i];
+					DimensionObject dim = this[i];
 					// Clearing HighLight while exporting changes the line itself, not just the
 					// row.
 					if(dim.HighLight) dim.HighLight = false;

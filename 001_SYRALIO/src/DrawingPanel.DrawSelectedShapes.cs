@@ -635,7 +635,7 @@ namespace SYRALIO
                     float hTextWidth = 0.8f * m_SelectedTables[si].HeaderTextSize.Width;
                     Size hFontSize = ConvertToUcs(new SizeF(hTextWidth, hTextWidth));
                     string hFontFamily = m_SelectedTables[si].HeaderFont.FontFamily.Name;
-                    Font hFont = new Font(hFontFamily, (float)(hFontSize.Width));
+                    Font hFont = new Font(hFontFamily, hFontSize.Width);
 
                     for (int ti = 0; ti < hTexts.Count; ti++)
                     {
@@ -650,7 +650,7 @@ namespace SYRALIO
                     float fTextWidth = 0.8f * m_SelectedTables[si].TextSize.Width;
                     Size fFontSize = ConvertToUcs(new SizeF(fTextWidth, fTextWidth));
                     string fFontFamily = m_SelectedTables[si].Font.FontFamily.Name;
-                    Font fFont = new Font(fFontFamily, (float)(fFontSize.Width));
+                    Font fFont = new Font(fFontFamily, fFontSize.Width);
 
                     for(int ti = 0; ti < texts.Count; ti++)
                     {

@@ -37,7 +37,7 @@ namespace SYRALIO
 
 				for(int i = 0; i < m_Polygons.Count; i++)
 				{
-					PolygonObject polygon = (PolygonObject)m_Polygons[i];
+					PolygonObject polygon = m_Polygons[i];
 					if(polygon.Visible == true && polygon.Enabled == true)
 					{
 						if(polygon.HighLight == true) isHighLight = true;
@@ -52,7 +52,7 @@ namespace SYRALIO
 				{
 					for(int i = 0; i < m_Polygons.Count; i++)
 					{
-						PolygonObject polygon = (PolygonObject)m_Polygons[i];
+						PolygonObject polygon = m_Polygons[i];
 
 						if(polygon.Visible == true && polygon.Enabled == true)
 						{
@@ -161,7 +161,7 @@ namespace SYRALIO
 
 				for(int i = 0; i < m_Dimensions.Count; i++)
 				{
-					DimensionObject dim = (DimensionObject)m_Dimensions[i];
+					DimensionObject dim = m_Dimensions[i];
 
 					if(dim.Visible == true && dim.Enabled == true)
 					{
@@ -185,7 +185,7 @@ namespace SYRALIO
 				{
 					for(int i = 0; i < m_Dimensions.Count; i++)
 					{
-						DimensionObject dim = (DimensionObject)m_Dimensions[i];
+						DimensionObject dim = m_Dimensions[i];
 
 						if(dim.Visible == true && dim.Enabled == true)
 						{
@@ -214,7 +214,7 @@ namespace SYRALIO
 				bool isHighLight = false;
 				for(int i = 0; i < m_Tables.Count; i++)
 				{
-					TableObject table = (TableObject)m_Tables[i];
+					TableObject table = m_Tables[i];
 					if(table.Visible == true && table.Enabled == true)
 					{
 						if(table.HighLight == true) isHighLight = true;
@@ -229,7 +229,7 @@ namespace SYRALIO
 				{
 					for(int i = 0; i < m_Tables.Count; i++)
 					{
-						TableObject table = (TableObject)m_Tables[i];
+						TableObject table = m_Tables[i];
 						if(table.Visible == true && table.Enabled == true)
 						{
 							if(table.HighLight == true)

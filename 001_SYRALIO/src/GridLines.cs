@@ -422,7 +422,7 @@ namespace SYRALIO
 				//--------------------
 				for(int i = 0; i < Count; i++)
 				{
-					LineObject line = (LineObject)this[i];
+					LineObject line = this[i];
 					if(line.HighLight == true) line.HighLight = false;
 					DataRow row = retTbl.NewRow();
 					row["Index"]	= i;

@@ -1999,7 +1999,7 @@ namespace SYRALIO
                 for (int i = 0; i < this.Count; i++)
                 {
 
-                    PolygonObject polygon = (PolygonObject)this[i];
+                    PolygonObject polygon = this[i];
 
                     // Building the table clears HighLight on every shape as a side effect,
                     // including shapes on excluded layers.

@@ -708,7 +708,7 @@ namespace SYRALIO
 
                 for (int i = 0; i < this.Count; i++)
                 {
-                    RectangleObject rectangle = (RectangleObject)this[i];
+                    RectangleObject rectangle = this[i];
 
                     if (rectangle.HighLight) rectangle.HighLight = false;
 

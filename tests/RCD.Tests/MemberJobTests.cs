@@ -77,8 +77,8 @@ namespace RCD.Tests
                 Assert.Equal(3.78f, wall.Volume, 3);
                 Assert.Equal("1", wall.Floor);
                 Assert.Equal(4.5f, rcd.SetSlabBody(dp, null, false).Single().Volume, 3);
-                Assert.Contains(rcd.SetColumnBar(dp, (List<BufferGLX>)null, false), r => r.Parts == "帯筋" && r.N == 35);
-                Assert.Contains(rcd.SetBeamBar(dp, (List<BufferGLX>)null, false), r => r.Parts == "上端筋" && r.N == 4 && r.Length == 6000);
+                Assert.Contains(rcd.SetColumnBar(dp, null, false), r => r.Parts == "帯筋" && r.N == 35);
+                Assert.Contains(rcd.SetBeamBar(dp, null, false), r => r.Parts == "上端筋" && r.N == 4 && r.Length == 6000);
 
                 using (Form form = new Form())
                 {
@@ -119,7 +119,7 @@ namespace RCD.Tests
                 Assert.Equal("矩形,壁始端,壁下端", wall.Opens.Single().Tag.Split('|')[0]);
                 // 3.78 less the opening, about 1500 x 1200 x 180
                 Assert.InRange(rcd.SetWallBody(dp, null, false).Single().Volume, 3.44f, 3.47f);
-                Assert.NotEmpty(rcd.SetWallBar(dp, (List<BufferGLX>)null, false));
+                Assert.NotEmpty(rcd.SetWallBar(dp, null, false));
 
                 D.Click(m, "ctmEdge");
                 Form edge = (Form)D.Field(m, "m_FormEdge");

@@ -395,7 +395,7 @@ namespace RCD {
 		private void btnCode_Click( object sender, EventArgs e) {
 			// The menu opens at the button's top-left corner, letting the user choose section or
 			// anchorage editing.
-			ctm.Show( (Control) btnCode, new Point( 0, 0));
+			ctm.Show( btnCode, new Point( 0, 0));
 		}
 
 		///================================================================================

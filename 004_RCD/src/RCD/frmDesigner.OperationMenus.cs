@@ -547,7 +547,7 @@ namespace RCD
                 {
                     if (dp.Points[i].Layer.IndexOf("Column_") != -1)
                     {
-                        PointObject point = (PointObject)dp.Points[i];
+                        PointObject point = dp.Points[i];
                         // The floor is taken from the layer name by removing the prefix, so
                         // "Column_3" gives "3".
                         string floor = point.Layer.Replace("Column_", "");
@@ -569,7 +569,7 @@ namespace RCD
                 {
                     if (dp.Lines[i].Layer.IndexOf("Beam_") != -1)
                     {
-                        LineObject line = (LineObject)dp.Lines[i];
+                        LineObject line = dp.Lines[i];
                         string floor = line.Layer.Replace("Beam_", "");
                         if (line.Info.ContainsKey("Code"))
                         {
@@ -583,7 +583,7 @@ namespace RCD
                     }
                     else if (dp.Lines[i].Layer.IndexOf("Wall_") != -1)
                     {
-                        LineObject line = (LineObject)dp.Lines[i];
+                        LineObject line = dp.Lines[i];
                         string floor = line.Layer.Replace("Wall_", "");
                         if (line.Info.ContainsKey("Code"))
                         {
@@ -600,7 +600,7 @@ namespace RCD
                 {
                     if (dp.Polygons[i].Layer.IndexOf("Slab_") != -1)
                     {
-                        PolygonObject polygon = (PolygonObject)dp.Polygons[i];
+                        PolygonObject polygon = dp.Polygons[i];
                         string floor = polygon.Layer.Replace("Slab_", "");
                         if (polygon.Info.ContainsKey("Code"))
                         {
@@ -614,7 +614,7 @@ namespace RCD
                     }
                     else if (dp.Polygons[i].Layer == "Footing")
                     {
-                        PolygonObject polygon = (PolygonObject)dp.Polygons[i];
+                        PolygonObject polygon = dp.Polygons[i];
                         if (polygon.Info.ContainsKey("Code"))
                         {
                             string floor = m_Rcd.BaseFloor;

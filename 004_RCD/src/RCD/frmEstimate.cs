@@ -443,16 +443,16 @@ namespace RCD
 				List<Rebar> rebars = new List<Rebar>();
 
 				// 柱
-				rebars.AddRange( this.m_Rcd.SetColumnBar(this.m_Dp,(List<BufferGLX>)null,false) );
+				rebars.AddRange( this.m_Rcd.SetColumnBar(this.m_Dp,null,false) );
 
 				// 梁
-				rebars.AddRange( this.m_Rcd.SetBeamBar(this.m_Dp,(List<BufferGLX>)null,false) );
+				rebars.AddRange( this.m_Rcd.SetBeamBar(this.m_Dp,null,false) );
 
 				// 壁
-				rebars.AddRange( this.m_Rcd.SetWallBar(this.m_Dp,(List<BufferGLX>)null,false) );
+				rebars.AddRange( this.m_Rcd.SetWallBar(this.m_Dp,null,false) );
 
 				// スラブ
-				rebars.AddRange( this.m_Rcd.SetSlabBar(this.m_Dp,(List<BufferGLX>)null,false) );
+				rebars.AddRange( this.m_Rcd.SetSlabBar(this.m_Dp,null,false) );
 
 				// 基礎
 				rebars.AddRange( this.m_Rcd.SetFootingBar(this.m_Dp,null,false) );

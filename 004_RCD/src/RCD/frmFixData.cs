@@ -522,24 +522,24 @@ namespace RCD{
 					ep = new PointF(10,0);
 					LineObject baseLine = new LineObject(sp,ep);
 					for(int i=0;i < dp.Lines.Count;i++){
-						LineObject lObj = (LineObject)dp.Lines[i];
+						LineObject lObj = dp.Lines[i];
 						lObj.Invert(baseLine);
 					}
 					for(int i=0;i < dp.Arcs.Count;i++){
-						ArcObject arc = (ArcObject)dp.Arcs[i];
+						ArcObject arc = dp.Arcs[i];
 						arc.Invert(baseLine);
 					}
 					// Unlike lines and dimensions, strings need their size in world units to be
 					// mirrored. Each one is measured with the same font it was created with.
 					for(int i=0;i < dp.Strings.Count;i++){
-						StringObject sObj = (StringObject)dp.Strings[i];
+						StringObject sObj = dp.Strings[i];
 						sizef = g.MeasureString(sObj.Text,font);
 						size = new Size((int)sizef.Width,(int)sizef.Height);
 						sizef = dp.ConvertToWcs(size);
 						sObj.Invert(baseLine,sizef);
 					}
 					for(int i=0;i < dp.Dimensions.Count;i++){
-						DimensionObject dObj = (DimensionObject)dp.Dimensions[i];
+						DimensionObject dObj = dp.Dimensions[i];
 						dObj.Invert(baseLine);
 					}
 				}
@@ -881,18 +881,18 @@ namespace RCD{
 					ep = new PointF(10,0);
 					LineObject baseLine = new LineObject(sp,ep);
 					for(int i=0;i < dp.Lines.Count;i++){
-						LineObject lObj = (LineObject)dp.Lines[i];
+						LineObject lObj = dp.Lines[i];
 						lObj.Invert(baseLine);
 					}
 					for(int i=0;i < dp.Strings.Count;i++){
-						StringObject sObj = (StringObject)dp.Strings[i];
+						StringObject sObj = dp.Strings[i];
 						sizef = g.MeasureString(sObj.Text,font);
 						size = new Size((int)sizef.Width,(int)sizef.Height);
 						sizef = dp.ConvertToWcs(size);
 						sObj.Invert(baseLine,sizef);
 					}
 					for(int i=0;i < dp.Dimensions.Count;i++){
-						DimensionObject dObj = (DimensionObject)dp.Dimensions[i];
+						DimensionObject dObj = dp.Dimensions[i];
 						dObj.Invert(baseLine);
 					}
 				}
@@ -1020,15 +1020,15 @@ namespace RCD{
 					ep = new PointF(10,0);
 					LineObject baseLine = new LineObject(sp,ep);
 					for(int i=0;i < dp.Points.Count;i++){
-						PointObject pObj = (PointObject)dp.Points[i];
+						PointObject pObj = dp.Points[i];
 						pObj.Invert(baseLine);
 					}
 					for(int i=0;i < dp.Lines.Count;i++){
-						LineObject lObj = (LineObject)dp.Lines[i];
+						LineObject lObj = dp.Lines[i];
 						lObj.Invert(baseLine);
 					}
 					for(int i=0;i < dp.Dimensions.Count;i++){
-						DimensionObject dObj = (DimensionObject)dp.Dimensions[i];
+						DimensionObject dObj = dp.Dimensions[i];
 						dObj.Invert(baseLine);
 					}
 				}

@@ -634,7 +634,7 @@ namespace RCD
                 // 配筋データ格納
                 SetBarData();
 
-				((Control)m_Dp).Refresh();
+				m_Dp.Refresh();
 				// A new section joins the collection only after every field has been assigned. A
 				// conversion failure above lands in the catch and leaves no new section in
 				// SecFootings.

@@ -37,7 +37,7 @@ namespace RCD
         private DrawingPanel m_Dp = null;
         private frmSectionList m_FormSectionList = null;
         private SecSlab m_Slab = null;
-        private int m_Id = (int)0;
+        private int m_Id = 0;
         private string m_Code = string.Empty;
         private DataTable m_Table = null;    // 鉄筋データテーブル
         private bool m_IsShortHorizontal = true; // 短辺を水平に表示するか
@@ -931,7 +931,7 @@ namespace RCD
                             // GetTableData returns "bar,pitch" or an empty string. An empty string
                             // splits into one element, so a slot with no matching row adds no
                             // child row.
-                            if (par1.Length == (int)2 && par2.Length == (int)2 && par3.Length == (int)2)
+                            if (par1.Length == 2 && par2.Length == 2 && par3.Length == 2)
                             {
                                 DataRow r = m_FormSectionList.ChildTable.NewRow();
                                 r["Id"] = m_Id;
@@ -966,7 +966,7 @@ namespace RCD
                             j++;
                             string s = sd[k];
                             string[] par1 = GetTableData(d, s).Split(new char[] { ',' });
-                            if (par1.Length == (int)2)
+                            if (par1.Length == 2)
                             {
                                 DataRow r = m_FormSectionList.ChildTable.NewRow();
                                 r["Id"] = m_Id;
@@ -995,7 +995,7 @@ namespace RCD
                             j++;
                             string s = sd[k];
                             string[] par1 = GetTableData(d, s).Split(new char[] { ',' });
-                            if (par1.Length == (int)2)
+                            if (par1.Length == 2)
                             {
                                 DataRow r = m_FormSectionList.ChildTable.NewRow();
                                 r["Id"] = m_Id;
@@ -1025,7 +1025,7 @@ namespace RCD
                             string s = sd[k];
                             string[] par1 = GetTableData(d, s, "根元").Split(new char[] { ',' });
                             string[] par2 = GetTableData(d, s, "先端").Split(new char[] { ',' });
-                            if(par1.Length == (int)2 && par2.Length == (int)2)
+                            if(par1.Length == 2 && par2.Length == 2)
                             {
                                 DataRow r = m_FormSectionList.ChildTable.NewRow();
                                 r["Id"] = m_Id;

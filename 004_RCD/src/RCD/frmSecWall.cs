@@ -1020,8 +1020,8 @@ namespace RCD
 				this.dpElevation.ClearAll(false);
 				// This centres the origin: XPitch 100 × XGrid 20 / 2 gives -1000, so the 2000 ×
 				// 2000 drawing spans -1000..1000 on both axes.
-				this.dpElevation.OffsetX = -this.dpElevation.XPitch * (float)this.dpElevation.XGrid / 2f;
-				this.dpElevation.OffsetY = -this.dpElevation.YPitch * (float)this.dpElevation.YGrid / 2f;
+				this.dpElevation.OffsetX = -this.dpElevation.XPitch * this.dpElevation.XGrid / 2f;
+				this.dpElevation.OffsetY = -this.dpElevation.YPitch * this.dpElevation.YGrid / 2f;
 				// A fixed spacing of 200 is used in both directions over a 2000 square; entered
 				// bars and pitches are not used. Lines run from -900 in steps of 200, giving ten
 				// per direction.
@@ -1113,8 +1113,8 @@ namespace RCD
 				// This centres the origin. With XPitch 30 and XGrid 10 the offset is -150, and
 				// with YPitch 30 and YGrid 20 it is -300, so shapes drawn around (0,0) sit in the
 				// middle of the panel.
-				this.dpSection.OffsetX = -this.dpSection.XPitch * (float)this.dpSection.XGrid / 2f;
-				this.dpSection.OffsetY = -this.dpSection.YPitch * (float)this.dpSection.YGrid / 2f;
+				this.dpSection.OffsetX = -this.dpSection.XPitch * this.dpSection.XGrid / 2f;
+				this.dpSection.OffsetY = -this.dpSection.YPitch * this.dpSection.YGrid / 2f;
 				// These are fixed schematic values, not the entered data. 550 is the drawn height,
 				// 14 the bar diameter and dot size, 40 the cover, 125 the bar pitch, and 200 the
 				// wall thickness (150 for ｼﾝｸﾞﾙ).

@@ -710,8 +710,8 @@ namespace RCD
                 grid += 12;
                 dp.XPitch = xPitch;
                 dp.YPitch = yPitch;
-                dp.XGrid = (int)(grid);
-                dp.YGrid = (int)(grid);
+                dp.XGrid = grid;
+                dp.YGrid = grid;
                 // The view starts 10 cells left of and 5 cells below the wall, leaving room for
                 // the floor labels and base lines.
                 dp.OffsetX = xmin - xPitch * 10;
