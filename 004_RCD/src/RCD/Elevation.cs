@@ -258,7 +258,7 @@ namespace RCD
 					textStyle  = "3x3";
 					textHeight = 3;
 					pt = new PointF(-96 * m_Scale, -128 * m_Scale);
-					m_Drawing.AddText(layer, 7, m_Rcd.MyCompany, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, m_Rcd.MyCompany, textHeight, pt, textStyle);
 				}
 
 				if (m_Rcd.MyAddress != string.Empty)
@@ -266,7 +266,7 @@ namespace RCD
 					textStyle  = "2x2";
 					textHeight = 2;
 					pt = new PointF(-94 * m_Scale, -131 * m_Scale);
-					m_Drawing.AddText(layer, 7, m_Rcd.MyAddress, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, m_Rcd.MyAddress, textHeight, pt, textStyle);
 				}
 
 				if (m_Rcd.MyPhone != string.Empty)
@@ -274,7 +274,7 @@ namespace RCD
 					textStyle  = "2x2";
 					textHeight = 2;
 					pt = new PointF(-94 * m_Scale, -134 * m_Scale);
-					m_Drawing.AddText(layer, 7, m_Rcd.MyPhone, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, m_Rcd.MyPhone, textHeight, pt, textStyle);
 				}
 
 				if (m_Rcd.MyUrl != string.Empty)
@@ -282,7 +282,7 @@ namespace RCD
 					textStyle  = "2x2";
 					textHeight = 2;
 					pt = new PointF(-94 * m_Scale, -137 * m_Scale);
-					m_Drawing.AddText(layer, 7, m_Rcd.MyUrl, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, m_Rcd.MyUrl, textHeight, pt, textStyle);
 				}
 
 				if (m_Rcd.Staff != string.Empty && m_Rcd.Staff.IndexOf("Admin") == -1)
@@ -295,7 +295,7 @@ namespace RCD
 					textHeight = 2.5f;
 					width = 0.5f * textHeight * length * m_Scale; 
 					pt = new PointF(16.5f * m_Scale - 0.5f * width, -137.5f * m_Scale);
-					m_Drawing.AddText(layer, 7, m_Rcd.Staff, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, m_Rcd.Staff, textHeight, pt, textStyle);
 				}
 
 				if (m_Rcd.JobTitle != string.Empty)
@@ -337,7 +337,7 @@ namespace RCD
 					textHeight = 3;
 					width = 0.5f * textHeight * length * m_Scale; 
 					pt = new PointF(33 * m_Scale - 0.5f * width , - 133.5f * m_Scale);
-					m_Drawing.AddText(layer, 7, text, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, text, textHeight, pt, textStyle);
 				}
 
 				if (true)
@@ -348,7 +348,7 @@ namespace RCD
 					textHeight = 3;
 					width = 0.5f * textHeight * length * m_Scale; 
 					pt = new PointF(11 * m_Scale - 0.5f * width , -130 * m_Scale);
-					m_Drawing.AddText(layer, 7, text, textHeight, pt, textStyle);
+					m_Drawing.AddText(layer, (int)DxfAlignEnum.LeftBottom, text, textHeight, pt, textStyle);
 				}
 			}
 			catch (Exception ex)

@@ -123,7 +123,7 @@ namespace RCD
 								else
 								{
 									// 円形
-									float area = (float)Math.PI * outsize.Width * outsize.Width / (4 * 1000 * 1000);	// m2単位
+									float area = PI * outsize.Width * outsize.Width / (4 * 1000 * 1000);	// m2単位
 									float vol = area * length;
 									var body = new Body(fc, vol);
 									body.Member = "柱";

@@ -124,7 +124,7 @@ namespace RCD
                     // param[3] is the sweep in degrees, because GetArcParameter is called with
                     // isGDI true, so the arc length is 2πr × sweep / 360. For example, r = 10 and
                     // a sweep of 90 add 15.71.
-                    l += (2 * (float)Math.PI * r) * (param[3] / 360f);
+                    l += (2 * PI * r) * (param[3] / 360f);
 
 
                     // The last segment is never a first leg, so it is added here. It is trimmed

@@ -1643,7 +1643,7 @@ namespace RCD
 				// The plan is a 60-degree triangle with each corner cut by c along the sides. Here
 				// w = 1200 × sin 60° ≈ 1039 is the full height and w2 = 250 × sin 60° ≈ 217 is the
 				// height of one cut.
-				float theta = 60 / 180f * (float)Math.PI;
+				float theta = 60 / 180f * Rcd.PI;
 				float w = d * (float)Math.Sin(theta);
 				float w2 = c * (float)Math.Sin(theta);
 				float depth = 500;

@@ -193,13 +193,13 @@ namespace SYRALIO
                 // the direction of the computed normal.
                 if (m_IsFront)
                 {
-                    p[0] = new Point3D(0, 0, 0);
+                    p[0] = Point3D.Empty;
                     p[1] = new Point3D((float)(x0), (float)(y0), 0);
                     p[2] = new Point3D((float)(x1), (float)(y1), 0);
                 }
                 else
                 {
-                    p[0] = new Point3D(0, 0, 0);
+                    p[0] = Point3D.Empty;
                     p[1] = new Point3D((float)(x1), (float)(y1), 0);
                     p[2] = new Point3D((float)(x0), (float)(y0), 0);
                 }
@@ -238,13 +238,13 @@ namespace SYRALIO
                 double y1 = cr * Math.Sin(span * (i + 1));
                 if (m_IsFront)
                 {
-                    p[0] = new Point3D(0, 0, 0);
+                    p[0] = Point3D.Empty;
                     p[1] = new Point3D((float)(x0), (float)(y0), 0);
                     p[2] = new Point3D((float)(x1), (float)(y1), 0);
                 }
                 else
                 {
-                    p[0] = new Point3D(0, 0, 0);
+                    p[0] = Point3D.Empty;
                     p[1] = new Point3D((float)(x1), (float)(y1), 0);
                     p[2] = new Point3D((float)(x0), (float)(y0), 0);
                 }
