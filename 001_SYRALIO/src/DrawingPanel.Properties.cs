@@ -806,8 +806,7 @@ namespace SYRALIO {
             PointF pt = ConvertToWcs(current);
             float pX = pt.X;
             float pY = pt.Y;
-            string str = "X = " + pX.ToString("0.##") + ", Y = " + pY.ToString("0.##");
-            return str;
+            return "X = " + pX.ToString("0.##") + ", Y = " + pY.ToString("0.##");
         }
 
 

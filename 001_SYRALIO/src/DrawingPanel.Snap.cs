@@ -1058,24 +1058,21 @@ namespace SYRALIO
 				// applied to points and lines.
 				if (index != -1)
 				{
-					PolylineObject p = m_Polylines[index];
-					return p;
+					return m_Polylines[index];
 				}
 
 				//矩形部品取得
 				index = GetSelectedRectangleIndex(point);
 				if (index != -1)
 				{
-					RectangleObject r = m_Rectangles[index];
-					return r;
+					return m_Rectangles[index];
 				}
 
 				//ポリゴン部品取得
 				index = GetSelectedPolygonIndex(point);
 				if (index != -1)
 				{
-					PolygonObject p = m_Polygons[index];
-					return p;
+					return m_Polygons[index];
 				}
 
 				//寸法部品取得

@@ -1415,8 +1415,7 @@ namespace SYRALIO
                 rx2 = rx2 + m_Start.X;
                 ry2 = ry2 + m_Start.Y;
 
-                LineObject rline = new LineObject(new PointF(rx1, ry1), new PointF(rx2, ry2));
-                return rline;
+                return new LineObject(new PointF(rx1, ry1), new PointF(rx2, ry2));
             }
         }
 

@@ -957,8 +957,7 @@ namespace SYRALIO {
 			// taken into account.
 			get {
 				PointF p = new PointF(this.X - (this.Size.Width / 2), this.Y + (this.Size.Height / 2));
-				RectangleF rect = new RectangleF(p, this.Size);
-				return rect;
+				return new RectangleF(p, this.Size);
 			}
 		}
 

@@ -509,8 +509,7 @@ namespace SYRALIO
         //--------------------------------------------------------------------------
         private int GetTop()
         {
-            int TopRow = Rows.Fixed;
-            return TopRow;
+            return Rows.Fixed;
         }
 
         //--------------------------------------------------------------------------
@@ -518,8 +517,7 @@ namespace SYRALIO
         //--------------------------------------------------------------------------
         private int GetLeft()
         {
-            int LeftCol = Cols.Fixed;
-            return LeftCol;
+            return Cols.Fixed;
         }
 
         //------------------------------------------------------------------------

@@ -3107,9 +3107,7 @@ namespace RCD
         {
             try
             {
-                List<Line3D[]> bars = new List<Line3D[]>();
-              
-                return bars;
+                return new List<Line3D[]>();
             }
             catch (Exception ex)
             {
@@ -3126,9 +3124,7 @@ namespace RCD
         {
             try
             {
-                List<Line3D[]> bars = new List<Line3D[]>();
-
-                return bars;
+                return new List<Line3D[]>();
             }
             catch (Exception ex)
             {

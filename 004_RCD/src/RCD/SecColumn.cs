@@ -2136,9 +2136,7 @@ namespace RCD
 		{
 			try
 			{
-				List<SYRALIO.Line3D[]> objs = new List<SYRALIO.Line3D[]>();
-
-				return objs;
+				return new List<SYRALIO.Line3D[]>();
 			}
 			catch (Exception e)
 			{

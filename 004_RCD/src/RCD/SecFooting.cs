@@ -3096,8 +3096,7 @@ namespace RCD
         {
             try
             {
-                List<Line3D[]> bar3D = new List<Line3D[]>();
-                return bar3D;
+                return new List<Line3D[]>();
             }
             catch (Exception ex)
             {
@@ -3113,8 +3112,7 @@ namespace RCD
         {
             try
             {
-                List<Line3D[]> bar3D = new List<Line3D[]>();
-                return bar3D;
+                return new List<Line3D[]>();
             }
             catch (Exception ex)
             {
