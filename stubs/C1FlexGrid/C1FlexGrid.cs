@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1FlexGrid (C1.Win.C1FlexGrid), which no package registry serves.
-// Written from its callers only (002_SYRALIO C1FlexGridEx and the RCD forms), on Windows Forms:
+// Written from its callers only (SYRALIO.C1FlexGridEx and the RCD forms), on Windows Forms:
 // this part holds the cells, the binding to a DataTable/DataView, the selection and Subtotal;
 // C1FlexGrid.View.cs draws, edits and prints them.
 using System;

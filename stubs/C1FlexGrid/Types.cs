@@ -1,5 +1,5 @@
 // Stand-in for ComponentOne's C1FlexGrid (C1.Win.C1FlexGrid), which no package registry serves.
-// Written from its callers only (002_SYRALIO C1FlexGridEx and the RCD forms): the enums, the cell
+// Written from its callers only (SYRALIO.C1FlexGridEx and the RCD forms): the enums, the cell
 // range, the event arguments and the style and print settings those callers use.
 using System;
 using System.Drawing;

@@ -210,7 +210,7 @@ namespace RCD.Tests
             // Fix.xsd (beside the program, not beside the test host) gives the table its
             // ReinforcedBar column; here the file names it itself.
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, File.ReadAllText(Path.Combine(Source(), "..", "..", "004_RCD", "data", "Template", "Default.Fix.xml"))
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(Source(), "..", "..", "RcDesigner", "data", "Template", "Default.Fix.xml"))
                 .Replace("<Order>101</Order>", "<ReinforcedBar></ReinforcedBar><Order>101</Order>"));
             string message = null;
             using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
