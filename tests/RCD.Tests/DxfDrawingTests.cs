@@ -58,24 +58,15 @@ namespace RCD.Tests
             pl.Origin = new PointF(-16000, -8850);
             pl.Draw();
 
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Template", "A3_100.dxf");
-            string file = Path.GetTempFileName();
-            try
-            {
-                dw.WriteDxf(template, file);
-                SYRALIO.Dxf back = new SYRALIO.Dxf();
-                back.Read(file);
-
-                var lines = Records(back.Entities.Data, "LINE");
-                // Grid line X1 runs 12 × 100 past the grid; the column outline starts at its corner.
-                Assert.Contains(lines, l => l["8"] == "BASELINE" && l["10"] == "-16000" && l["20"] == "-10050");
-                Assert.Contains(lines, l => l["8"] == "COLUMN" && l["10"] == "-16300" && l["20"] == "-9150");
-                Assert.Contains(Records(back.Entities.Data, "TEXT"), t => t["8"] == "COLUMN" && t["1"] == "C1");
-                var dim = Records(back.Entities.Data, "DIMENSION");
-                Assert.Contains(dim, d => d["8"] == "DIMENSION" && d["13"] == "-16000" && d["23"] == "-8850" && d["14"] == "-10000");
-                Assert.Equal("Style2.5", dim[0]["3"]);
-            }
-            finally { File.Delete(file); }
+            ArrayList data = WriteAndRead(dw);
+            var lines = Records(data, "LINE");
+            // Grid line X1 runs 12 × 100 past the grid; the column outline starts at its corner.
+            Assert.Contains(lines, l => l["8"] == "BASELINE" && l["10"] == "-16000" && l["20"] == "-10050");
+            Assert.Contains(lines, l => l["8"] == "COLUMN" && l["10"] == "-16300" && l["20"] == "-9150");
+            Assert.Contains(Records(data, "TEXT"), t => t["8"] == "COLUMN" && t["1"] == "C1");
+            var dim = Records(data, "DIMENSION");
+            Assert.Contains(dim, d => d["8"] == "DIMENSION" && d["13"] == "-16000" && d["23"] == "-8850" && d["14"] == "-10000");
+            Assert.Equal("Style2.5", dim[0]["3"]);
         }
 
         static ArrayList WriteAndRead(Drawing dw)
