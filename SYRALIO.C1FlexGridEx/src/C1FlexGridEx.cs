@@ -363,11 +363,9 @@ namespace SYRALIO
 
                                 sj++;
 
-                                // strCols still holds the last clipboard row after the padding
-                                // loop, so that row's width, not iColCnt, caps the columns
-                                // consumed per grid row. Example: rows of 3 and 1 cells paste one
-                                // column into every grid row.
-                                if (sj > strCols.Length - 1)
+                                // The widest clipboard row, iColCnt, caps the columns consumed
+                                // per grid row; shorter rows were padded with empty cells.
+                                if (sj > iColCnt - 1)
                                     break;
                             }
                         }
@@ -462,12 +460,10 @@ namespace SYRALIO
                     if (Row >= BeginTop)
                     {
                         // Rows are removed from the bottom up so that indexes of rows still to be
-                        // visited do not shift.
-                        RemoveItem(Row);
-                        // This reads the row that moved up into the removed row's index; at the
-                        // last row it goes past Rows.Count.
+                        // visited do not shift. The row's own edit is committed before it goes.
                         int Index = Rows[Row].DataIndex;
                         EndEdit(Index);
+                        RemoveItem(Row);
                         iDelRows++;
                     }
                 }
