@@ -75,6 +75,38 @@ namespace FlexGrid.Tests
         }
 
         [Fact]
+        public void PasteClip_TakesEveryColumnOfRowsLongerThanTheLast()
+        {
+            var table = Table();
+            var fg = Bound(table);
+            System.Windows.Forms.Clipboard.SetText("x\t7\r\ny");
+
+            fg.Select(1, 1, 2, 2);
+            fg.PasteClip();
+
+            Assert.Equal(new object[] { "x", 7.0 }, table.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "y", 2.5 }, table.Rows[1].ItemArray);
+        }
+
+        [Fact]
+        public void RemoveItemEx_RemovesTheSelectedRows_DownToTheLast_LeavingOtherRowsEdits()
+        {
+            var table = Table();
+            var fg = Bound(table);
+            table.Rows[2].BeginEdit();
+            table.Rows[2]["Value"] = 9.0;
+
+            fg.Select(2, 1, 2, 2);
+            Assert.Equal(1, fg.RemoveItemEx());
+            // c's pending edit is not committed by the removal of b above it
+            Assert.True(table.Rows[1].HasVersion(DataRowVersion.Proposed));
+
+            fg.Select(1, 1, fg.Rows.Count - 1, 2);
+            Assert.Equal(2, fg.RemoveItemEx());
+            Assert.Equal(0, table.Rows.Count);
+        }
+
+        [Fact]
         public void ComboListContains_MatchesWholeItemsOfTheList()
         {
             var fg = Bound(Table());
