@@ -78,7 +78,8 @@ namespace SYRALIO
 			int index= 0;
 			bool readFlg= false;
 
-			//線種，ﾚｲﾔﾌﾟﾛﾊﾟﾃｨのｸﾘｱ
+			//ﾌﾞﾛｯｸ名，線種，ﾚｲﾔﾌﾟﾛﾊﾟﾃｨのｸﾘｱ
+			m_BlockRecord.Clear();
 			m_LineType.Clear();
 			m_Layer.Clear();
 
@@ -89,8 +90,9 @@ namespace SYRALIO
 				data=  ((DxfData)(this.Data[lp1])).Data;
 
 				//ﾃｰﾌﾞﾙの区別
-				if(gcode== "2")
+				if(gcode== "2" && lp1> 0 && ((DxfData)(this.Data[lp1- 1])).Data== "TABLE")
 				{
+					// Only the code 2 right after a TABLE marker names a table, not a record's name.
 					// Table names are matched case-insensitively here, and a code 2 value that
 					// names no table leaves the state unchanged. Each new table resets index to
 					// -1, so its first record brings it to 0.
@@ -278,7 +280,7 @@ namespace SYRALIO
 					string data=  ((DxfData)Data[lp1]).Data;
 
 					//ﾃｰﾌﾞﾙの区別
-					if(gcode== "2")
+					if(gcode== "2" && lp1> 0 && ((DxfData)Data[lp1- 1]).Data== "TABLE")
 					{
 						// Unlike Analyze, table names are matched case-sensitively here.
 						switch(data)
