@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using SYRALIO;
 using Xunit;
 
@@ -21,6 +22,12 @@ namespace Dxf.Tests
             "0\nSECTION\n2\nTABLES\n0\nTABLE\n2\nBLOCK_RECORD\n5\n1\n70\n1\n" +
             "0\nBLOCK_RECORD\n5\n2\n100\nAcDbSymbolTableRecord\n100\nAcDbBlockTableRecord\n2\n*Model_Space\n0\nENDTAB\n0\nENDSEC\n" +
             "0\nSECTION\n2\nBLOCKS\n0\nENDSEC\n0\nSECTION\n2\nENTITIES\n0\nENDSEC\n0\nSECTION\n2\nOBJECTS\n0\nENDSEC\n0\nEOF\n";
+
+        // The template with records that bear table names: a layer "View" and a block "VIEW".
+        static readonly string NamedLikeTables = Template
+            .Replace("0\nTABLE\n2\nBLOCK_RECORD", "0\nTABLE\n2\nLAYER\n5\n3\n70\n3\n0\nLAYER\n5\n4\n2\n0\n" +
+                "0\nLAYER\n5\n5\n2\nView\n0\nLAYER\n5\n6\n2\nWALL\n0\nENDTAB\n0\nTABLE\n2\nBLOCK_RECORD")
+            .Replace("2\n*Model_Space\n", "2\nVIEW\n0\nBLOCK_RECORD\n5\n7\n2\n*Model_Space\n");
 
         /// <summary>The records of one type in a section read back, each as its code/value pairs.</summary>
         static List<Dictionary<string, string>> Records(ArrayList data, string type)
@@ -79,6 +86,33 @@ namespace Dxf.Tests
             Assert.Equal(new[] { "*X1", "0.0", "0.0" }, new[] { insert["2"], insert["10"], insert["20"] });
             int seed = int.Parse(back.Header.GetData("$HANDSEED"), NumberStyles.HexNumber);
             Assert.True(seed > int.Parse(insert["5"], NumberStyles.HexNumber));
+        }
+
+        [Fact]
+        public void RecordsNamedLikeTables_AreKept_ByARepeatedReadAndByWrite()
+        {
+            string tpl = Path.GetTempFileName(), file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(tpl, NamedLikeTables);
+                var dxf = new SYRALIO.Dxf();
+                dxf.Blocks.Dimensions.Add(DimensionSideEnum.Left, 4, 4, "DIMENSION",
+                    new PointF(0, 0), new PointF(6000, 0), "6000", "2.5x2.5", 2.5f, DimensionTextLocationEnum.Above);
+                dxf.Read(tpl);
+                dxf.Read(tpl);	// the second read replaces the first one's records
+
+                Assert.Equal(new[] { "4:0", "5:View", "6:WALL" },
+                    dxf.Tables.Layer.ToArray().Select(r => ((DxfLayer)r).Handle.Data + ":" + ((DxfLayer)r).Name.Data));
+                Assert.Equal(new[] { "2:VIEW", "7:*Model_Space" },
+                    dxf.Tables.BlockRecord.ToArray().Select(r => ((DxfBlockRecord)r).Handle.Data + ":" + ((DxfBlockRecord)r).Name.Data));
+
+                // The dimension's block record still goes into the BLOCK_RECORD table after the block "VIEW".
+                dxf.Write(file);
+                var back = new SYRALIO.Dxf();
+                back.Read(file);
+                Assert.Contains(Records(back.Tables.Data, "BLOCK_RECORD"), r => r["2"] == "*D1");
+            }
+            finally { File.Delete(tpl); File.Delete(file); }
         }
 
         [Fact]
