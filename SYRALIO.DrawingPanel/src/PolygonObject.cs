@@ -1665,7 +1665,8 @@ namespace SYRALIO
          {
             PolygonObject[] resultPolygon = new PolygonObject[1];
             // When p lies entirely inside or on this polygon, the result has two elements, this
-            // and p, instead of one joined outline. Callers must handle both lengths.
+            // and p, instead of one joined outline. Without an overlap it has none. Callers must
+            // handle all three lengths.
             if(this.IsInsideOrOnline(p))
             {
                resultPolygon = new PolygonObject[2];
@@ -1685,8 +1686,8 @@ namespace SYRALIO
                LineObject line2 = p.IncludedLine(line, false, true);
                if(line2 != null) edges.Add(line2);
             }
-            // Fewer than three clipped edges cannot close an area, so the result is this polygon
-            // itself.
+            // Fewer than three clipped edges cannot close an area, so there is no overlap and the
+            // result is empty.
             if(edges.Count >= 3)
             {
                // The outline gets one point per collected edge. The first edge gives two points,
@@ -1741,7 +1742,7 @@ namespace SYRALIO
             }
             else
             {
-               resultPolygon[0] = this;
+               resultPolygon = new PolygonObject[0];
             }
             return resultPolygon;
          }
