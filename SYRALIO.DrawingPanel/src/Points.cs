@@ -238,9 +238,9 @@ namespace SYRALIO
         #region "Add"
         public void Add(PointObject point)
         {
-            // Each point is hooked to this collection's relay handlers. A point added to two
-            // collections, for example by SearchByLayer, raises change events on both. Removing a
-            // point never unhooks it.
+            // Each point is hooked to this collection's relay handlers until Remove unhooks it. A
+            // point added to two collections, for example by AddPoints, raises change events on
+            // both; the searches fill their results without hooking.
             this.OnBeforeChange();
             this.List.Add(point);
             this.OnChanged();
@@ -495,6 +495,11 @@ namespace SYRALIO
             if (0 <= index && index < this.Count)
             {
                 this.OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(this.DataChanged);
+                }
                 this.List.RemoveAt(index);
                 this.OnChanged();
             }
@@ -511,6 +516,11 @@ namespace SYRALIO
             if (this.List.Contains(point))
             {
                 this.OnBeforeChange();
+                if (point != null)
+                {
+                    point.BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+                    point.DataChanged -= new EventHandler(this.DataChanged);
+                }
                 this.List.Remove(point);
                 this.OnChanged();
             }
@@ -848,7 +858,7 @@ namespace SYRALIO
             {
                 if(layer.Contains<string>(this[i].Layer))
                 {
-                    if (!this[i].Equals(excluded) && this[i].Point.Equals(point)) pts.Add(this[i]);
+                    if (!this[i].Equals(excluded) && this[i].Point.Equals(point)) pts.InnerList.Add(this[i]);
                 }
             }
             return pts;
@@ -925,7 +935,7 @@ namespace SYRALIO
             Points getPts = new Points();
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Tag == tag) getPts.Add(this[i]);
+                if (this[i].Tag == tag) getPts.InnerList.Add(this[i]);
             }
             return getPts;
         }
@@ -939,7 +949,7 @@ namespace SYRALIO
                 {
                     // This does not break after a match, so a layer that is listed twice adds the
                     // point twice.
-                    if (this[i].Layer == layer[j] && this[i].Tag == tag) getPts.Add(this[i]);
+                    if (this[i].Layer == layer[j] && this[i].Tag == tag) getPts.InnerList.Add(this[i]);
                 }
             }
             return getPts;
@@ -1096,7 +1106,7 @@ namespace SYRALIO
 				{
 					if (this[i].Layer == layer[j])
 					{
-						if (line.Contains(this[i].Point, true)) findPoints.Add(this[i]);
+						if (line.Contains(this[i].Point, true)) findPoints.InnerList.Add(this[i]);
 					}
 				}
 			}
@@ -1112,7 +1122,7 @@ namespace SYRALIO
 				{
 					if (this[i].Layer == layer[j])
 					{
-						if (line.Contains(this[i].Point, includeEnd)) findPoints.Add(this[i]);
+						if (line.Contains(this[i].Point, includeEnd)) findPoints.InnerList.Add(this[i]);
 					}
 				}
 			}
@@ -1242,7 +1252,7 @@ namespace SYRALIO
                 {
                     if (this[i].Layer == layer[j])
                     {
-                        if (this[i].Name == name) getPts.Add(this[i]);
+                        if (this[i].Name == name) getPts.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -1254,7 +1264,7 @@ namespace SYRALIO
             Points getPts = new Points();
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == name) getPts.Add(this[i]);
+                if (this[i].Name == name) getPts.InnerList.Add(this[i]);
             }
             return getPts;
         }
