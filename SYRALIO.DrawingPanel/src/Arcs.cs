@@ -526,6 +526,11 @@ namespace SYRALIO
             if (0 <= index && index < Count)
             {
                 this.OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(DataChanged);
+                }
                 this.List.RemoveAt(index);
                 this.OnChanged();
             }
@@ -565,11 +570,16 @@ namespace SYRALIO
         /// <param name="arc">円弧情報</param>
         public void Remove(ArcObject arc)
         {
-            // The event handlers attached in Add are not detached here. A removed arc can
-            // therefore still raise this collection's BeforeChange and Changed.
+            // The event handlers attached in Add are detached here, so a removed arc no longer
+            // raises this collection's BeforeChange and Changed.
             if (this.List.Contains(arc))
             {
                 this.OnBeforeChange();
+                if (arc != null)
+                {
+                    arc.BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    arc.DataChanged -= new EventHandler(DataChanged);
+                }
                 this.List.Remove(arc);
                 this.OnChanged();
             }
@@ -862,10 +872,9 @@ namespace SYRALIO
             for (int i = 0; i < this.Count; i++)
             {
                 // This comparison is exact and case-sensitive, unlike ShowLayer. The result holds
-                // the same arc objects, and adding them subscribes this collection's handlers on
-                // each arc again.
+                // the same arc objects; the result does not subscribe to their events.
                 if (this[i].Layer == layer)
-                    arcs.Add(this[i]);
+                    arcs.InnerList.Add(this[i]);
             }
             return arcs;
         }
@@ -881,7 +890,7 @@ namespace SYRALIO
             for (int i = 0; i < layers.Length; i++)
             {
                 // A layer listed twice adds its arcs twice.
-                arcs.AddArcs(SearchByLayer(layers[i]));
+                arcs.InnerList.AddRange(SearchByLayer(layers[i]));
             }
             return arcs;
         }
