@@ -391,6 +391,11 @@ namespace SYRALIO
 			if(0 <= index && index < Count)
 			{
 				OnBeforeChange();
+				if(this[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					this[index].DataChanged      -= new EventHandler(this.DataChanged);
+				}
 				List.RemoveAt(index);
 				OnChanged();
 			}
@@ -404,11 +409,16 @@ namespace SYRALIO
 		/// <param name="s">文章オブジェクト</param>
 		public void Remove(StringObject s)
 		{
-			// Remove does not unsubscribe from the item's events, so an item removed here still
+			// Remove unsubscribes from the item's events, so an item removed here no longer
 			// raises this list's BeforeChange/Changed when edited.
 			if(List.Contains(s))
 			{
 				OnBeforeChange();
+				if(s != null)
+				{
+					s.BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					s.DataChanged      -= new EventHandler(this.DataChanged);
+				}
 				List.Remove(s);
 				OnChanged();
 			}
@@ -685,7 +695,7 @@ namespace SYRALIO
 			for(int i=0; i<Count; i++)
 			{
 				StringObject s = (StringObject)List[i];
-				if(s.Tag == tag) strs.Add(s);
+				if(s.Tag == tag) strs.InnerList.Add(s);
 			}
 			return strs;
 		}
@@ -701,7 +711,7 @@ namespace SYRALIO
 				StringObject s = (StringObject)List[i];
 				// Without a break, a layer name repeated in the array adds the same object more
 				// than once.
-				for(int j=0; j<layer.Length; j++){if(s.Layer == layer[j] && s.Tag == tag) strs.Add(s);}
+				for(int j=0; j<layer.Length; j++){if(s.Layer == layer[j] && s.Tag == tag) strs.InnerList.Add(s);}
 			}
 			return strs;
 		}
