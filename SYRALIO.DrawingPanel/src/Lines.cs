@@ -762,6 +762,11 @@ namespace SYRALIO
             if ((index >= 0) && (index < Count))
             {
                 OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    this[index].DataChanged -= new EventHandler(DataChanged);
+                }
                 List.RemoveAt(index);
                 OnChanged();
             }
@@ -781,6 +786,11 @@ namespace SYRALIO
             if (List.Contains(line))
             {
                 OnBeforeChange();
+                if (line != null)
+                {
+                    line.BeforeDataChange -= new EventHandler(BeforeDataChange);
+                    line.DataChanged -= new EventHandler(DataChanged);
+                }
                 List.Remove(line);
                 OnChanged();
             }
@@ -1323,14 +1333,14 @@ namespace SYRALIO
         /// <param name="line">LineObject</param>
         public Lines SearchDuplicatedLines(LineObject line)
         {
-            // Result collections hold the same LineObject instances, not copies. Adding them also
-            // subscribes the result's handlers to each line's change events.
+            // Result collections hold the same LineObject instances, not copies. They are added
+            // without subscribing the result's handlers to the lines' change events.
             Lines lines = new Lines();
 
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].IsDuplicate(line))
-                    lines.Add(this[i]);
+                    lines.InnerList.Add(this[i]);
             }
 
             return lines;
@@ -1356,7 +1366,7 @@ namespace SYRALIO
                         if (!this[i].Equals(line) && this[i].Layer == layer[j])
                         {
                             if (this[i].IsDuplicate(line))
-                                lines.Add(this[i]);
+                                lines.InnerList.Add(this[i]);
 
                             break;
                         }
@@ -1593,7 +1603,7 @@ namespace SYRALIO
 
             for (int i = 0; i < indexs.Length; i++)
             {
-                lines.Add(this[indexs[i]]);
+                lines.InnerList.Add(this[indexs[i]]);
             }
 
             return lines;
@@ -1611,7 +1621,7 @@ namespace SYRALIO
 
             for (int i = 0; i < indexs.Length; i++)
             {
-                lines.Add(this[indexs[i]]);
+                lines.InnerList.Add(this[indexs[i]]);
             }
 
             return lines;
@@ -1634,12 +1644,12 @@ namespace SYRALIO
                 {
                     if (includeEnd)
                     {
-                        crossLines.Add(this[i]);
+                        crossLines.InnerList.Add(this[i]);
                     }
                     else
                     {
                         if (!this[i].Contains(line.Start, true) && !this[i].Contains(line.End, true))
-                            crossLines.Add(this[i]);
+                            crossLines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -1663,7 +1673,7 @@ namespace SYRALIO
                 LineObject l = this[indexs[i]];
                 // Keeps only crossing lines that have point as an exact start or end.
                 if (l.Start.Equals(point) || l.End.Equals(point))
-                    lines.Add(this[indexs[i]]);
+                    lines.InnerList.Add(this[indexs[i]]);
             }
 
             return lines;
@@ -1683,7 +1693,7 @@ namespace SYRALIO
 
             for (int i = 0; i < indexs.Length; i++)
             {
-                lines.Add(this[indexs[i]]);
+                lines.InnerList.Add(this[indexs[i]]);
             }
 
             return lines;
@@ -1709,7 +1719,7 @@ namespace SYRALIO
                         if (this[i].Layer == layer[j])
                         {
                             if (line.Contains(this[i].Start, false) || line.Contains(this[i].End, false))
-                                lines.Add(this[i]);
+                                lines.InnerList.Add(this[i]);
                         }
                     }
                 }
@@ -1781,7 +1791,7 @@ namespace SYRALIO
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Name == name)
-                    nameLines.Add(this[i]);
+                    nameLines.InnerList.Add(this[i]);
             }
 
             return nameLines;
@@ -1803,7 +1813,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j])
                     {
                         if (this[i].Name == name)
-                            nameLines.Add(this[i]);
+                            nameLines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -1822,7 +1832,7 @@ namespace SYRALIO
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Tag == tag)
-                    tagLines.Add(this[i]);
+                    tagLines.InnerList.Add(this[i]);
             }
 
             return tagLines;
@@ -1844,7 +1854,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j])
                     {
                         if (this[i].Tag == tag)
-                            tagLines.Add(this[i]);
+                            tagLines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -1894,7 +1904,7 @@ namespace SYRALIO
                     // Values are compared via ToString(), so non-string Info values match their
                     // text form. A null value under the key throws.
                     if (this[i].Info[key].ToString() == value)
-                        lines.Add(this[i]);
+                        lines.InnerList.Add(this[i]);
                 }
             }
 
@@ -1917,7 +1927,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j] && this[i].Info.ContainsKey(key))
                     {
                         if (this[i].Info[key].ToString() == value)
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -2070,7 +2080,7 @@ namespace SYRALIO
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Contains(point, includeEnd))
-                    lines.Add(this[i]);
+                    lines.InnerList.Add(this[i]);
             }
 
             return lines;
@@ -2092,7 +2102,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j])
                     {
                         if (this[i].Contains(point, includeEnd))
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
 
                         break;
                     }
@@ -2120,7 +2130,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j] && !this[i].Equals(excludedLine))
                     {
                         if (this[i].Contains(point, includeEnd))
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
 
                         break;
                     }
@@ -2260,7 +2270,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j] && !this[i].Equals(excludedLine))
                     {
                         if (this[i].Start.Equals(p) || this[i].End.Equals(p))
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -2284,7 +2294,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j])
                     {
                         if (this[i].Start.Equals(p) || this[i].End.Equals(p))
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -2350,7 +2360,7 @@ namespace SYRALIO
                     if (this[i].Layer == layer[j])
                     {
                         if (this[i].Name == name)
-                            lines.Add(this[i]);
+                            lines.InnerList.Add(this[i]);
                     }
                 }
             }
@@ -2369,7 +2379,7 @@ namespace SYRALIO
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Name == name)
-                    lines.Add(this[i]);
+                    lines.InnerList.Add(this[i]);
             }
 
             return lines;
@@ -2404,7 +2414,7 @@ namespace SYRALIO
                             if ((s1 == s || (l.Sx == line.Sx && l.Sy == line.Sy)) &&
                                 (e1 == s || (l.Ex == line.Sx && l.Ey == line.Sy)))
                             {
-                                lines.Add(l);
+                                lines.InnerList.Add(l);
                                 break;
                             }
                         }
@@ -2414,7 +2424,7 @@ namespace SYRALIO
                             // reference's start and end X exactly.
                             if (l.Sx == line.Sx && l.Ex == line.Ex)
                             {
-                                lines.Add(l);
+                                lines.InnerList.Add(l);
                                 break;
                             }
                         }
@@ -2451,7 +2461,7 @@ namespace SYRALIO
                             {
                                 if (l.Sx <= line.Left.X && l.Ex <= line.Left.X)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
@@ -2462,7 +2472,7 @@ namespace SYRALIO
                             {
                                 if (l.Sy <= line.Bottom.Y && l.Ey <= line.Bottom.Y)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
@@ -2477,7 +2487,7 @@ namespace SYRALIO
                             {
                                 if (l.Sx <= line.Left.X && l.Ex <= line.Left.X)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
@@ -2514,7 +2524,7 @@ namespace SYRALIO
                                 // vertical reference both Y are at or above Top.Y.
                                 if (l.Sx >= line.Right.X && l.Ex >= line.Right.X)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
@@ -2525,7 +2535,7 @@ namespace SYRALIO
                             {
                                 if (l.Sy >= line.Top.Y && l.Ey >= line.Top.Y)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
@@ -2540,7 +2550,7 @@ namespace SYRALIO
                             {
                                 if (l.Sx >= line.Right.X && l.Ex >= line.Right.X)
                                 {
-                                    lines.Add(l);
+                                    lines.InnerList.Add(l);
                                     break;
                                 }
                             }
