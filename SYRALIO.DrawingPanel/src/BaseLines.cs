@@ -523,6 +523,11 @@ namespace SYRALIO
 			{
 				this.OnBeforeChange();
 
+				if(this[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(this.DataChanged);
+				}
 				this.List.RemoveAt(index);
 
 				this.OnChanged();
@@ -544,6 +549,11 @@ namespace SYRALIO
 			{
 				this.OnBeforeChange();
 
+				if(baseLine != null)
+				{
+					baseLine.BeforeDataChange -= new EventHandler(this.BeforeDataChange);
+					baseLine.DataChanged -= new EventHandler(this.DataChanged);
+				}
 				this.List.Remove(baseLine);
 
 				this.OnChanged();
@@ -929,7 +939,7 @@ namespace SYRALIO
 				if(li.IsHorizontal != line.IsHorizontal)
 				{
 					if(li.HasCrossPoint(line, false))
-						lines.Add(li);
+						((IList)lines).Add(li);
 				}
 			}
 
@@ -955,7 +965,7 @@ namespace SYRALIO
 					if(li.IsHorizontal != line.IsHorizontal)
 					{
 						if(li.HasCrossPoint(line, false))
-							lines.Add(li);
+							((IList)lines).Add(li);
 					}
 				}
 			}
@@ -1028,7 +1038,7 @@ namespace SYRALIO
 			// more than once only if the same layer is listed twice.
 			for(int i=0;i<layers.Length;i++)
 			{
-				lines.AddLines(this.SearchByLayer(layers[i]));
+				foreach(LineObject li in this.SearchByLayer(layers[i])) ((IList)lines).Add(li);
 			}
 
 			return lines;
@@ -1047,7 +1057,7 @@ namespace SYRALIO
 			{
 				LineObject li = this[i];
 				if(li.Layer == layer)
-					lines.Add(li);
+					((IList)lines).Add(li);
 			}
 
 			return lines;
@@ -1065,7 +1075,7 @@ namespace SYRALIO
 
 			for(int i=0;i<layers.Length;i++)
 			{
-				lines.AddLines(this.SearchByLayer(layers[i], hasName));
+				foreach(LineObject li in this.SearchByLayer(layers[i], hasName)) ((IList)lines).Add(li);
 			}
 
 			return lines;
@@ -1087,7 +1097,7 @@ namespace SYRALIO
 				if(!hasName || li.Name != string.Empty)
 				{
 					if(li.Layer == layer)
-						lines.Add(li);
+						((IList)lines).Add(li);
 				}
 			}
 
@@ -1247,14 +1257,14 @@ namespace SYRALIO
 					//線と線の座標が重なっているか（当たり判定がある線か）
 
 					if(line.Left.X <= this[i].Sx && this[i].Sx <= line.Right.X)
-						lines.Add(this[i]);
+						((IList)lines).Add(this[i]);
 				}
 				else if(line.IsVertical && this[i].IsHorizontal)
 				{
 					//線と線の座標が重なっているか（当たり判定がある線か）
 
 					if(line.Bottom.Y <= this[i].Sy && this[i].Sy <= line.Top.Y)
-						lines.Add(this[i]);
+						((IList)lines).Add(this[i]);
 				}
 			}
 
