@@ -62,9 +62,11 @@ namespace SYRALIO
 		public CircleObject this[int index]
 		{
 			get{return (CircleObject)this.List[index];}
-			// Replacing through the indexer subscribes to the new circle's change events, like Add.
+			// Replacing through the indexer unsubscribes the old circle and subscribes to the new
+			// circle's change events, like Add.
 			set
 			{
+				if (this[index] != null) { this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange); this[index].DataChanged -= new EventHandler(this.DataChanged); }
 				OnBeforeChange(); this.List[index] = value; OnChanged();
 				if (value == null) return;
 				value.BeforeDataChange += new EventHandler(this.BeforeDataChange);
@@ -144,8 +146,8 @@ namespace SYRALIO
 			// Layer then throw on that entry.
 			if (circle == null)	return;
 			// Subscribing here is what turns a circle's own BeforeDataChange and DataChanged into
-			// this collection's BeforeChange and Changed. Removal never unsubscribes, so a removed
-			// circle still raises this collection's events.
+			// this collection's BeforeChange and Changed. Removal unsubscribes, so a removed circle
+			// no longer raises this collection's events.
 			circle.BeforeDataChange += new EventHandler(this.BeforeDataChange);
 			circle.DataChanged += new EventHandler(this.DataChanged);
 		}
@@ -294,7 +296,7 @@ namespace SYRALIO
 		public void Remove(int index)
 		{
 			if (0 <= index && index < this.Count)
-			{OnBeforeChange(); this.List.RemoveAt(index); OnChanged(); }
+			{OnBeforeChange(); if (this[index] != null) { this[index].BeforeDataChange -= new EventHandler(this.BeforeDataChange); this[index].DataChanged -= new EventHandler(this.DataChanged); } this.List.RemoveAt(index); OnChanged(); }
 			else {throw new InvalidIndexException("ｲﾝﾃﾞｯｸｽが無効です。", m_ClassName);}
 		}
 		/// <summary>円を削除する。</summary>
@@ -318,7 +320,7 @@ namespace SYRALIO
 			// Contains and Remove use Equals, so any circle equal to the argument is removed, and
 			// the events fire only when something is removed.
 			if (this.List.Contains(circle))
-			{ OnBeforeChange(); this.List.Remove(circle); OnChanged(); }
+			{ OnBeforeChange(); if (circle != null) { circle.BeforeDataChange -= new EventHandler(this.BeforeDataChange); circle.DataChanged -= new EventHandler(this.DataChanged); } this.List.Remove(circle); OnChanged(); }
 		}
 		#endregion
 
@@ -542,10 +544,9 @@ namespace SYRALIO
 			for(int i=0;i<this.Count;i++)
 			{
 				// Unlike the layer show and lock methods, this match is exact and case-sensitive.
-				// The result holds the same circle instances and subscribes them again, so one
-				// change raises events in both collections.
+				// The result holds the same circle instances without subscribing to their events.
 				if (this[i].Layer == layer)
-					ret.Add(this[i]);
+					ret.InnerList.Add(this[i]);
 			}
 			return ret;
 		}
@@ -558,7 +559,7 @@ namespace SYRALIO
 			// A circle appears once for each time its layer is listed, so duplicate names in the
 			// array give duplicate entries.
 			for(int i=0;i<layers.Length;i++)
-				ret.AddCircles(SearchByLayer(layers[i]));
+				ret.InnerList.AddRange(SearchByLayer(layers[i]));
 			return ret;
 		}
 		#endregion
