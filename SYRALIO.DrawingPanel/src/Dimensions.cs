@@ -140,8 +140,14 @@ namespace SYRALIO
 			set 
 			{
 				// The replacement is stored as given. It does not get the default styling that Add
-				// applies, but it is subscribed to the forwarded line events like Add.
+				// applies, but it is subscribed to the forwarded line events like Add, and the
+				// replaced line is unsubscribed.
 				OnBeforeChange();
+				if(List[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(DataChanged);
+				}
 				List[index] = value;
 				OnChanged();
 				if(value != null)
@@ -553,6 +559,11 @@ namespace SYRALIO
 			if(0 <= index && index < Count)
 			{
 				OnBeforeChange();
+				if(this[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(DataChanged);
+				}
 				List.RemoveAt(index);
 				OnChanged();
 			}
@@ -574,6 +585,11 @@ namespace SYRALIO
 			if(List.Contains(dim))
 			{
 				OnBeforeChange();
+				if(dim != null)
+				{
+					dim.BeforeDataChange -= new EventHandler(BeforeDataChange);
+					dim.DataChanged -= new EventHandler(DataChanged);
+				}
 				List.Remove(dim);
 				OnChanged();
 			}
@@ -911,10 +927,10 @@ namespace SYRALIO
 			for(int i = 0;i < Count;i++)
 			{
 				// This comparison is exact and case-sensitive, unlike the Show and Hide methods.
-				// Adding a found line to the result keeps the original line's styles and
-				// subscribes it to that collection.
+				// Adding a found line to the result keeps the original line's styles and does
+				// not subscribe it to that collection.
 				if (this[i].Layer == layer)
-					result.AddKeepingStyle(this[i]);
+					result.InnerList.Add(this[i]);
 			}
 			return result;
 		}
@@ -935,7 +951,7 @@ namespace SYRALIO
 				// first, then the position in the collection.
 				Dimensions found = SearchByLayer(layers[i]);
 				for (int j = 0; j < found.Count; j++)
-					result.AddKeepingStyle(found[j]);
+					result.InnerList.Add(found[j]);
 			}
 			return result;
 		}
