@@ -297,6 +297,11 @@ namespace SYRALIO
 			if(0 <= index && index < Count)
 			{
 				OnBeforeChange();
+				if(this[index] != null)
+				{
+					this[index].BeforeDataChange -= new EventHandler(BeforeDataChange);
+					this[index].DataChanged -= new EventHandler(DataChanged);
+				}
 				this.List.RemoveAt(index);
 				OnChanged();
 			}
@@ -311,10 +316,15 @@ namespace SYRALIO
 		public void Remove(LineObject gridLine)
 		{
 			// Removing a line that is not in the collection is silently ignored and raises no
-			// events. Removal does not detach the line's handlers.
+			// events. Removal detaches the line's handlers.
 			if(this.List.Contains(gridLine) == true)
 			{
 				OnBeforeChange();
+				if(gridLine != null)
+				{
+					gridLine.BeforeDataChange -= new EventHandler(BeforeDataChange);
+					gridLine.DataChanged -= new EventHandler(DataChanged);
+				}
 				this.List.Remove(gridLine);
 				OnChanged();
 			}
@@ -365,7 +375,7 @@ namespace SYRALIO
 				//---------------------------
 				if(this[i].HasCrossPoint(line, includeExt) == true)
 				{
-					retLines.Add(this[i]);
+					((IList)retLines).Add(this[i]);
 				}
 			}
 			return retLines;
