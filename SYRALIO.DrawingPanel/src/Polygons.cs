@@ -788,6 +788,11 @@ namespace SYRALIO
             if (0 <= index && index < this.Count)
             {
                 this.OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List.RemoveAt(index);
                 this.OnChanged();
             }
@@ -806,11 +811,15 @@ namespace SYRALIO
         {
 
             // Removing a shape that is not in the collection does nothing and raises no events.
-            // The shape stays subscribed to this collection's handlers after removal, because
-            // nothing here unsubscribes it.
+            // A removed shape is unsubscribed from this collection's handlers.
             if (this.List.Contains(polygon))
             {
                 this.OnBeforeChange();
+                if (polygon != null)
+                {
+                    polygon.BeforeDataChange -= BeforeDataChange;
+                    polygon.DataChanged -= DataChanged;
+                }
                 this.List.Remove(polygon);
                 this.OnChanged();
             }
@@ -1515,7 +1524,7 @@ namespace SYRALIO
                 // shape only once.
                 if (layer.Contains(this[i].Layer))
                 {
-                    if (this[i].IsDuplicate(line)) result.Add(this[i]);
+                    if (this[i].IsDuplicate(line)) result.InnerList.Add(this[i]);
                 }
             }
 
