@@ -526,9 +526,9 @@ namespace SYRALIO
             if (polyline != null)
             {
                 // Listeners are hooked after Changed has been raised, so the events of a newly
-                // added polyline are passed on from this point on. Removing an item by Remove or
-                // Clear never unhooks them, so a polyline taken out of the list still raises this
-                // collection's events.
+                // added polyline are passed on from this point on. Remove unhooks them, but the
+                // inherited Clear() does not, so a polyline cleared out of the list still raises
+                // this collection's events.
                 polyline.BeforeDataChange += BeforeDataChange;
                 polyline.DataChanged += DataChanged;
             }
@@ -825,6 +825,11 @@ namespace SYRALIO
             if (0 <= index && index < Count)
             {
                 OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 List.RemoveAt(index);
                 OnChanged();
             }
@@ -843,6 +848,11 @@ namespace SYRALIO
             if (List.Contains(polyline))
             {
                 OnBeforeChange();
+                if (polyline != null)
+                {
+                    polyline.BeforeDataChange -= BeforeDataChange;
+                    polyline.DataChanged -= DataChanged;
+                }
                 List.Remove(polyline);
                 OnChanged();
             }
