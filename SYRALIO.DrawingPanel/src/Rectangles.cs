@@ -414,6 +414,11 @@ namespace SYRALIO
             if (0 <= index && index < this.Count)
             {
                 this.OnBeforeChange();
+                if (this[index] != null)
+                {
+                    this[index].BeforeDataChange -= BeforeDataChange;
+                    this[index].DataChanged -= DataChanged;
+                }
                 this.List.RemoveAt(index);
                 this.OnChanged();
             }
@@ -432,6 +437,11 @@ namespace SYRALIO
             if (this.List.Contains(rectangle))
             {
                 this.OnBeforeChange();
+                if (rectangle != null)
+                {
+                    rectangle.BeforeDataChange -= BeforeDataChange;
+                    rectangle.DataChanged -= DataChanged;
+                }
                 this.List.Remove(rectangle);
                 this.OnChanged();
             }
