@@ -930,9 +930,9 @@ namespace SYRALIO
                 else if (135 < angle && angle <= 225)
                 {
                     m_Layout = DimLayoutEnum.Below;
-                    // Where this branch moves the layout to the opposite side, the text's left and
-                    // right placements swap. BelowLeft and BelowRight fold into plain Right and
-                    // Left.
+                    // Where the turn swaps which end is Start (a half turn, 270 degrees for Above
+                    // and Below, 90 for Left and Right), the text's left and right placements
+                    // swap. BelowLeft and BelowRight fold into plain Right and Left.
                     if (m_TextLocation == DimTextLocationEnum.Left || m_TextLocation == DimTextLocationEnum.BelowLeft) m_TextLocation = DimTextLocationEnum.Right;
                     else if (m_TextLocation == DimTextLocationEnum.Right || m_TextLocation == DimTextLocationEnum.BelowRight) m_TextLocation = DimTextLocationEnum.Left;
                 }
@@ -958,6 +958,8 @@ namespace SYRALIO
                 else if (225 < angle && angle <= 360)
                 {
                     m_Layout = DimLayoutEnum.Left;
+                    if (m_TextLocation == DimTextLocationEnum.Left || m_TextLocation == DimTextLocationEnum.BelowLeft) m_TextLocation = DimTextLocationEnum.Right;
+                    else if (m_TextLocation == DimTextLocationEnum.Right || m_TextLocation == DimTextLocationEnum.BelowRight) m_TextLocation = DimTextLocationEnum.Left;
                 }
             }
             else if (m_Layout == DimLayoutEnum.Left)
@@ -965,6 +967,8 @@ namespace SYRALIO
                 if (45 < angle && angle <= 135)
                 {
                     m_Layout = DimLayoutEnum.Below;
+                    if (m_TextLocation == DimTextLocationEnum.Left || m_TextLocation == DimTextLocationEnum.BelowLeft) m_TextLocation = DimTextLocationEnum.Right;
+                    else if (m_TextLocation == DimTextLocationEnum.Right || m_TextLocation == DimTextLocationEnum.BelowRight) m_TextLocation = DimTextLocationEnum.Left;
                 }
                 else if (135 < angle && angle <= 225)
                 {
@@ -982,6 +986,8 @@ namespace SYRALIO
                 if (45 < angle && angle <= 135)
                 {
                     m_Layout = DimLayoutEnum.Above;
+                    if (m_TextLocation == DimTextLocationEnum.Left || m_TextLocation == DimTextLocationEnum.BelowLeft) m_TextLocation = DimTextLocationEnum.Right;
+                    else if (m_TextLocation == DimTextLocationEnum.Right || m_TextLocation == DimTextLocationEnum.BelowRight) m_TextLocation = DimTextLocationEnum.Left;
                 }
                 else if (135 < angle && angle <= 225)
                 {
