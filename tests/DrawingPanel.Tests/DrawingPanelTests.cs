@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using SYRALIO;
 using Xunit;
@@ -201,6 +202,103 @@ namespace DrawingPanel.Tests
             dp.CheckApplicationName = false;
             dp.Load(other);
             Assert.Single(dp.Rectangles);
+        }
+
+        [Fact]
+        public void GetInterSectionOfTwoApartPolygonsIsEmpty()
+        {
+            PolygonObject a = new PolygonObject(new[] { new PointF(0, 0), new PointF(100, 0), new PointF(100, 100), new PointF(0, 100) });
+            PolygonObject b = new PolygonObject(new[] { new PointF(200, 0), new PointF(300, 0), new PointF(300, 100), new PointF(200, 100) });
+            Assert.Empty(a.GetInterSection(b));
+        }
+
+        // How many handlers an object's event holds, read from the event's backing field.
+        private static int Handlers(object o, string evt)
+        {
+            Delegate d = (Delegate)o.GetType().GetField(evt, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            return d == null ? 0 : d.GetInvocationList().Length;
+        }
+
+        [Fact]
+        public void SearchResultsDoNotHookTheSharedShapes()
+        {
+            Points points = new Points();
+            points.Add(new PointF(0, 0), "P1");
+            points[0].Tag = "T";
+            points.SearchByTag("T");
+            points.GetSameNamePoints("P1");
+            Assert.Equal(1, Handlers(points[0], "DataChanged"));
+
+            Arcs arcs = new Arcs();
+            arcs.Add(new PointF(0, 0), 100, 0, 90);
+            arcs.SearchByLayer(new[] { arcs[0].Layer });
+            Assert.Equal(1, Handlers(arcs[0], "DataChanged"));
+
+            Strings strings = new Strings();
+            strings.Add("S1", new PointF(0, 0), 0);
+            strings[0].Tag = "T";
+            strings.SearchByTag("T");
+            Assert.Equal(1, Handlers(strings[0], "DataChanged"));
+
+            Lines lines = new Lines();
+            lines.Add(new PointF(0, 0), new PointF(910, 0));
+            lines[0].Tag = "T";
+            lines.SearchByTag("T");
+            Assert.Equal(1, Handlers(lines[0], "DataChanged"));
+
+            // BaseLines builds its results as Lines, another class.
+            BaseLines baseLines = new BaseLines();
+            baseLines.Add(new LineObject(new PointF(0, 0), new PointF(910, 0)));
+            baseLines.SearchByLayer(new[] { baseLines[0].Layer });
+            Assert.Equal(1, Handlers(baseLines[0], "DataChanged"));
+        }
+
+        [Fact]
+        public void ARemovedShapeNoLongerChangesItsCollection()
+        {
+            Points points = new Points();
+            points.Add(new PointF(0, 0));
+            points.Add(new PointF(10, 0));
+            PointObject first = points[0], second = points[1];
+            points.Remove(0);
+            points.Remove(second);
+            int changes = 0;
+            points.Changed += (s, e) => changes++;
+            first.X = 5;
+            second.X = 5;
+
+            Lines lines = new Lines();
+            lines.Add(new PointF(0, 0), new PointF(910, 0));
+            LineObject line = lines[0];
+            lines.Remove(line);
+            lines.Changed += (s, e) => changes++;
+            line.End = new PointF(455, 0);
+
+            // A circle replaced through the indexer is taken out as well.
+            Circles circles = new Circles();
+            circles.Add(new CircleObject(new PointF(0, 0), 100));
+            CircleObject circle = circles[0];
+            circles[0] = new CircleObject(new PointF(0, 0), 200);
+            circles.Changed += (s, e) => changes++;
+            circle.Radius = 50;
+            Assert.Equal(0, changes);
+        }
+        // Rotate re-picks Start as the left or lower end, so a turn that carries Start to the far
+        // end swaps Left and Right text, as Above already did at 270 degrees.
+        [Fact]
+        public void RotatingADimensionWhoseEndsSwapSwapsItsTextSide()
+        {
+            Func<DimLayoutEnum, PointF, float, DimTextLocationEnum> turned = (layout, end, angle) =>
+            {
+                DimensionObject d = new DimensionObject(new PointF(0, 0), end, "D", layout, DimTextLocationEnum.Left, 50, 200, "");
+                d.Rotate(new PointF(0, 0), angle);
+                return d.TextLocation;
+            };
+            Assert.Equal(DimTextLocationEnum.Right, turned(DimLayoutEnum.Above, new PointF(910, 0), 270));
+            Assert.Equal(DimTextLocationEnum.Right, turned(DimLayoutEnum.Below, new PointF(910, 0), 270));
+            Assert.Equal(DimTextLocationEnum.Right, turned(DimLayoutEnum.Left, new PointF(0, 910), 90));
+            Assert.Equal(DimTextLocationEnum.Right, turned(DimLayoutEnum.Right, new PointF(0, 910), 90));
+            Assert.Equal(DimTextLocationEnum.Left, turned(DimLayoutEnum.Below, new PointF(910, 0), 90));
         }
     }
 }
