@@ -161,32 +161,33 @@ namespace SYRALIO {
     public List<Single> GetVertices()
     {
       List<Single> v = new List<float>();
+      float startAngle = m_StartAngle;
+      float endAngle = m_EndAngle;
       // With rotation only about Z, the angle is folded into the start and end angles and no
-      // separate Z rotation is applied later. This changes the fields, so a second call adds
-      // m_RotateZ again.
+      // separate Z rotation is applied later.
       if (m_RotateX == 0 && m_RotateY == 0 && m_RotateZ != 0)
       {
-        m_StartAngle += m_RotateZ;
-        m_EndAngle += m_RotateZ;
-        if (m_StartAngle < 0) m_StartAngle += 360;
-        if (m_EndAngle < 0) m_EndAngle += 360;
+        startAngle += m_RotateZ;
+        endAngle += m_RotateZ;
+        if (startAngle < 0) startAngle += 360;
+        if (endAngle < 0) endAngle += 360;
       }
       // A span wider than 180 that touches 0 is treated as wrapping. Example: start 0, end 270
-      // becomes start 360, end 270, so sn = -90 + 360 = 90.
-      if (m_StartAngle == 0)
+      // becomes start 360, end 270, so sn = -90 + 360 = 270. A full ring, 0 to 360, is kept.
+      if (startAngle == 0)
       {
-        if (Math.Abs(m_EndAngle - m_StartAngle) > 180) m_StartAngle = 360;
+        if (Math.Abs(endAngle - startAngle) > 180 && endAngle != 360) startAngle = 360;
       }
-      else if (m_EndAngle == 0)
+      else if (endAngle == 0)
       {
-        if (Math.Abs(m_EndAngle - m_StartAngle) > 180) m_EndAngle = 360;
+        if (Math.Abs(endAngle - startAngle) > 180) endAngle = 360;
       }
 
       // The sweep is split into whole steps no larger than 360 / m_Nt, then the step is spread
       // evenly. Example: 90 degrees with 12 gives sa = 30 and n = 3. A sweep of 0 still gets n = 1
       // with sa = 0.
       float sa = (360f / m_Nt);
-      float sn = m_EndAngle - m_StartAngle;
+      float sn = endAngle - startAngle;
       if (sn < 0) sn += 360;
       int n = (int)(sn / sa);
       if (n == 0) n = 1;
@@ -228,7 +229,7 @@ namespace SYRALIO {
 
           // The arc is built from angle 0 and then turned to its start. The rotation is negative,
           // so the direction depends on ThreeD.RotateZ.
-          if (m_StartAngle != 0) cp = ThreeD.RotateZ(cp, -m_StartAngle);
+          if (startAngle != 0) cp = ThreeD.RotateZ(cp, -startAngle);
           if (m_RotateX != 0) cp = ThreeD.RotateX(cp, m_RotateX);
           if (m_RotateY != 0) cp = ThreeD.RotateY(cp, m_RotateY);
           if (m_RotateZ != 0)
@@ -256,24 +257,26 @@ namespace SYRALIO {
     public List<Single> GetVbo()
     {
       List<Single> vbo = new List<float>();
+      float startAngle = m_StartAngle;
+      float endAngle = m_EndAngle;
       if (m_RotateX == 0 && m_RotateY == 0 && m_RotateZ != 0)
       {
-        m_StartAngle += m_RotateZ;
-        m_EndAngle += m_RotateZ;
-        if (m_StartAngle < 0) m_StartAngle += 360;
-        if (m_EndAngle < 0) m_EndAngle += 360;
+        startAngle += m_RotateZ;
+        endAngle += m_RotateZ;
+        if (startAngle < 0) startAngle += 360;
+        if (endAngle < 0) endAngle += 360;
       }
-      if (m_StartAngle == 0)
+      if (startAngle == 0)
       {
-        if (Math.Abs(m_EndAngle - m_StartAngle) > 180) m_StartAngle = 360;
+        if (Math.Abs(endAngle - startAngle) > 180 && endAngle != 360) startAngle = 360;
       }
-      else if (m_EndAngle == 0)
+      else if (endAngle == 0)
       {
-        if (Math.Abs(m_EndAngle - m_StartAngle) > 180) m_EndAngle = 360;
+        if (Math.Abs(endAngle - startAngle) > 180) endAngle = 360;
       }
 
       float sa = (360f / m_Nt);
-      float sn = m_EndAngle - m_StartAngle;
+      float sn = endAngle - startAngle;
       if (sn < 0) sn += 360;
       int n = (int)(sn / sa);
       if (n == 0) n = 1;
@@ -309,7 +312,7 @@ namespace SYRALIO {
           cp[2] = new Point3D((R + r * xd) * yc, (R + r * xd) * ya, r * xb, false);
           cp[3] = new Point3D((R + r * yd) * yc, (R + r * yd) * ya, r * yb, false);
 
-          if (m_StartAngle != 0) cp = ThreeD.RotateZ(cp, -m_StartAngle);
+          if (startAngle != 0) cp = ThreeD.RotateZ(cp, -startAngle);
           if (m_RotateX != 0) cp = ThreeD.RotateX(cp, m_RotateX);
           if (m_RotateY != 0) cp = ThreeD.RotateY(cp, m_RotateY);
           if (m_RotateZ != 0)
