@@ -155,6 +155,26 @@ namespace RCD.Tests
             }
         }
 
+        /// <summary>
+        /// A torus bend gives the same quads however often it is asked for, and 0 to 360 is a
+        /// full ring (HoopGLX's spiral hoop).
+        /// </summary>
+        [Fact]
+        public void TaurusGLX_GivesTheSameBendEachCallAndAFullRingFor0To360()
+        {
+            // 0-90 turned 90 about Z only: the quarter from 90 to 180 (x <= 0, y >= 0)
+            TaurusGLX bend = new TaurusGLX(new Point3D(0, 0, 0), 100, 10, Color.Red, 0, 0, 90, 0, 90);
+            List<float> first = bend.GetVertices();
+            Assert.Equal(first, bend.GetVertices());
+            List<float> vbo = bend.GetVbo();
+            Assert.Equal(first, Enumerable.Range(0, vbo.Count / 6).SelectMany(i => vbo.Skip(i * 6).Take(3)).ToList());
+            Assert.True(Enumerable.Range(0, first.Count / 3).All(i => first[i * 3] < 0.01f && first[i * 3 + 1] > -0.01f));
+
+            List<float> ring = new TaurusGLX(new Point3D(0, 0, 0), 100, 10, Color.Red, 0, 0, 0, 0, 360, false, false, 18, 36).GetVertices();
+            Assert.Equal(18 * 36 * 4 * 3, ring.Count);
+            Assert.Equal(-105f, Enumerable.Range(0, ring.Count / 3).Min(i => ring[i * 3]), 1);
+        }
+
         static float[] Coordinates(BufferGLX b, int axis)
         {
             int stride = b.HasNormal ? 6 : 3;
