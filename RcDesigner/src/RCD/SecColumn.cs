@@ -2915,8 +2915,8 @@ namespace RCD
 						r1.RealWidth = dBand;
 						al.Add(r1);
 						// フック
-						point1 = new PointF(p2.X, p2.Y);
-						point2 = new PointF(p2.X + hookRight, p2.Y + bendR);
+						point1 = new PointF(p2.X, p2.Y + bendR);
+						point2 = new PointF(p2.X - hookRight, p2.Y + bendR);
 						l1 = new SYRALIO.LineObject(point1, point2);
 						l1.Color = coreColor;
 						l1.RealWidth = dBand;
@@ -2976,7 +2976,7 @@ namespace RCD
 						l1.RealWidth = dBand;
 						al.Add(l1);
 						// Rup
-						SYRALIO.ArcObject r1 = new SYRALIO.ArcObject(p1, bendR, 180, 270);
+						SYRALIO.ArcObject r1 = new SYRALIO.ArcObject(p1, bendR, 135, 270);
 						r1.Color = coreColor;
 						r1.RealWidth = dBand;
 						al.Add(r1);
@@ -2993,8 +2993,8 @@ namespace RCD
 						r1.RealWidth = dBand;
 						al.Add(r1);
 						// フック
-						point1 = new PointF(p2.X, p2.Y);
-						point2 = new PointF(p2.X + hookRight, p2.Y + bendR);
+						point1 = new PointF(p2.X, p2.Y + bendR);
+						point2 = new PointF(p2.X - hookRight, p2.Y + bendR);
 						l1 = new SYRALIO.LineObject(point1, point2);
 						l1.Color = coreColor;
 						l1.RealWidth = dBand;
@@ -3032,8 +3032,8 @@ namespace RCD
 						r1.RealWidth = dBand;
 						al.Add(r1);
 						// フック
-						point1 = new PointF(p2.X, p2.Y);
-						point2 = new PointF(p2.X + hookRight, p2.Y + bendR);
+						point1 = new PointF(p2.X, p2.Y + bendR);
+						point2 = new PointF(p2.X - hookRight, p2.Y + bendR);
 						l1 = new SYRALIO.LineObject(point1, point2);
 						l1.Color = coreColor;
 						l1.RealWidth = dBand;
