@@ -175,6 +175,39 @@ namespace RCD.Tests
             Assert.Equal(-105f, Enumerable.Range(0, ring.Count / 3).Min(i => ring[i * 3]), 1);
         }
 
+        /// <summary>
+        /// Each piece of an X-direction tie (hook, bend, run, bend, hook) starts where the one
+        /// before it ends, whatever the shape of its two ends.
+        /// </summary>
+        [Fact]
+        public void CoreXTie_PiecesJoinForEveryEndShape()
+        {
+            SecColumn c = new SecColumn();
+            c.Shape = "矩形"; c.Size = new SizeF(600, 600); c.Kn = 40; c.Ke = 40; c.Ks = 40; c.Kw = 40; c.Interval = 25;
+            c.Bar.MainBar = new Rebar("D22", "SD345"); c.Bar.NofMainX1 = 4; c.Bar.NofMainY1 = 4;
+            c.Bar.BandBar = new Rebar("D13", "SD295"); c.Bar.NofBandX = 3; c.Bar.NofBandY = 2;
+            foreach (string shape in new[] { "90,135", "90,180", "135,135", "135,180", "180,180" })
+            {
+                c.Bar.CoreShape = shape;
+                List<object> tie = c.GetCoreXSingle(false, false)[0].Cast<object>().ToList();
+                List<PointF[]> ends = tie.Select(Ends).ToList();
+                Assert.Equal(5, ends.Count);
+                for (int k = 1; k < ends.Count; k++)
+                    Assert.True(ends[k - 1].Any(a => ends[k].Any(b => Math.Abs(a.X - b.X) < 0.5f && Math.Abs(a.Y - b.Y) < 0.5f)), shape + ": piece " + k);
+                // the hooks turn back inside the tie, not out past its right bend
+                float right = tie.OfType<ArcObject>().Max(a => a.Cx + a.Radius);
+                Assert.True(tie.OfType<LineObject>().All(l => Math.Max(l.Start.X, l.End.X) < right + 0.5f), shape + ": right hook");
+            }
+        }
+
+        static PointF[] Ends(object piece)
+        {
+            LineObject l = piece as LineObject;
+            if (l != null) return new[] { l.Start, l.End };
+            ArcObject a = (ArcObject)piece;
+            return new[] { a.StartAngle, a.EndAngle }.Select(t => new PointF(a.Cx + a.Radius * (float)Math.Cos(t * Math.PI / 180), a.Cy + a.Radius * (float)Math.Sin(t * Math.PI / 180))).ToArray();
+        }
+
         static float[] Coordinates(BufferGLX b, int axis)
         {
             int stride = b.HasNormal ? 6 : 3;
