@@ -155,6 +155,59 @@ namespace RCD.Tests
             }
         }
 
+        /// <summary>
+        /// A torus bend gives the same quads however often it is asked for, and 0 to 360 is a
+        /// full ring (HoopGLX's spiral hoop).
+        /// </summary>
+        [Fact]
+        public void TaurusGLX_GivesTheSameBendEachCallAndAFullRingFor0To360()
+        {
+            // 0-90 turned 90 about Z only: the quarter from 90 to 180 (x <= 0, y >= 0)
+            TaurusGLX bend = new TaurusGLX(new Point3D(0, 0, 0), 100, 10, Color.Red, 0, 0, 90, 0, 90);
+            List<float> first = bend.GetVertices();
+            Assert.Equal(first, bend.GetVertices());
+            List<float> vbo = bend.GetVbo();
+            Assert.Equal(first, Enumerable.Range(0, vbo.Count / 6).SelectMany(i => vbo.Skip(i * 6).Take(3)).ToList());
+            Assert.True(Enumerable.Range(0, first.Count / 3).All(i => first[i * 3] < 0.01f && first[i * 3 + 1] > -0.01f));
+
+            List<float> ring = new TaurusGLX(new Point3D(0, 0, 0), 100, 10, Color.Red, 0, 0, 0, 0, 360, false, false, 18, 36).GetVertices();
+            Assert.Equal(18 * 36 * 4 * 3, ring.Count);
+            Assert.Equal(-105f, Enumerable.Range(0, ring.Count / 3).Min(i => ring[i * 3]), 1);
+        }
+
+        /// <summary>
+        /// Each piece of an X-direction tie (hook, bend, run, bend, hook) starts where the one
+        /// before it ends, whatever the shape of its two ends.
+        /// </summary>
+        [Fact]
+        public void CoreXTie_PiecesJoinForEveryEndShape()
+        {
+            SecColumn c = new SecColumn();
+            c.Shape = "矩形"; c.Size = new SizeF(600, 600); c.Kn = 40; c.Ke = 40; c.Ks = 40; c.Kw = 40; c.Interval = 25;
+            c.Bar.MainBar = new Rebar("D22", "SD345"); c.Bar.NofMainX1 = 4; c.Bar.NofMainY1 = 4;
+            c.Bar.BandBar = new Rebar("D13", "SD295"); c.Bar.NofBandX = 3; c.Bar.NofBandY = 2;
+            foreach (string shape in new[] { "90,135", "90,180", "135,135", "135,180", "180,180" })
+            {
+                c.Bar.CoreShape = shape;
+                List<object> tie = c.GetCoreXSingle(false, false)[0].Cast<object>().ToList();
+                List<PointF[]> ends = tie.Select(Ends).ToList();
+                Assert.Equal(5, ends.Count);
+                for (int k = 1; k < ends.Count; k++)
+                    Assert.True(ends[k - 1].Any(a => ends[k].Any(b => Math.Abs(a.X - b.X) < 0.5f && Math.Abs(a.Y - b.Y) < 0.5f)), shape + ": piece " + k);
+                // the hooks turn back inside the tie, not out past its right bend
+                float right = tie.OfType<ArcObject>().Max(a => a.Cx + a.Radius);
+                Assert.True(tie.OfType<LineObject>().All(l => Math.Max(l.Start.X, l.End.X) < right + 0.5f), shape + ": right hook");
+            }
+        }
+
+        static PointF[] Ends(object piece)
+        {
+            LineObject l = piece as LineObject;
+            if (l != null) return new[] { l.Start, l.End };
+            ArcObject a = (ArcObject)piece;
+            return new[] { a.StartAngle, a.EndAngle }.Select(t => new PointF(a.Cx + a.Radius * (float)Math.Cos(t * Math.PI / 180), a.Cy + a.Radius * (float)Math.Sin(t * Math.PI / 180))).ToArray();
+        }
+
         static float[] Coordinates(BufferGLX b, int axis)
         {
             int stride = b.HasNormal ? 6 : 3;
