@@ -349,7 +349,7 @@ namespace RCD
                         // Stirrups are grouped under their own part name, so they never merge with
                         // longitudinal bars of equal length.
                         Rebar rebar2 = list.Find((Rebar r) => r.Floor == floor && r.Parts == "肋筋" && r.Location == location && r.Length == stirrupLength);
-                        if (rebar2 != null) rebar2.N++;
+                        if (rebar2 != null) rebar2.N += rb.N;
                         else list.Add(rb);
                     }
 
@@ -493,7 +493,7 @@ namespace RCD
                             rb.Code = secBeam.Name;
                             rb.Location = location;
                             Rebar rebar2 = list.Find((Rebar r) => r.Floor == floor && r.Parts == "中子筋" && r.Location == location && r.Length == coreLength);
-                            if (rebar2 != null) rebar2.N++;
+                            if (rebar2 != null) rebar2.N += rb.N;
                             else list.Add(rb);
                         }
 
@@ -648,7 +648,7 @@ namespace RCD
                             rb.Location = location;
                             // Spacers are grouped under their own part name in the schedule.
                             Rebar rebar2 = list.Find((Rebar r) => r.Floor == floor && r.Parts == "巾止筋" && r.Location == location && r.Length == spacingLength);
-                            if (rebar2 != null) rebar2.N++;
+                            if (rebar2 != null) rebar2.N += rb.N;
                             else list.Add(rb);
                         }
                     }
