@@ -486,7 +486,7 @@ namespace RCD
                         else
                         {
                             float coreLength = secBeam.GetCoreLength("START");
-                            Rebar rb = new Rebar(bar, strength, coreLength, count3);
+                            Rebar rb = new Rebar(bar, strength, coreLength, count3 * corePoints.Count);
                             rb.Member = "梁";
                             rb.Parts = "中子筋";
                             rb.Floor = secBeam.Floor;
@@ -640,7 +640,7 @@ namespace RCD
                         else
                         {
                             float spacingLength = secBeam.GetSpacingLength("START");
-                            Rebar rb = new Rebar(bar2, strength2, spacingLength, count4);
+                            Rebar rb = new Rebar(bar2, strength2, spacingLength, count4 * spacingPoints.Count);
                             rb.Member = "梁";
                             rb.Parts = "巾止筋";
                             rb.Floor = secBeam.Floor;
