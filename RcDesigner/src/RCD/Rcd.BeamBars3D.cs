@@ -185,6 +185,7 @@ namespace RCD
                     }
 
                     List<float> list4 = new List<float>();
+                    List<float> list8 = new List<float>();
                     Rebar stirrupBar = secBeam.GetStirrupBar("START");
                     // Stirrup bar, pitch and shape are all read from the "START" section and used
                     // over the whole beam length.
@@ -310,12 +311,12 @@ namespace RCD
                                 vector3.Normalize();
                                 for (int num8 = 0; num8 < 3; num8++)
                                 {
-                                    list7.Add(x[num8]);
-                                    list7.Add(y[num8]);
-                                    list7.Add(z[num8]);
-                                    list7.Add(vector3.X);
-                                    list7.Add(vector3.Y);
-                                    list7.Add(vector3.Z);
+                                    list8.Add(x[num8]);
+                                    list8.Add(y[num8]);
+                                    list8.Add(z[num8]);
+                                    list8.Add(vector3.X);
+                                    list8.Add(vector3.Y);
+                                    list8.Add(vector3.Z);
                                 }
                             }
                             list4.AddRange(list7);
@@ -329,11 +330,16 @@ namespace RCD
                         count2++;
                         num6 += stirrupPitch;
                     }
-                    // All ties of the beam share one quads buffer in the stirrup colour.
+                    // All ties of the beam share one quads buffer in the stirrup colour, and
+                    // their end caps one triangles buffer.
                     if (is3D)
                     {
                         int name = GL.GenBuffer();
                         BufferGLX bufferGLX = new BufferGLX("BeamStirrupBar", name, PrimitiveType.Quads, list4.ToArray(), barColor);
+                        bufferGLX.DistPoint = center;
+                        barBeam.Add(bufferGLX);
+                        name = GL.GenBuffer();
+                        bufferGLX = new BufferGLX("BeamStirrupBar", name, PrimitiveType.Triangles, list8.ToArray(), barColor);
                         bufferGLX.DistPoint = center;
                         barBeam.Add(bufferGLX);
                     }
@@ -360,6 +366,7 @@ namespace RCD
                     {
                         string coreShape = secBeam.GetCoreShape("START");
                         List<float> list5 = new List<float>();
+                        List<float> list10 = new List<float>();
                         List<PointF[]> corePoints = secBeam.GetCorePoints("START");
                         int count3 = 0;
                         // Core ties start one stirrup diameter further along, so they sit beside
@@ -456,12 +463,12 @@ namespace RCD
                                         vector3.Normalize();
                                         for (int num8 = 0; num8 < 3; num8++)
                                         {
-                                            list9.Add(x[num8]);
-                                            list9.Add(y[num8]);
-                                            list9.Add(z[num8]);
-                                            list9.Add(vector3.X);
-                                            list9.Add(vector3.Y);
-                                            list9.Add(vector3.Z);
+                                            list10.Add(x[num8]);
+                                            list10.Add(y[num8]);
+                                            list10.Add(z[num8]);
+                                            list10.Add(vector3.X);
+                                            list10.Add(vector3.Y);
+                                            list10.Add(vector3.Z);
                                         }
                                     }
                                     list5.AddRange(list9);
@@ -480,6 +487,10 @@ namespace RCD
                         {
                             int name = GL.GenBuffer();
                             BufferGLX bufferGLX = new BufferGLX("BeamCoreBar", name, PrimitiveType.Quads, list5.ToArray(), barColor);
+                            bufferGLX.DistPoint = center;
+                            barBeam.Add(bufferGLX);
+                            name = GL.GenBuffer();
+                            bufferGLX = new BufferGLX("BeamCoreBar", name, PrimitiveType.Triangles, list10.ToArray(), barColor);
                             bufferGLX.DistPoint = center;
                             barBeam.Add(bufferGLX);
                         }
@@ -514,6 +525,7 @@ namespace RCD
                         // flag the stirrups use.
                         Color barColor2 = GetBarColor(bar2);
                         List<float> list6 = new List<float>();
+                        List<float> list12 = new List<float>();
                         List<PointF[]> spacingPoints = secBeam.GetSpacingPoints("START");
                         int count4 = 0;
                         // Spacers start one stirrup diameter before the stirrup start, which keeps
@@ -611,12 +623,12 @@ namespace RCD
                                         vector3.Normalize();
                                         for (int num8 = 0; num8 < 3; num8++)
                                         {
-                                            list11.Add(x[num8]);
-                                            list11.Add(y[num8]);
-                                            list11.Add(z[num8]);
-                                            list11.Add(vector3.X);
-                                            list11.Add(vector3.Y);
-                                            list11.Add(vector3.Z);
+                                            list12.Add(x[num8]);
+                                            list12.Add(y[num8]);
+                                            list12.Add(z[num8]);
+                                            list12.Add(vector3.X);
+                                            list12.Add(vector3.Y);
+                                            list12.Add(vector3.Z);
                                         }
                                     }
                                     list6.AddRange(list11);
@@ -634,6 +646,10 @@ namespace RCD
                         {
                             int name = GL.GenBuffer();
                             BufferGLX bufferGLX = new BufferGLX("BeamSpacingBar", name, PrimitiveType.Quads, list6.ToArray(), barColor2);
+                            bufferGLX.DistPoint = center;
+                            barBeam.Add(bufferGLX);
+                            name = GL.GenBuffer();
+                            bufferGLX = new BufferGLX("BeamSpacingBar", name, PrimitiveType.Triangles, list12.ToArray(), barColor2);
                             bufferGLX.DistPoint = center;
                             barBeam.Add(bufferGLX);
                         }
