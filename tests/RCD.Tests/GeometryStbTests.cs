@@ -147,18 +147,69 @@ namespace RCD.Tests
                     Assert.Equal(3, beam.Count(b => b.PrimitiveType == OpenTK.Graphics.OpenGL.PrimitiveType.Quads && Centre(b, 2) == 2868));
                 }
                 // the stirrups stay inside the cover (40): 400 x 700 less 2 x 40
-                BufferGLX stirrups = bars.Single(b => b.Name == "BeamStirrupBar" && b.DistPoint.Equals(new Point3D(3000, 5000, 3500)));
+                BufferGLX stirrups = bars.Single(b => b.Name == "BeamStirrupBar" && b.DistPoint.Equals(new Point3D(3000, 5000, 3500)) && b.PrimitiveType == OpenTK.Graphics.OpenGL.PrimitiveType.Quads);
                 Assert.True(Min(stirrups, 1) >= 5000 - 160.5f && Max(stirrups, 1) <= 5000 + 160.5f);
                 Assert.True(Min(stirrups, 2) >= 3500 - 660.5f && Max(stirrups, 2) <= 3500 - 39.5f);
                 foreach (BufferGLX b in bars) b.Delete();
+
+                // with core ties and spacers too: the shaded end caps of each kind of tie are
+                // triangles of their own, not read as quads in the ties' quads buffer
+                BarBeam g1 = rcd.SecBeams.Single().Bar;
+                g1.NofStirrup = 3;
+                g1.WebBar = new Rebar("D10", "SD295"); g1.NofWeb = 2;
+                g1.SpacingBar = new Rebar("D10", "SD295"); g1.NofSpacing = 1; g1.SpacingPitch = 1000;
+                bars.Clear();
+                rcd.SetBeamBar(dp, bars, true);
+                foreach (string name in new[] { "BeamStirrupBar", "BeamCoreBar", "BeamSpacingBar" })
+                {
+                    List<BufferGLX> ties = bars.Where(b => b.Name == name && b.DistPoint.Equals(new Point3D(3000, 5000, 3500))).ToList();
+                    Assert.True(ties.Single(b => b.PrimitiveType == OpenTK.Graphics.OpenGL.PrimitiveType.Triangles).Count > 0, name);
+                    Assert.True(WholeQuads(ties.Single(b => b.PrimitiveType == OpenTK.Graphics.OpenGL.PrimitiveType.Quads)), name);
+                }
+                foreach (BufferGLX b in bars) b.Delete();
                 form.Close();
             }
+        }
+
+        /// <summary>
+        /// Each core tie and spacer of a position is a bar of the schedule, and a beam whose rows
+        /// merge with another's (here without named grid lines every beam has one location) brings
+        /// all its ties.
+        /// </summary>
+        [Fact]
+        public void BeamSchedule_CountsEveryTieAndMergedRowsKeepThem()
+        {
+            DrawingPanel dp;
+            Rcd rcd = Import(out dp);
+            // 4-leg stirrups over 4 bars: two core ties a position; 4 web bars with 2 spacers a position
+            BarBeam g1 = rcd.SecBeams.Single().Bar;
+            g1.NofStirrup = 4; g1.NofMainBottom1 = 4;
+            g1.WebBar = new Rebar("D10", "SD295"); g1.NofWeb = 4;
+            g1.SpacingBar = new Rebar("D10", "SD295"); g1.NofSpacing = 2; g1.SpacingPitch = 1000;
+
+            List<Rebar> apart = rcd.SetBeamBar(dp, null, false);
+            // two a position at the 34, 40, 40 stirrup positions; spacers from the start every 1000
+            Assert.Equal(new[] { 68, 80, 80 }, apart.Where(r => r.Parts == "中子筋").Select(r => r.N).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { 12, 14, 14 }, apart.Where(r => r.Parts == "巾止筋").Select(r => r.N).OrderBy(n => n).ToArray());
+
+            for (int i = 0; i < dp.BaseLines.Count; i++) dp.BaseLines[i].Name = string.Empty;
+            List<Rebar> merged = rcd.SetBeamBar(dp, null, false);
+            foreach (string parts in new[] { "肋筋", "中子筋", "巾止筋" })
+                Assert.Equal(apart.Where(r => r.Parts == parts).Sum(r => r.N), merged.Single(r => r.Parts == parts).N);
         }
 
         static float[] Coordinates(BufferGLX b, int axis)
         {
             int stride = b.HasNormal ? 6 : 3;
             return Enumerable.Range(0, b.Data.Length / stride).Select(i => b.Data[i * stride + axis]).ToArray();
+        }
+
+        /// <summary>Whether every four vertices of b are four corners, as a quad's are; a fan of triangles read in fours repeats its centre.</summary>
+        static bool WholeQuads(BufferGLX b)
+        {
+            float[] x = Coordinates(b, 0), y = Coordinates(b, 1), z = Coordinates(b, 2);
+            return x.Length % 4 == 0 && Enumerable.Range(0, x.Length / 4).All(q =>
+                Enumerable.Range(q * 4, 4).Select(i => x[i] + "," + y[i] + "," + z[i]).Distinct().Count() == 4);
         }
 
         static float Min(BufferGLX b, int axis) { return Coordinates(b, axis).Min(); }

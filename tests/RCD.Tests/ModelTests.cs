@@ -136,6 +136,7 @@ namespace RCD.Tests
             Assert.Equal("D25", empty.Bar.MainBar.Bar);
             Assert.Equal(5, empty.Bar.NofMainX1);
             Assert.Equal("D10", empty.Bar.BandBar.Bar);
+            Assert.Equal(100f, empty.Bar.BandPitch);
             Assert.Equal("D22", rcd.SecColumns[0].Bar.MainBar.Bar);
             Assert.Equal(4, rcd.SecColumns[0].Bar.NofMainX1);
         }
