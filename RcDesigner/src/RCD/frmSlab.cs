@@ -550,7 +550,7 @@ namespace RCD
 				else if (m_FormSlabOpen != null && m_FormSlabOpen.IsDisposed == false)
 				{
 					m_FormSlabOpen.Opens = m_Opens;
-					m_FormSlabOpen.Object = m_Object;
+					m_FormSlabOpen.Object = m_Source;
 				}
 				else if (m_FormFixSlab != null && m_FormFixSlab.IsDisposed == false)
 				{
@@ -684,8 +684,8 @@ namespace RCD
 		{
 			try
 			{
-				// Closes the section, opening and edge editors except the one passed in. The
-				// passed one is reused if it is still alive and recreated only once disposed.
+				// Closes the section, opening, edge and anchorage editors except the one passed in.
+				// The passed one is reused if it is still alive and recreated only once disposed.
 				CloseForms(m_FormSecSlab);
 				if (m_FormSecSlab == null || m_FormSecSlab.IsDisposed == true)
 				{
@@ -881,10 +881,11 @@ namespace RCD
 		//
 		private void CloseForms(Form frm)
 		{
-            // Passing null closes all three editors.
+            // Passing null closes all four editors.
             if (m_FormSecSlab != null && (frm == null || frm.Equals(m_FormSecSlab) != true)) m_FormSecSlab.Close();
             if (m_FormSlabOpen != null && (frm == null || frm.Equals(m_FormSlabOpen) != true)) m_FormSlabOpen.Close();
             if (m_FormEdge != null && (frm == null || frm.Equals(m_FormEdge) != true)) m_FormEdge.Close();
+            if (m_FormFixSlab != null && (frm == null || frm.Equals(m_FormFixSlab) != true)) m_FormFixSlab.Close();
 		}
 
 		//
