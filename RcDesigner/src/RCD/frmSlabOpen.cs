@@ -278,9 +278,9 @@ namespace RCD
                         // Always written as 0 from this dialog. DrawPlan reads it back but does
                         // not use it.
                         float cover = 0;    // かぶり厚
-                        string barV = nudVertical.Text + "," + cboVertical.Text + "," + txtVertical.Text;
-                        string barH = nudHorizontal.Text + "," + cboHorizontal.Text + "," + txtHorizontal.Text;
-                        string barD = nudDiagonal.Text + "," + cboDiagonal.Text + "," + txtDiagonal.Text;
+                        string barV = open.Info.ContainsKey("BarV") ? open.Info["BarV"].ToString() : "0,,";
+                        string barH = open.Info.ContainsKey("BarH") ? open.Info["BarH"].ToString() : "0,,";
+                        string barD = open.Info.ContainsKey("BarD") ? open.Info["BarD"].ToString() : "0,,";
                         // Record layout is shape,baseX,baseY | A,W,T,H,cover | barV | barH | barD.
                         // Each bar part is "count,diameter,length". DrawPlan splits on exactly
                         // these separators and positions, so both sides must change together.
