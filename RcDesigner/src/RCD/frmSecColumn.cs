@@ -171,8 +171,6 @@ namespace RCD
         #region イベント
         private void Control_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.txtBSpacingPitch.MouseEnter += new System.EventHandler(this.Control_MouseEnter);
-			this.txtTSpacingPitch.MouseEnter += new System.EventHandler(this.Control_MouseEnter);
 			Control c = (Control)sender;
 			switch (c.Name)
 			{
