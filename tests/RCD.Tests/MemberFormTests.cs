@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using RCD;
 using SYRALIO;
@@ -240,6 +241,24 @@ namespace RCD.Tests
                 D.Guard(() => { for (int i = 0; i < fields.Length; i += 2) D.Set(sec, fields[i], fields[i + 1]); });
                 D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
                 Assert.Equal("FC24", rcd.SecColumns.Single(c => c.Name == "C3").Fc);
+            }
+        }
+
+        [Fact]
+        public void AColumnSectionsHint_IsWiredOnceHoweverOftenTheMouseEnters()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoColumn", "m_FormColumn");
+                D.Click(m, "ctmSection");
+                Form sec = (Form)D.Field(m, "m_FormSecColumn");
+                Control pitch = (Control)D.Control(sec, "txtBSpacingPitch");
+                for (int i = 0; i < 3; i++) { D.Invoke(pitch, "OnMouseEnter", EventArgs.Empty); D.Invoke(pitch, "OnMouseLeave", EventArgs.Empty); }
+                // the hint wired once when the form loaded, unwired once, shows no more
+                pitch.MouseEnter -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), sec,
+                    sec.GetType().GetMethod("Control_MouseEnter", BindingFlags.Instance | BindingFlags.NonPublic));
+                D.Invoke(pitch, "OnMouseEnter", EventArgs.Empty);
+                Assert.Equal("", ((ToolStripItem)D.Field(sec, "sl")).Text);
             }
         }
 

@@ -241,5 +241,43 @@ namespace RCD.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TwoOpeningsOfASlab_KeepTheBarsEachWasGiven()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoSlab", "m_FormSlab", "cboCode", "S15", "cboLevel", "2", "cboDirection", "水平");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 5000));
+                m = Edit(f, dp, m, new PointF(4500, 4000), "m_FormSlab");
+                D.Click(m, "ctmOpen");
+                Form open = (Form)D.Field(m, "m_FormSlabOpen");
+                D.Click(open, "btnAdd");
+                DrawingPanel odp = D.Panel(open);
+                D.Set(open, "cboVertical", "D13");
+                D.ClickAt(odp, new PointF(1000, 1000)); D.ClickAt(odp, new PointF(1500, 1500));
+                D.Set(open, "cboVertical", "D16");
+                D.ClickAt(odp, new PointF(3000, 1000)); D.ClickAt(odp, new PointF(3500, 1500));
+                D.Click(open, "btnUpdate");
+                Assert.Equal(new[] { "D13", "D16" }, Enumerable.Range(0, dp.Polygons.Count).Select(i => dp.Polygons[i])
+                    .Where(p => p.Layer == "SlabOpen_1").Select(p => p.Info["Open"].ToString().Split('|')[2].Split(',')[1]));
+            }
+        }
+
+        [Fact]
+        public void ASlabsFixForm_IsClosedWhenItsSectionFormOpens()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoSlab", "m_FormSlab", "cboCode", "S15", "cboLevel", "2", "cboDirection", "水平");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 5000));
+                m = Edit(f, dp, m, new PointF(4500, 4000), "m_FormSlab");
+                D.Click(m, "ctmFix");
+                Form fix = (Form)D.Field(m, "m_FormFixSlab");
+                D.Click(m, "ctmSection");
+                // left open, it would keep this slab when the slab form is given another
+                Assert.True(fix.IsDisposed);
+            }
+        }
     }
 }
