@@ -602,14 +602,15 @@ namespace SYRALIO {
         }
 
         /// <summary>
-        /// Uses the absolute angle span in degrees. For example, radius 10 over 90 degrees gives 2
-        /// * pi * 10 * 90 / 360, about 15.71. Equal angles give 0, not a full circle.
+        /// Uses the counter-clockwise span from start to end in degrees, as the arc is drawn. For
+        /// example, radius 10 over 90 degrees gives 2 * pi * 10 * 90 / 360, about 15.71, and 270 to
+        /// 45 spans 135. Equal angles give 0, not a full circle.
         /// </summary>
         public float GetLength() {
             float angle = m_EndAngle - m_StartAngle;
 
             if (m_StartAngle > m_EndAngle)
-                angle = m_StartAngle - m_EndAngle;
+                angle += 360;
 
             return (float)(2 * Math.PI * m_Radius * angle / 360);
         }

@@ -213,6 +213,10 @@ namespace RCD.Tests
                 // the hooks turn back inside the tie, not out past its right bend
                 float right = tie.OfType<ArcObject>().Max(a => a.Cx + a.Radius);
                 Assert.True(tie.OfType<LineObject>().All(l => Math.Max(l.Start.X, l.End.X) < right + 0.5f), shape + ": right hook");
+                // an arc across 0 degrees (270 to 45) counts the 135 degrees it is drawn over
+                float drawn = tie.Sum(p => p is LineObject ? ((LineObject)p).GetLength()
+                    : (float)(Math.PI * ((ArcObject)p).Radius * ((((ArcObject)p).EndAngle - ((ArcObject)p).StartAngle + 360) % 360) / 180));
+                Assert.Equal(drawn, c.GetCoreLength(false, true), 1);
             }
         }
 
