@@ -1812,8 +1812,9 @@ namespace SYRALIO
         /// <returns>The Boolean value.</returns>
         public bool IntersectsWith(RectangleObject rect)
         {
-            // These checks hold when either rectangle contains the other. Otherwise only this
-            // rectangle's containment of another's corner counts.
+            // These checks hold when either rectangle contains the other. Otherwise a corner of
+            // the other inside this one counts, and last any overlap of nonzero area, as
+            // Intersect finds it: this corner inside the other, or two rectangles crossing.
             if (this.IsInside(rect))
                 return true;
             else if (rect.IsInside(this))
@@ -1824,7 +1825,7 @@ namespace SYRALIO
                 {
                     if (this.IsInside(rect.Points[i])) return true;
                 }
-                return false;
+                return this.Intersect(rect) != null;
             }
         }
 

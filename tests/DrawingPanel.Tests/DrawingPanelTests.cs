@@ -212,6 +212,19 @@ namespace DrawingPanel.Tests
             Assert.Empty(a.GetInterSection(b));
         }
 
+        [Fact]
+        public void RectanglesIntersect_BothWays_WhenCrossedOrWhenOnlyOnesCornersAreInside()
+        {
+            RectangleObject wide = new RectangleObject(new PointF(0, 100), new SizeF(300, 100));
+            RectangleObject tall = new RectangleObject(new PointF(100, 200), new SizeF(100, 300));
+            RectangleObject big = new RectangleObject(new PointF(250, 500), new SizeF(500, 700));
+            Assert.True(wide.IntersectsWith(tall));
+            Assert.True(tall.IntersectsWith(wide));
+            Assert.True(wide.IntersectsWith(big));
+            Assert.True(big.IntersectsWith(wide));
+            Assert.False(tall.IntersectsWith(big));
+        }
+
         // How many handlers an object's event holds, read from the event's backing field.
         private static int Handlers(object o, string evt)
         {

@@ -279,5 +279,26 @@ namespace RCD.Tests
                 Assert.True(fix.IsDisposed);
             }
         }
+
+        [Fact]
+        public void ASlabForm_GivenAHandAddedSlabAfterAnImportedOne_DropsTheFormersSection()
+        {
+            using (frmDesigner f = Open(out Rcd rcd, out DrawingPanel dp))
+            {
+                Form m = Add(f, "rdoSlab", "m_FormSlab", "cboCode", "S15", "cboLevel", "2", "cboDirection", "水平");
+                D.ClickAt(dp, new PointF(0, 0)); D.ClickAt(dp, new PointF(6000, 5000));
+                PolygonObject imported = new PolygonObject(new[] { new PointF(6000, 0), new PointF(10000, 0), new PointF(10000, 5000), new PointF(6000, 5000) });
+                imported.CopyData(dp.Polygons[0]);
+                imported.Info.Set("Floor", "2"); imported.Info.Set("IdSection", rcd.SecSlabs[0].Id);
+                imported.Id = dp.GetMaxId() + 1;
+                dp.Polygons.Add(imported);
+                m = Edit(f, dp, m, new PointF(9000, 4000), "m_FormSlab");
+                Assert.StartsWith("2階", ((Control)D.Field(m, "txtLocation")).Text);
+                D.ClickAt(dp, new PointF(4500, 4000));
+                Assert.Same(m, D.Field(f, "m_FormSlab"));
+                Assert.StartsWith("1階", ((Control)D.Field(m, "txtLocation")).Text);
+                Assert.Equal(0, D.Field(m, "m_IdSection"));
+            }
+        }
     }
 }

@@ -251,6 +251,10 @@ namespace RCD.Tests
                 foreach (DataRow r in ((DataTable)D.Field(sec, "m_SizeTable")).Rows) r["Value"] = 1000;
                 foreach (DataRow r in ((DataTable)D.Field(sec, "m_BarTable")).Rows) r["Shape"] = "無し";
                 D.Run(() => D.Click(sec, "btnUpdate"), D.MessageBoxOk);
+                Button update = (Button)D.Control(sec, "btnUpdate");
+                Assert.False(update.Enabled);
+                D.Set(sec, "txtKt", "80");
+                Assert.True(update.Enabled);
                 sec.Close();
                 Assert.Equal(new[] { "F1", "F9" }, rcd.SecFootings.Select(s => s.Name));
                 Assert.Equal(2, list.Table.Rows.Count);

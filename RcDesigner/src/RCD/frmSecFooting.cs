@@ -508,6 +508,12 @@ namespace RCD
 			AddEmptyData();
 			btnUpdate.Enabled = true;
 		}
+
+		//【符号・かぶり・FC・断面寸法】
+		private void CommonData_Changed(object sender, System.EventArgs e)
+		{
+			btnUpdate.Enabled = true;
+		}
 		#endregion
 
 		#region 更新ボタン
@@ -825,6 +831,11 @@ namespace RCD
 			this.btnUpdate.MouseLeave += new System.EventHandler(this.Control_MouseLeave);
 			// コンボボックスイベント
 			this.cboShape.SelectedIndexChanged += new System.EventHandler(this.cboShape_SelectedIndexChanged);
+			this.cboFc.TextChanged += new System.EventHandler(this.CommonData_Changed);
+			this.txtCode.TextChanged += new System.EventHandler(this.CommonData_Changed);
+			this.txtKt.TextChanged += new System.EventHandler(this.CommonData_Changed);
+			this.txtKb.TextChanged += new System.EventHandler(this.CommonData_Changed);
+			this.txtKs.TextChanged += new System.EventHandler(this.CommonData_Changed);
 			// ボタンイベント
 			this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
 			// Gridイベント
@@ -833,6 +844,7 @@ namespace RCD
 			this.fgBar.MouseMove += new System.Windows.Forms.MouseEventHandler(this.fgBar_MouseMove);
 			this.fgBar.MouseLeave += new System.EventHandler(this.fgBar_MouseLeave);
 			this.fgBar.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.fgBar_AfterEdit);
+			this.fgSize.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.CommonData_Changed);
 		}
 		#endregion
 

@@ -463,9 +463,13 @@ namespace RCD
 
                 if (m_Object.Info.ContainsKey("IdSection"))
                     m_IdSection = Convert.ToInt32(m_Object.Info["IdSection"]);
+                else
+                    m_IdSection = 0;
 
                 if (m_Object.Info.ContainsKey("Floor"))
                     m_Floor = m_Object.Info["Floor"].ToString();
+                else
+                    m_Floor = string.Empty;
 
 
                 //

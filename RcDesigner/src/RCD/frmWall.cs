@@ -246,8 +246,12 @@ namespace RCD
 				m_Object.Id = value.Id;
 				if (m_Object.Info.ContainsKey("IdSection"))
 					m_IdSection = Convert.ToInt32(m_Object.Info["IdSection"]);
+				else
+					m_IdSection = 0;
 				if (m_Object.Info.ContainsKey("Floor"))
 					m_Floor = m_Object.Info["Floor"].ToString();
+				else
+					m_Floor = string.Empty;
 
 				if (m_Floor != string.Empty)
 					txtLocation.Text = m_Floor + "階 " + m_Object.StartEndString;
